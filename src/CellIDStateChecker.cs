@@ -53,8 +53,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
                     // Auto-increment hides the field only for uplink, or for downlink with
                     // standard and test models. Under test-models-only, auto-increment has no
                     // effect on visibility.
-                    if (_linkDirectionAttribute.CurrentValue == (int)LinkDirection.Uplink ||
-                        _downlinkChannelConfigurationModeAttribute.CurrentValue == (int)DownlinkChannelConfigurationMode.StandardAndTestModels)
+                    if (_linkDirectionAttribute.CurrentValue == (int)RFSigAn.RFmxLinkDirection.Uplink ||
+                        _downlinkChannelConfigurationModeAttribute.CurrentValue == (int)DownlinkChannelConfigurationMode.UserDefined)
                     {
                         visible = !_autoIncrementCellIDEnabledAttribute.CurrentValue;
                     }
@@ -63,8 +63,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
 
             // This is evaluated independently of visibility, so a hidden field still gets a
             // meaningful enabled state.
-            if (enabled && _linkDirectionAttribute.CurrentValue == (int)LinkDirection.Downlink &&
-                _downlinkChannelConfigurationModeAttribute.CurrentValue == (int)DownlinkChannelConfigurationMode.TestModelsOnly)
+            if (enabled && _linkDirectionAttribute.CurrentValue == (int)RFSigAn.RFmxLinkDirection.Downlink &&
+                _downlinkChannelConfigurationModeAttribute.CurrentValue == (int)DownlinkChannelConfigurationMode.TestModel)
             {
                 enabled = _cellIDModeAttribute.CurrentValue == _cellIDModeAttributeManualValue;
             }

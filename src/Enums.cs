@@ -167,4 +167,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
         Custom = 2,
     }
     #endregion
+    #region Frequency Range
+    /// <summary>
+    /// Specifies the frequency range of a subblock.
+    /// </summary>
+    public enum FrequencyRange
+    {
+        Range1 = 0,
+        Range2_1 = 1,
+        Range2_2 = 2,
+    }
+    #endregion
 }

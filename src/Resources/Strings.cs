@@ -382,5 +382,29 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Resources
                 return ResourceManager.GetString("SSSConstellationTraceLabel", resourceCulture);
             }
         }
+
+        internal static string SnapshotResultName
+        {
+            get
+            {
+                return ResourceManager.GetString("SnapshotResultName", resourceCulture);
+            }
+        }
+
+        internal static string CHP
+        {
+            get
+            {
+                return ResourceManager.GetString("CHP", resourceCulture);
+            }
+        }
+
+        internal static string ACP
+        {
+            get
+            {
+                return ResourceManager.GetString("ACP", resourceCulture);
+            }
+        }
     }
 }

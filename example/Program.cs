@@ -1,0 +1,143 @@
+// The example host: does the instrument-control host's part and no more. It composes the NR plug-in with MEF,
+// creates the mode, its operations on a stand-in instrument session, its attributes, collections, markers and
+// measurements, applies the user's settings, runs and prints.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using NationalInstruments.InstrumentFramework.RFmx.Mode;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.RFmx.InstrMX;
+
+namespace NationalInstruments.InstrumentFramework.Example
+{
+    public static class Program
+    {
+        private const string Usage = @"usage:
+  list                                         the NR mode and its measurements
+  settings [MEASUREMENT] [TAG=VALUE ...]        the settings panel with values, visible and enabled
+  run MEASUREMENT --signal FILE [--result NAME] [TAG=VALUE ...]
+                                               run a measurement on a signal file and print its results
+TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted from 0).";
+
+        public static int Main(string[] args)
+        {
+            try
+            {
+                return Run(args, Console.Out);
+            }
+            catch (ArgumentException exception)
+            {
+                Console.Error.WriteLine("error: " + exception.Message);
+                return 2;
+            }
+        }
+
+        public static int Run(string[] args, TextWriter output)
+        {
+            if (args.Length == 0)
+            {
+                output.WriteLine(Usage);
+                return 1;
+            }
+
+            var host = Host.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NationalInstruments.InstrumentFramework.RFmx.NR.dll"));
+            switch (args[0])
+            {
+                case "list":
+                    host.List(output);
+                    return 0;
+                case "settings":
+                    host.Settings(args.Skip(1).ToList(), output);
+                    return 0;
+                case "run":
+                    return host.RunMeasurement(args.Skip(1).ToList(), output);
+                default:
+                    output.WriteLine(Usage);
+                    return 1;
+            }
+        }
+    }
+
+    /// <summary>The host's side of the plug-in: MEF composition, sessions, attributes and printing.</summary>
+    public sealed class Host
+    {
+        private Host(IModeFactory modeFactory, string modeName)
+        {
+            ModeFactory = modeFactory;
+            ModeName = modeName;
+        }
+
+        public IModeFactory ModeFactory { get; }
+
+        public string ModeName { get; }
+
+        /// <summary>Loads the plug-in assembly into a MEF container and takes the exported NR mode factory.</summary>
+        public static Host Load(string pluginPath)
+        {
+            var catalog = new AssemblyCatalog(Assembly.LoadFrom(pluginPath));
+            var container = new CompositionContainer(catalog);
+            var export = container.GetExports<IModeFactory, IModeFactoryInformation>().First(mode => mode.Metadata.ModeName == "NR");
+            return new Host(export.Value, export.Metadata.ModeName);
+        }
+
+        public void List(TextWriter output)
+        {
+            output.WriteLine($"mode {ModeName}");
+            var identifiers = ModeFactory.MeasurementEnabledAttributeIdentifiersByName;
+            foreach (var name in ModeFactory.GetSupportedMeasurements())
+            {
+                output.WriteLine($"  measurement {name} (enabled attribute {identifiers[name]})");
+            }
+        }
+
+        public void Settings(List<string> args, TextWriter output)
+        {
+            var measurementName = args.FirstOrDefault(arg => !arg.Contains("="));
+            using (var session = new Session(this, null))
+            {
+                var measurement = measurementName == null ? null : session.FindMeasurement(measurementName);
+                session.Apply(args.Where(arg => arg.Contains("=")), output);
+                if (measurement == null)
+                {
+                    session.PrintModePanel(output);
+                }
+                else
+                {
+                    session.PrintMeasurementPanel(measurement, output);
+                }
+            }
+        }
+
+        public int RunMeasurement(List<string> args, TextWriter output)
+        {
+            var signal = Option(args, "--signal") ?? throw new ArgumentException("run needs --signal FILE");
+            var resultName = Option(args, "--result") ?? string.Empty;
+            var measurementName = args.FirstOrDefault(arg => !arg.Contains("=") && !arg.StartsWith("--", StringComparison.Ordinal))
+                ?? throw new ArgumentException("run needs a measurement name");
+            using (var session = new Session(this, signal))
+            {
+                var measurement = session.FindMeasurement(measurementName);
+                session.Enable(measurement);
+                session.Apply(args.Where(arg => arg.Contains("=")), output);
+                return session.RunAndPrint(measurement, resultName, output);
+            }
+        }
+
+        private static string Option(List<string> args, string name)
+        {
+            var index = args.IndexOf(name);
+            if (index < 0)
+            {
+                return null;
+            }
+
+            var value = args[index + 1];
+            args.RemoveRange(index, 2);
+            return value;
+        }
+    }
+}

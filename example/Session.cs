@@ -1,0 +1,398 @@
+// The example host's session: one stand-in instrument session with the NR mode's operations, attributes,
+// collections and measurements, as a host creates them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using NationalInstruments.InstrumentFramework.RFmx.Mode;
+using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.RFmx.InstrMX;
+
+namespace NationalInstruments.InstrumentFramework.Example
+{
+    public sealed class Session : IDisposable
+    {
+        private const double Timeout = 10.0;
+        private readonly Host _host;
+        private readonly List<IRepeatedAttributesCollection> _modeCollections;
+        private readonly Dictionary<IMeasurement, MeasurementParts> _parts = new Dictionary<IMeasurement, MeasurementParts>();
+
+        public Session(Host host, string signalFile)
+        {
+            _host = host;
+            Instrument = new RFmxInstrMX("SimulatedInstrument", string.Empty);
+            if (signalFile != null && Instrument.LoadSignal(signalFile) < 0)
+            {
+                throw new ArgumentException($"cannot read signal file '{signalFile}'");
+            }
+
+            ModeOperations = host.ModeFactory.CreateModeOperations();
+            ModeOperations.Initialize(string.Empty, Instrument);
+            DriverOperations = new HostDriverOperations(Instrument, ModeOperations);
+            var info = new AttributeCreationInfo();
+            ModeAttributes = host.ModeFactory.CreateModeAttributes(info).ToList();
+            _modeCollections = host.ModeFactory.CreateModeRepeatedAttributesCollections(ModeAttributes).ToList();
+            Markers = host.ModeFactory.CreateModeMarkerCollection();
+            Measurements = host.ModeFactory.CreateMeasurements(ModeAttributes, Markers, info).ToList();
+            foreach (var measurement in Measurements)
+            {
+                var parts = new MeasurementParts
+                {
+                    Attributes = measurement.CreateAttributes().ToList(),
+                    Collections = measurement.CreateAttributeCollections(info).ToList(),
+                    Results = measurement.CreateResults().ToList(),
+                    ResultCollections = measurement.CreateResultCollections().ToList(),
+                };
+                _parts[measurement] = parts;
+            }
+
+            foreach (var measurement in Measurements)
+            {
+                _parts[measurement].Traces = measurement.CreateTraces(AllAttributes(), _parts[measurement].ResultCollections, Markers).ToList();
+            }
+        }
+
+        public RFmxInstrMX Instrument { get; }
+
+        public IModeOperations ModeOperations { get; }
+
+        public HostDriverOperations DriverOperations { get; }
+
+        public List<IDriverAttribute> ModeAttributes { get; }
+
+        public IMarkerCollection Markers { get; }
+
+        public List<IMeasurement> Measurements { get; }
+
+        public IEnumerable<IRepeatedAttributesCollection> ModeCollections => _modeCollections;
+
+        /// <summary>Every setting the host holds: mode, repeated groups and measurements, with their results.</summary>
+        public List<IDriverAttribute> AllAttributes()
+        {
+            var all = new List<IDriverAttribute>(ModeAttributes);
+            all.AddRange(Flatten(_modeCollections));
+            foreach (var parts in _parts.Values)
+            {
+                all.AddRange(parts.Attributes);
+                all.AddRange(Flatten(parts.Collections));
+                all.AddRange(parts.Results);
+                all.AddRange(Flatten(parts.ResultCollections));
+            }
+
+            return all;
+        }
+
+        public IMeasurement FindMeasurement(string name)
+        {
+            return Measurements.FirstOrDefault(measurement => string.Equals(measurement.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(measurement.ShortName, name, StringComparison.OrdinalIgnoreCase))
+                ?? throw new ArgumentException($"no measurement '{name}'; the mode has: {string.Join(", ", Measurements.Select(measurement => measurement.ShortName))}");
+        }
+
+        public void Enable(IMeasurement measurement)
+        {
+            foreach (var other in Measurements)
+            {
+                ((IRFmxAttribute)other.MeasurementEnabledAttribute)?.SetValueFromText(other == measurement ? "true" : "false");
+            }
+        }
+
+        /// <summary>Applies TAG=VALUE or TAG@N=VALUE, as a user editing the panel would; a rejected value throws.</summary>
+        public void Apply(IEnumerable<string> assignments, TextWriter output)
+        {
+            foreach (var assignment in assignments)
+            {
+                var split = assignment.IndexOf('=');
+                var tag = assignment.Substring(0, split);
+                var value = assignment.Substring(split + 1);
+                var instance = 0;
+                var at = tag.IndexOf('@');
+                if (at >= 0)
+                {
+                    instance = int.Parse(tag.Substring(at + 1));
+                    tag = tag.Substring(0, at);
+                }
+
+                var attribute = AllAttributes().Where(candidate => candidate.Tag == tag).Skip(instance).FirstOrDefault()
+                    ?? throw new ArgumentException($"no setting '{tag}'" + (instance > 0 ? $" number {instance}" : string.Empty));
+                attribute.SetValueFromText(value);
+                UpdateCollections();
+            }
+        }
+
+        /// <summary>Writes every setting to the instrument under the selector strings the plug-in builds.</summary>
+        public void ConfigureAll()
+        {
+            foreach (var attribute in AllAttributes().Where(attribute => !attribute.IsReadOnly))
+            {
+                attribute.Configure(DriverOperations);
+            }
+        }
+
+        public int RunAndPrint(IMeasurement measurement, string resultName, TextWriter output)
+        {
+            ConfigureAll();
+            if (!string.IsNullOrEmpty(resultName))
+            {
+                ModeOperations.ChangeResult(new Result(resultName, ResultType.Named));
+            }
+
+            var status = ModeOperations.Commit(string.Empty);
+            status = status < 0 ? status : ModeOperations.Initiate();
+            status = status < 0 ? status : ModeOperations.WaitForMeasurementComplete(Timeout, new InstrumentNotificationCollection());
+            if (status < 0)
+            {
+                output.WriteLine($"run failed: driver status {status}");
+                return 3;
+            }
+
+            var parts = _parts[measurement];
+            foreach (var collection in parts.ResultCollections)
+            {
+                collection.QueryCountAttributes(DriverOperations, null);
+            }
+
+            measurement.UpdateResults(DriverOperations, null, AllAttributes());
+            foreach (var result in parts.Results.Concat(Flatten(parts.ResultCollections)))
+            {
+                result.Query(DriverOperations);
+            }
+
+            output.WriteLine($"{measurement.Name} on result '{ModeOperations.CurrentResultName}'");
+            var all = AllAttributes();
+            foreach (var grouping in measurement.ResultsTablesGroupings)
+            {
+                foreach (var table in grouping.CreateTables(parts.Results, parts.ResultCollections))
+                {
+                    output.WriteLine($"table {table.Header}: {string.Join(" | ", table.Columns)}");
+                    foreach (var row in table.Rows)
+                    {
+                        output.WriteLine("  " + string.Join(" | ", row.Select(cell => cell == null ? "-" : Text(cell, all))));
+                    }
+                }
+            }
+
+            output.WriteLine("results:");
+            foreach (var result in parts.Results.Concat(Flatten(parts.ResultCollections)).Where(result => Visible(result, all)))
+            {
+                output.WriteLine($"  {Path(result)}{result.DisplayName} = {Text(result, all)}");
+            }
+
+            output.WriteLine("traces:");
+            foreach (var trace in parts.Traces)
+            {
+                if (!trace.IsAvailable(all))
+                {
+                    output.WriteLine($"  {trace.Label}: hidden");
+                    continue;
+                }
+
+                foreach (var data in trace.DataAttributes)
+                {
+                    var fetchStatus = data.Fetch(DriverOperations, Timeout);
+                    if (fetchStatus < 0)
+                    {
+                        output.WriteLine($"  {trace.Label}: driver status {fetchStatus}");
+                    }
+
+                    foreach (var series in data.Series)
+                    {
+                        output.WriteLine($"  {trace.Label} / {series}");
+                    }
+                }
+            }
+
+            output.WriteLine("results available: " + string.Join(", ", ModeOperations.GetAllResults().Select(result => result.ToString())));
+            return 0;
+        }
+
+        public void PrintModePanel(TextWriter output)
+        {
+            ConfigureAll();
+            var panel = _host.ModeFactory.CreateSettingsPanel();
+            var builder = new SettingsPanelBuilder();
+            var attributes = ByTag(AllAttributes());
+            var collections = CollectionsByIndexTag();
+            var multiple = (IModeSettingsPanelMultipleMeasurements)panel;
+            output.WriteLine($"{panel.ModeName} settings");
+            output.WriteLine("tier one:");
+            Print(multiple.CreatePersonalityTier1ViewModelAttributes(builder, attributes), "  ", output);
+            output.WriteLine("tier two:");
+            Print("Frequency", multiple.CreateFrequencyTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections)(), output);
+            Print("Amplitude", multiple.CreateAmplitudeTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections)(), output);
+            Print("Bandwidth", multiple.CreateBandwidthTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections)(), output);
+            Print("Trigger", multiple.CreateTriggerTier2ViewModelAttributeListCreatorDelegate(builder, attributes)(), output);
+            foreach (var item in multiple.CreateAdditionalModeTierTwoListItems(builder, attributes, collections))
+            {
+                Print(item.DisplayName, item.CreateViewModelAttributes(), output);
+            }
+        }
+
+        public void PrintMeasurementPanel(IMeasurement measurement, TextWriter output)
+        {
+            ConfigureAll();
+            var builder = new SettingsPanelBuilder();
+            var attributes = ByTag(AllAttributes());
+            var collections = CollectionsByIndexTag();
+            var panel = (IMeasurementSettingsPanelMultipleMeasurements)measurement.SettingsPanel;
+            output.WriteLine($"{measurement.Name} settings");
+            output.WriteLine("tier one:");
+            Print(panel.CreateTier1ViewModelAttributes(builder, attributes, collections), "  ", output);
+            output.WriteLine("tier two:");
+            foreach (var item in panel.CreateTierTwoListItems(builder, attributes, collections))
+            {
+                Print(item.DisplayName, item.CreateViewModelAttributes(), output);
+            }
+        }
+
+        public void Dispose()
+        {
+            ModeOperations.Dispose();
+            Instrument.Dispose();
+        }
+
+        private void Print(string header, IEnumerable<IViewModelAttribute> rows, TextWriter output)
+        {
+            output.WriteLine($"  [{header}]");
+            Print(rows, "    ", output);
+        }
+
+        private void Print(IEnumerable<IViewModelAttribute> rows, string indent, TextWriter output)
+        {
+            var all = AllAttributes();
+            foreach (var row in rows)
+            {
+                if (!string.IsNullOrEmpty(row.Header))
+                {
+                    output.WriteLine($"{indent}{row.Header}:");
+                }
+
+                if (row.Attributes.Count > 0)
+                {
+                    output.WriteLine(indent + string.Join("  ", row.Attributes.Select(attribute => Describe(attribute, all))));
+                }
+
+                Print(row.Children, indent + "  ", output);
+            }
+        }
+
+        private static string Describe(IDriverAttribute attribute, List<IDriverAttribute> all)
+        {
+            attribute.StateChecker.CheckState(all, null, out bool visible, out bool enabled);
+            var state = visible ? (enabled ? string.Empty : " (disabled)") : " (hidden)";
+            return $"{attribute.Tag} = {Text(attribute, all)}{state}";
+        }
+
+        private static bool Visible(IDriverAttribute attribute, List<IDriverAttribute> all)
+        {
+            attribute.StateChecker.CheckState(all, null, out bool visible, out bool _);
+            return visible;
+        }
+
+        private static string Text(IDriverAttribute attribute, List<IDriverAttribute> all)
+        {
+            return attribute.Status < 0 ? $"error {attribute.Status}" : attribute.FormatValue(all);
+        }
+
+        private static string Path(IDriverAttribute attribute)
+        {
+            var keys = attribute.SelectorStringDictionary.Where(pair => pair.Key != "NRSignal" && pair.Key != "NRResult").Select(pair => pair.Key.Replace("NR", string.Empty) + pair.Value);
+            var path = string.Join("/", keys);
+            return path.Length == 0 ? string.Empty : path + " ";
+        }
+
+        private void UpdateCollections()
+        {
+            foreach (var collection in AllCollections())
+            {
+                collection.UpdateGroups();
+            }
+        }
+
+        private IEnumerable<IRepeatedAttributesCollection> AllCollections()
+        {
+            var roots = new List<IRepeatedAttributesCollection>(_modeCollections);
+            foreach (var parts in _parts.Values)
+            {
+                roots.AddRange(parts.Collections);
+                roots.AddRange(parts.ResultCollections);
+            }
+
+            var all = new List<IRepeatedAttributesCollection>();
+            var pending = new Queue<IRepeatedAttributesCollection>(roots);
+            while (pending.Count > 0)
+            {
+                var collection = pending.Dequeue();
+                all.Add(collection);
+                foreach (var child in collection.Groups.SelectMany(group => group.Collections))
+                {
+                    pending.Enqueue(child);
+                }
+            }
+
+            return all;
+        }
+
+        private Dictionary<string, IRepeatedAttributesCollection> CollectionsByIndexTag()
+        {
+            var byTag = new Dictionary<string, IRepeatedAttributesCollection>();
+            foreach (var collection in AllCollections())
+            {
+                if (!byTag.ContainsKey(collection.IndexAttribute.Tag))
+                {
+                    byTag[collection.IndexAttribute.Tag] = collection;
+                }
+            }
+
+            return byTag;
+        }
+
+        private static Dictionary<string, IDriverAttribute> ByTag(IEnumerable<IDriverAttribute> attributes)
+        {
+            var byTag = new Dictionary<string, IDriverAttribute>();
+            foreach (var attribute in attributes)
+            {
+                if (!byTag.ContainsKey(attribute.Tag))
+                {
+                    byTag[attribute.Tag] = attribute;
+                }
+            }
+
+            return byTag;
+        }
+
+        private static IEnumerable<IDriverAttribute> Flatten(IEnumerable<IRepeatedAttributesCollection> collections)
+        {
+            foreach (var collection in collections)
+            {
+                yield return collection.CountAttribute;
+                yield return collection.IndexAttribute;
+                foreach (var group in collection.Groups)
+                {
+                    foreach (var attribute in group.Attributes)
+                    {
+                        yield return attribute;
+                    }
+
+                    foreach (var attribute in Flatten(group.Collections))
+                    {
+                        yield return attribute;
+                    }
+                }
+            }
+        }
+
+        private sealed class MeasurementParts
+        {
+            public List<IDriverAttribute> Attributes { get; set; }
+
+            public List<IRepeatedAttributesCollection> Collections { get; set; }
+
+            public List<IDriverAttribute> Results { get; set; }
+
+            public List<IRepeatedAttributesCollection> ResultCollections { get; set; }
+
+            public List<ITrace> Traces { get; set; } = new List<ITrace>();
+        }
+    }
+}

@@ -1,0 +1,90 @@
+// Stand-in for the host framework's results-table formatting: a plain replacement written from the plug-in's
+// calls, not the real host framework. Results and each result collection become a table; a measurement's
+// formatter may split a collection's group into named subgroups with their own columns.
+using System.Collections.Generic;
+using System.Linq;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+
+namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
+{
+    public abstract class BaseMeasurementResultsFormatter
+    {
+        /// <summary>The subgroups a group (a collection's folder) is split into; none by default.</summary>
+        public virtual IEnumerable<string> GetSubgroups(string groupIdentifier)
+        {
+            return Enumerable.Empty<string>();
+        }
+
+        /// <summary>The (tag, column header) pairs of a subgroup.</summary>
+        public virtual IEnumerable<(string, string)> GetAttributeIdentifierAndDisplayNamePairsForSubGroup(string subGroupIdentifier)
+        {
+            return Enumerable.Empty<(string, string)>();
+        }
+
+        protected IEnumerable<(string, string)> GetAttributeIdentifierAndDisplayNamePairsForSubGroup(string subGroupIdentifier, IDictionary<string, List<(string, string)>> subGroups)
+        {
+            return subGroups.TryGetValue(subGroupIdentifier, out List<(string, string)> pairs) ? pairs : Enumerable.Empty<(string, string)>();
+        }
+    }
+
+    internal sealed class ResultsTablesGrouping : IResultsTablesGrouping
+    {
+        private readonly BaseMeasurementResultsFormatter _formatter;
+
+        public ResultsTablesGrouping(string name, BaseMeasurementResultsFormatter formatter)
+        {
+            Name = name;
+            _formatter = formatter;
+        }
+
+        public string Name { get; }
+
+        public IList<ResultsTable> CreateTables(IEnumerable<IDriverAttribute> results, IEnumerable<IRepeatedAttributesCollection> resultCollections)
+        {
+            var tables = new List<ResultsTable>();
+            var resultList = results.ToList();
+            if (resultList.Count > 0)
+            {
+                tables.Add(new ResultsTable(Name, resultList.Select(attribute => attribute.DisplayName).ToList(), new List<IList<IDriverAttribute>> { resultList }));
+            }
+
+            foreach (var collection in resultCollections)
+            {
+                AddCollectionTables(collection, tables);
+            }
+
+            return tables;
+        }
+
+        private void AddCollectionTables(IRepeatedAttributesCollection collection, List<ResultsTable> tables)
+        {
+            var folder = collection.IndexAttribute.Folder;
+            var groups = collection.Groups;
+            var subgroups = _formatter.GetSubgroups(folder).ToList();
+            if (subgroups.Count == 0)
+            {
+                if (groups.Count > 0 && groups[0].Attributes.Count > 0)
+                {
+                    tables.Add(new ResultsTable(folder, groups[0].Attributes.Select(attribute => attribute.DisplayName).ToList(), groups.Select(group => (IList<IDriverAttribute>)group.Attributes.ToList()).ToList()));
+                }
+            }
+            else
+            {
+                foreach (var subgroup in subgroups)
+                {
+                    var pairs = _formatter.GetAttributeIdentifierAndDisplayNamePairsForSubGroup(subgroup).ToList();
+                    var rows = groups.Select(group => (IList<IDriverAttribute>)pairs.Select(pair => group.Attributes.FirstOrDefault(attribute => attribute.Tag == pair.Item1)).ToList()).ToList();
+                    tables.Add(new ResultsTable($"{folder} {subgroup}", pairs.Select(pair => pair.Item2).ToList(), rows));
+                }
+            }
+
+            foreach (var group in groups)
+            {
+                foreach (var child in group.Collections)
+                {
+                    AddCollectionTables(child, tables);
+                }
+            }
+        }
+    }
+}

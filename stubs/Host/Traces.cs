@@ -1,0 +1,141 @@
+// Stand-in for the host framework's traces, results tables and markers: a plain replacement written from the
+// plug-in's calls, not the real host framework. A trace keeps the data attributes whose fetch delegates the
+// plug-in hands in, and calls them with the host's driver operations (which hold the plug-in's mode operations).
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using NationalInstruments.InstrumentFramework.RFSigAn;
+
+namespace NationalInstruments.InstrumentFramework.RFSigAn
+{
+    /// <summary>Markers placed on traces; the stand-in host keeps none.</summary>
+    public interface IMarkerCollection
+    {
+    }
+
+    public static class MarkerCollectionFactory
+    {
+        public static IMarkerCollection CreateDefaultMarkerCollection()
+        {
+            return new MarkerCollection();
+        }
+
+        private sealed class MarkerCollection : IMarkerCollection
+        {
+        }
+    }
+
+    /// <summary>One fetched series of a trace: its label and points.</summary>
+    public sealed class TraceSeries
+    {
+        public TraceSeries(string label, IEnumerable<string> points)
+        {
+            Label = label;
+            Points = points.ToList();
+        }
+
+        public string Label { get; }
+
+        public IList<string> Points { get; }
+
+        public override string ToString()
+        {
+            return $"{Label}: {Points.Count} points [{string.Join(", ", Points.Take(4))}{(Points.Count > 4 ? ", ..." : string.Empty)}]";
+        }
+
+        public static TraceSeries FromValues(string label, double start, double increment, IEnumerable<float> values)
+        {
+            var index = 0;
+            return new TraceSeries(label, (values ?? Enumerable.Empty<float>()).Select(value => string.Format(CultureInfo.InvariantCulture, "({0:G6}, {1:G6})", start + (increment * index++), value)));
+        }
+    }
+
+    /// <summary>An attribute that holds trace data and fetches it from the instrument.</summary>
+    public interface ITraceDataAttribute : IDriverAttribute
+    {
+        /// <summary>Fetches through the plug-in's delegate; returns the driver status.</summary>
+        int Fetch(InstrumentFramework.IDriverOperations driverOperations, double timeout);
+
+        IList<TraceSeries> Series { get; }
+    }
+
+    /// <summary>A trace the host plots.</summary>
+    public interface ITrace
+    {
+        string Label { get; }
+
+        string Identifier { get; }
+
+        IList<ITraceDataAttribute> DataAttributes { get; }
+
+        /// <summary>The attributes whose values decide whether the trace is shown.</summary>
+        IList<IDriverAttribute> AttributesDeterminingAvailability { get; }
+
+        bool IsAvailable(IEnumerable<IDriverAttribute> attributes);
+    }
+
+    public class Trace : ITrace
+    {
+        public Trace(string label, string identifier, IEnumerable<ITraceDataAttribute> dataAttributes, IEnumerable<IDriverAttribute> attributesDeterminingAvailability)
+        {
+            Label = label;
+            Identifier = identifier;
+            DataAttributes = dataAttributes.ToList();
+            AttributesDeterminingAvailability = (attributesDeterminingAvailability ?? Enumerable.Empty<IDriverAttribute>()).Where(attribute => attribute != null).ToList();
+        }
+
+        public string Label { get; }
+
+        public string Identifier { get; }
+
+        public IList<ITraceDataAttribute> DataAttributes { get; }
+
+        public IList<IDriverAttribute> AttributesDeterminingAvailability { get; }
+
+        /// <summary>Shown when every availability attribute is on and every data attribute's state checker shows it.</summary>
+        public bool IsAvailable(IEnumerable<IDriverAttribute> attributes)
+        {
+            var all = attributes.ToList();
+            if (AttributesDeterminingAvailability.Any(attribute => attribute.Value is bool on && !on))
+            {
+                return false;
+            }
+
+            foreach (var data in DataAttributes)
+            {
+                data.StateChecker.CheckState(all, null, out bool visible, out bool _);
+                if (!visible)
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+    }
+
+    /// <summary>A results table: rows of result attributes under a header.</summary>
+    public sealed class ResultsTable
+    {
+        public ResultsTable(string header, IList<string> columns, IList<IList<IDriverAttribute>> rows)
+        {
+            Header = header;
+            Columns = columns;
+            Rows = rows;
+        }
+
+        public string Header { get; }
+
+        public IList<string> Columns { get; }
+
+        public IList<IList<IDriverAttribute>> Rows { get; }
+    }
+
+    /// <summary>Groups a measurement's results into tables.</summary>
+    public interface IResultsTablesGrouping
+    {
+        string Name { get; }
+
+        IList<ResultsTable> CreateTables(IEnumerable<IDriverAttribute> results, IEnumerable<IRepeatedAttributesCollection> resultCollections);
+    }
+}
