@@ -27,9 +27,9 @@ namespace NationalInstruments
     }
 
     /// <summary>Samples taken at Start, Start + Increment, ... (seconds).</summary>
-    public class AnalogWaveform<T>
+    public abstract class SampledWaveform<T>
     {
-        public AnalogWaveform(T[] samples, double start = 0, double increment = 1)
+        protected SampledWaveform(T[] samples, double start, double increment)
         {
             Samples = samples ?? new T[0];
             Start = start;
@@ -47,25 +47,22 @@ namespace NationalInstruments
         public double Increment { get; set; }
     }
 
+    /// <summary>Real samples taken at Start, Start + Increment, ... (seconds).</summary>
+    public class AnalogWaveform<T> : SampledWaveform<T>
+    {
+        public AnalogWaveform(T[] samples, double start = 0, double increment = 1)
+            : base(samples, start, increment)
+        {
+        }
+    }
+
     /// <summary>Complex samples taken at Start, Start + Increment, ... (seconds).</summary>
-    public class ComplexWaveform<T>
+    public class ComplexWaveform<T> : SampledWaveform<T>
     {
         public ComplexWaveform(T[] samples, double start = 0, double increment = 1)
+            : base(samples, start, increment)
         {
-            Samples = samples ?? new T[0];
-            Start = start;
-            Increment = increment;
         }
-
-        public string ChannelName { get; set; } = string.Empty;
-
-        public T[] Samples { get; }
-
-        public int SampleCount => Samples.Length;
-
-        public double Start { get; set; }
-
-        public double Increment { get; set; }
     }
 
     /// <summary>Values at StartFrequency, StartFrequency + FrequencyIncrement, ... (Hz).</summary>

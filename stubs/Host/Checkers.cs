@@ -155,7 +155,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                 : AttributeUtility.GetAttributeFromTagAndSelectorString(attributes, _tag, _selector);
         }
 
-        protected static bool IsTrue(object value)
+        protected internal static bool IsTrue(object value)
         {
             return value is bool b ? b : System.Convert.ToDouble(value) != 0;
         }
@@ -265,13 +265,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     public class MeasurementTraceStateChecker : VisibilityStateChecker
     {
         public MeasurementTraceStateChecker(string measurementEnabledTag, string allTracesEnabledTag)
-            : base(new IStateChecker[] { new ValueStateChecker(measurementEnabledTag, IsTrueValue), new ValueStateChecker(allTracesEnabledTag, IsTrueValue) })
+            : base(new IStateChecker[] { new ValueStateChecker(measurementEnabledTag, ValueStateChecker.IsTrue), new ValueStateChecker(allTracesEnabledTag, ValueStateChecker.IsTrue) })
         {
-        }
-
-        private static bool IsTrueValue(object value)
-        {
-            return value is bool b ? b : System.Convert.ToDouble(value) != 0;
         }
     }
 
