@@ -181,6 +181,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             output.WriteLine("traces:");
             foreach (var trace in parts.Traces)
             {
+                trace.QueryCounts(DriverOperations);
                 if (!trace.IsAvailable(all))
                 {
                     output.WriteLine($"  {trace.Label}: hidden");
@@ -189,7 +190,7 @@ namespace NationalInstruments.InstrumentFramework.Example
 
                 foreach (var data in trace.DataAttributes)
                 {
-                    var fetchStatus = data.Fetch(DriverOperations, Timeout);
+                    var fetchStatus = data.Fetch(DriverOperations, Timeout, all);
                     if (fetchStatus < 0)
                     {
                         output.WriteLine($"  {trace.Label}: driver status {fetchStatus}");

@@ -406,5 +406,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Resources
                 return ResourceManager.GetString("ACP", resourceCulture);
             }
         }
+
+        internal static string AdjacentChannelPower
+        {
+            get
+            {
+                return ResourceManager.GetString("AdjacentChannelPower", resourceCulture);
+            }
+        }
     }
 }

@@ -17,11 +17,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         public static IMarkerCollection CreateDefaultMarkerCollection()
         {
-            return new MarkerCollection();
-        }
-
-        private sealed class MarkerCollection : IMarkerCollection
-        {
+            return new RFmx.RFSigAn.MarkerCollection();
         }
     }
 
@@ -53,8 +49,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     /// <summary>An attribute that holds trace data and fetches it from the instrument.</summary>
     public interface ITraceDataAttribute : IDriverAttribute
     {
-        /// <summary>Fetches through the plug-in's delegate; returns the driver status.</summary>
-        int Fetch(InstrumentFramework.IDriverOperations driverOperations, double timeout);
+        /// <summary>Fetches through the plug-in's delegate; returns the driver status. The attributes feed its selector-strings builder.</summary>
+        int Fetch(InstrumentFramework.IDriverOperations driverOperations, double timeout, IEnumerable<IDriverAttribute> attributes = null);
 
         IList<TraceSeries> Series { get; }
     }
@@ -66,52 +62,16 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         string Identifier { get; }
 
+        /// <summary>The trace's data: its own and those in the groups of its repeated collections.</summary>
         IList<ITraceDataAttribute> DataAttributes { get; }
+
+        /// <summary>Reads the counts of the trace's repeated collections, so that their groups match the result.</summary>
+        void QueryCounts(InstrumentFramework.IDriverOperations driverOperations);
 
         /// <summary>The attributes whose values decide whether the trace is shown.</summary>
         IList<IDriverAttribute> AttributesDeterminingAvailability { get; }
 
         bool IsAvailable(IEnumerable<IDriverAttribute> attributes);
-    }
-
-    public class Trace : ITrace
-    {
-        public Trace(string label, string identifier, IEnumerable<ITraceDataAttribute> dataAttributes, IEnumerable<IDriverAttribute> attributesDeterminingAvailability)
-        {
-            Label = label;
-            Identifier = identifier;
-            DataAttributes = dataAttributes.ToList();
-            AttributesDeterminingAvailability = (attributesDeterminingAvailability ?? Enumerable.Empty<IDriverAttribute>()).Where(attribute => attribute != null).ToList();
-        }
-
-        public string Label { get; }
-
-        public string Identifier { get; }
-
-        public IList<ITraceDataAttribute> DataAttributes { get; }
-
-        public IList<IDriverAttribute> AttributesDeterminingAvailability { get; }
-
-        /// <summary>Shown when every availability attribute is on and every data attribute's state checker shows it.</summary>
-        public bool IsAvailable(IEnumerable<IDriverAttribute> attributes)
-        {
-            var all = attributes.ToList();
-            if (AttributesDeterminingAvailability.Any(attribute => attribute.Value is bool on && !on))
-            {
-                return false;
-            }
-
-            foreach (var data in DataAttributes)
-            {
-                data.StateChecker.CheckState(all, null, out bool visible, out bool _);
-                if (!visible)
-                {
-                    return false;
-                }
-            }
-
-            return true;
-        }
     }
 
     /// <summary>A results table: rows of result attributes under a header.</summary>
@@ -137,5 +97,88 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         string Name { get; }
 
         IList<ResultsTable> CreateTables(IEnumerable<IDriverAttribute> results, IEnumerable<IRepeatedAttributesCollection> resultCollections);
+    }
+}
+
+namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
+{
+    using NationalInstruments.InstrumentFramework.RFSigAn;
+
+    /// <summary>The markers of a mode or measurement; the stand-in host places none.</summary>
+    public sealed class MarkerCollection : IMarkerCollection
+    {
+    }
+
+    public class Trace : ITrace
+    {
+        private readonly List<ITraceDataAttribute> _dataAttributes;
+
+        public Trace(string label, string identifier, IEnumerable<ITraceDataAttribute> dataAttributes, IEnumerable<IDriverAttribute> attributesDeterminingAvailability, IEnumerable<IRepeatedAttributesCollection> collections = null)
+        {
+            Label = label;
+            Identifier = identifier;
+            _dataAttributes = (dataAttributes ?? Enumerable.Empty<ITraceDataAttribute>()).Where(attribute => attribute != null).ToList();
+            Collections = (collections ?? Enumerable.Empty<IRepeatedAttributesCollection>()).Where(collection => collection != null).ToList();
+            AttributesDeterminingAvailability = (attributesDeterminingAvailability ?? Enumerable.Empty<IDriverAttribute>()).Where(attribute => attribute != null).ToList();
+        }
+
+        public IList<IRepeatedAttributesCollection> Collections { get; }
+
+        public string Label { get; }
+
+        public string Identifier { get; }
+
+        public IList<ITraceDataAttribute> DataAttributes => _dataAttributes.Concat(Collections.SelectMany(InCollection)).ToList();
+
+        public IList<IDriverAttribute> AttributesDeterminingAvailability { get; }
+
+        public void QueryCounts(InstrumentFramework.IDriverOperations driverOperations)
+        {
+            Query(Collections, driverOperations);
+        }
+
+        private static void Query(IEnumerable<IRepeatedAttributesCollection> collections, InstrumentFramework.IDriverOperations driverOperations)
+        {
+            foreach (var collection in collections)
+            {
+                collection.QueryCountAttributes(driverOperations, null);
+                Query(collection.Groups.SelectMany(group => group.Collections), driverOperations);
+            }
+        }
+
+        private static IEnumerable<ITraceDataAttribute> InCollection(IRepeatedAttributesCollection collection)
+        {
+            return collection.Groups.SelectMany(group => group.Attributes.OfType<ITraceDataAttribute>().Concat(group.Collections.SelectMany(InCollection)));
+        }
+
+        /// <summary>Shown when every availability attribute is on and every data attribute's state checker shows it.</summary>
+        public bool IsAvailable(IEnumerable<IDriverAttribute> attributes)
+        {
+            var all = attributes.ToList();
+            if (AttributesDeterminingAvailability.Any(attribute => attribute.Value is bool on && !on))
+            {
+                return false;
+            }
+
+            foreach (var data in DataAttributes)
+            {
+                data.StateChecker.CheckState(all, null, out bool visible, out bool _);
+                if (!visible)
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+    }
+
+    /// <summary>Makes the host's traces; each measurement's trace shapes are in the partial files beside this one.</summary>
+    public static partial class TraceFactory
+    {
+        public static ITrace CreateTrace(string label, string identifier, IEnumerable<IDriverAttribute> dataAttributes, IEnumerable<IDriverAttribute> attributesDeterminingAvailability, IEnumerable<IRepeatedAttributesCollection> collections = null)
+        {
+            return new Trace(label, identifier, (dataAttributes ?? Enumerable.Empty<IDriverAttribute>()).OfType<ITraceDataAttribute>(), attributesDeterminingAvailability, collections);
+        }
     }
 }
