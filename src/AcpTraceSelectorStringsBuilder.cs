@@ -95,6 +95,43 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
             _numberOfCarriersAttributes = attributes.Where(attribute => attribute.Tag.Equals(_numberOfCarriersTag));
         }
 
+        /// <inheritdoc/>
+        public string[] GetSelectorStrings(IDriverOperations driverOperations)
+        {
+            // Per subblock: one selector per carrier, then one per reported offset of that
+            // subblock's results, in the order the absolute power traces are fetched.
+            var modeOperations = ((RFSigAn.IDriverOperations)driverOperations).ModeOperations;
+            var selectorStrings = new List<string>();
+            int numberOfSubblocks = System.Convert.ToInt32(_numberOfSubblockAttribute.Value);
+            for (int subblockIndex = 0; subblockIndex < numberOfSubblocks; subblockIndex++)
+            {
+                int numberOfCarriers = GetCount(_numberOfCarriersAttributes, _subblockSpecifier, subblockIndex);
+                for (int carrierIndex = 0; carrierIndex < numberOfCarriers; carrierIndex++)
+                {
+                    modeOperations.GetSelectorString(GetCarrierOffsetDictionary(_subblockBaseSelectorString, subblockIndex, carrierIndex, _subblockSpecifier, _carrierSpecifier), out string selectorString);
+                    selectorStrings.Add(selectorString);
+                }
+
+                int numberOfOffsets = GetCount(_numberOfReportedOffsetsAttributes, _subblockResultSpecifier, subblockIndex);
+                for (int offsetIndex = 0; offsetIndex < numberOfOffsets; offsetIndex++)
+                {
+                    modeOperations.GetSelectorString(GetCarrierOffsetDictionary(_subblockResultBaseSelectorString, subblockIndex, offsetIndex, _subblockResultSpecifier, _offsetSpecifier), out string selectorString);
+                    selectorStrings.Add(selectorString);
+                }
+            }
+
+            return selectorStrings.ToArray();
+        }
+
+        /// <summary>
+        /// The value of the count attribute whose selector names the subblock; 0 when there is none.
+        /// </summary>
+        private static int GetCount(IEnumerable<IDriverAttribute> countAttributes, string subblockSpecifier, int subblockIndex)
+        {
+            var countAttribute = countAttributes.FirstOrDefault(attribute => attribute.SelectorStringDictionary.TryGetValue(subblockSpecifier, out int index) && index == subblockIndex);
+            return countAttribute == null ? 0 : System.Convert.ToInt32(countAttribute.Value);
+        }
+
         /// <summary>
         /// Copies the base map and sets the subblock index, so the shared base dictionary is never
         /// mutated. If the specifier is already a key, its index is overwritten, for example base

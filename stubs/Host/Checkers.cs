@@ -74,21 +74,29 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     public class VisibilityStateChecker : BaseEnabledStateChecker
     {
         private readonly IStateChecker[] _checkers;
+        private readonly bool _any;
 
         public VisibilityStateChecker(IEnumerable<IStateChecker> checkers)
         {
             _checkers = checkers.ToArray();
         }
 
+        /// <summary>With LogicalOperation.Or: shown (and enabled) when any inner checker says so.</summary>
+        public VisibilityStateChecker(IEnumerable<IStateChecker> checkers, LogicalOperation operation)
+            : this(checkers)
+        {
+            _any = operation == LogicalOperation.Or;
+        }
+
         public override void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out bool visible, out bool enabled)
         {
-            visible = true;
-            enabled = true;
+            visible = !_any;
+            enabled = !_any;
             foreach (var checker in _checkers)
             {
                 checker.CheckState(attributes, deviceCapabilities, out bool innerVisible, out bool innerEnabled);
-                visible &= innerVisible;
-                enabled &= innerEnabled;
+                visible = _any ? visible | innerVisible : visible & innerVisible;
+                enabled = _any ? enabled | innerEnabled : enabled & innerEnabled;
             }
         }
 
@@ -323,13 +331,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             _units = units;
         }
 
-        public void CheckUnits(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out IUnits units)
+        public virtual void CheckUnits(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out IUnits units)
         {
             units = new MetricUnits(_units);
         }
     }
 
-    public class PowerUnitsChecker : DefaultMetricUnitsChecker
+    public partial class PowerUnitsChecker : DefaultMetricUnitsChecker
     {
         public PowerUnitsChecker()
             : base(Units.DBm)

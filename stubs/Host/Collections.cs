@@ -122,6 +122,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         {
             CountAttribute.Query(driverOperations);
             UpdateGroups();
+            foreach (var nested in Groups.SelectMany(group => group.Collections))
+            {
+                nested.QueryCountAttributes(driverOperations, collectionManager);
+            }
         }
 
         public void CheckState(IEnumerable<IDriverAttribute> attributes, IRepeatedAttributeSourceManager collectionManager, IDeviceCapabilities deviceCapabilities)
@@ -215,7 +219,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             return string.Join("/", (selectorString ?? string.Empty).Split('/').Where(part => part.Length > 0 && !part.StartsWith(specifier, System.StringComparison.Ordinal)));
         }
 
-        public static IDictionary<string, int> RemoveSpecifierFromSelectorStringDictionary(IDictionary<string, int> selectorStringDictionary, string specifier)
+        public static IDictionary<string, int> RemoveSpecifierFromSelectorStringDictionary(this IDictionary<string, int> selectorStringDictionary, string specifier)
         {
             var selector = new Dictionary<string, int>(selectorStringDictionary);
             selector.Remove(specifier);

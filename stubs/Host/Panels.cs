@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tagsToLeaveOut = null);
 
-        IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<(string auto, string numeric)> autoAndNumericTags);
+        IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, string indexTag, IEnumerable<(string auto, string numeric)> autoAndNumericTags);
 
         IInstrumentPanelsTierTwoListItem CreateRepeatedCapabilityUI(string displayName, string identifier, IEnumerable<IRepeatedAttributesCollection> collections, ViewModelAttributeListCreatorDelegate createAttributesForNonRepeatedCapabilityGroupsDelegate);
     }
@@ -172,7 +172,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             return CollectionRows(attributeCollectionDictionary[indexTag], leaveOut).ToList();
         }
 
-        public IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<(string auto, string numeric)> autoAndNumericTags)
+        public IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, string indexTag, IEnumerable<(string auto, string numeric)> autoAndNumericTags)
         {
             var collection = attributeCollectionDictionary[indexTag];
             var rows = new List<IViewModelAttribute>();

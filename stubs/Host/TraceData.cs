@@ -123,7 +123,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             var all = (spectrums ?? new Spectrum<float>[0]).Where(spectrum => spectrum != null).ToList();
             for (int index = 0; index < all.Count; index++)
             {
-                Series.Add(TraceSeries.FromValues(SeriesLabel(all[index].ChannelName, index, all.Count), all[index].StartFrequency, all[index].FrequencyIncrement, all[index].Data));
+                var plot = all[index].ExtendedProperties.TryGetValue("PlotVisualSpecifier", out object number) ? $" (plot {number})" : string.Empty;
+                Series.Add(TraceSeries.FromValues(SeriesLabel(all[index].ChannelName, index, all.Count) + plot, all[index].StartFrequency, all[index].FrequencyIncrement, all[index].Data));
             }
 
             return status;

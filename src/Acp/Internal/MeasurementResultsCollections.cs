@@ -1,5 +1,6 @@
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using System;
 using System.Collections.Generic;
 
@@ -116,7 +117,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                     },
                     true, true,
                     Strings.Frequency, AttributeTag.ACP_Results_SubblockCenterFrequency.ToString(), SubblockFolder,
-                    new VisibilityStateChecker(new[]
+                    new VisibilityStateChecker(new IStateChecker[]
                     {
                         measurementResultStateChecker,
                         new LegacyFrequencyStateChecker(AttributeTag.LegacyFrequencyAuthored.ToString(), false),
@@ -134,7 +135,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                     },
                     true, true,
                     Strings.Frequency, AttributeTag.ACP_Results_LegacySubblockCenterFrequency.ToString(), SubblockFolder,
-                    new VisibilityStateChecker(new[]
+                    new VisibilityStateChecker(new IStateChecker[]
                     {
                         measurementResultStateChecker,
                         new LegacyFrequencyStateChecker(AttributeTag.LegacyFrequencyAuthored.ToString(), true),
