@@ -414,5 +414,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Resources
                 return ResourceManager.GetString("AdjacentChannelPower", resourceCulture);
             }
         }
+
+        internal static string SpectralEmissionMask
+        {
+            get
+            {
+                return ResourceManager.GetString("SpectralEmissionMask", resourceCulture);
+            }
+        }
     }
 }

@@ -151,7 +151,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public IUnitsChecker UnitsChecker { get; set; }
 
-        public virtual bool IsReadOnly => (Access & (AttributeAccess.ReadOnly | AttributeAccess.Read | AttributeAccess.Fetch | AttributeAccess.ReadOnlyLocal)) != 0
+        public virtual bool IsReadOnly => (Access & (AttributeAccess.ReadOnly | AttributeAccess.Read | AttributeAccess.Fetch | AttributeAccess.ReadOnlyLocal | AttributeAccess.ReadInstrument)) != 0
             || (UpdateBehavior & UpdateBehavior.Output) != 0;
 
         /// <summary>False for host-side attributes that have no instrument counterpart.</summary>

@@ -1,8 +1,7 @@
 using NationalInstruments.InstrumentFramework;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.NR.Shared;
+using NationalInstruments.InstrumentFramework.RFmx.NR;
 using NationalInstruments.InstrumentFramework.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.NR.CA;
 using System.Collections.Generic;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
