@@ -22,6 +22,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// <summary>Makes or drops groups so that there are as many as the count attribute says.</summary>
         void UpdateGroups();
 
+        /// <summary>Reads the count attributes of this collection and of the collections nested in its groups.</summary>
         void QueryCountAttributes(InstrumentFramework.IDriverOperations driverOperations, IRepeatedAttributeSourceManager collectionManager);
 
         void CheckState(IEnumerable<IDriverAttribute> attributes, IRepeatedAttributeSourceManager collectionManager, IDeviceCapabilities deviceCapabilities);
@@ -122,6 +123,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         {
             CountAttribute.Query(driverOperations);
             UpdateGroups();
+            foreach (var nested in Groups.SelectMany(group => group.Collections))
+            {
+                nested.QueryCountAttributes(driverOperations, collectionManager);
+            }
         }
 
         public void CheckState(IEnumerable<IDriverAttribute> attributes, IRepeatedAttributeSourceManager collectionManager, IDeviceCapabilities deviceCapabilities)
