@@ -152,7 +152,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public IUnitsChecker UnitsChecker { get; set; }
 
         public virtual bool IsReadOnly => (Access & (AttributeAccess.ReadOnly | AttributeAccess.Read | AttributeAccess.Fetch | AttributeAccess.ReadOnlyLocal)) != 0
-            || (UpdateBehavior & UpdateBehavior.Output) != 0;
+            || (UpdateBehavior & (UpdateBehavior.Output | UpdateBehavior.FetchOnDemand)) != 0;
 
         /// <summary>False for host-side attributes that have no instrument counterpart.</summary>
         public bool HasDriverValue { get; set; } = true;

@@ -191,11 +191,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         }
     }
 
-    /// <summary>Enabled only while the auto attribute with the given tag is off.</summary>
+    /// <summary>Enabled only while the auto attribute with the given tag is off (or holds the value given).</summary>
     public class AutoAttributeStateChecker : ValueStateChecker
     {
         public AutoAttributeStateChecker(string autoTag)
             : base(autoTag, value => !IsTrue(value), decidesEnabled: true)
+        {
+        }
+
+        public AutoAttributeStateChecker(string autoTag, bool enabledWhen)
+            : base(autoTag, value => IsTrue(value) == enabledWhen, decidesEnabled: true)
         {
         }
     }

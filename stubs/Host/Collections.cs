@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 {
     using NationalInstruments.InstrumentFramework.RFSigAn;
 
-    public static class RepeatedAttributesCollectionFactory
+    public static partial class RepeatedAttributesCollectionFactory
     {
         public delegate IRepeatedAttributeGroup CreateInstanceDelegate(IRepeatedAttributesCollection parent, int index);
 
@@ -58,7 +58,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         }
     }
 
-    public static class RepeatedAttributeGroupFactory
+    public static partial class RepeatedAttributeGroupFactory
     {
         public static IRepeatedAttributeGroup CreateRepeatedAttributeGroup(IEnumerable<IDriverAttribute> attributes, IEnumerable<IRepeatedAttributesCollection> collections)
         {

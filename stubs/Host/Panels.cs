@@ -46,7 +46,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributes(Dictionary<string, IDriverAttribute> attributeDictionary, IEnumerable<(string auto, string numeric)> autoAndNumericTags);
 
-        IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tagsToLeaveOut = null);
+        /// <summary>Rows per group. Tags that name an index tag of the collection pick what is shown (index tags the levels, the others the settings); other tags name settings to leave out.</summary>
+        IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tags = null);
 
         IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<(string auto, string numeric)> autoAndNumericTags);
 
@@ -166,10 +167,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             return tagsByGroup.SelectMany(group => CreateGroupWithAttributes(group.Key, CreateViewModelAttributesFromTags(group.Value, attributeDictionary))).ToList();
         }
 
-        public IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tagsToLeaveOut = null)
+        public IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tags = null)
         {
-            var leaveOut = new HashSet<string>(tagsToLeaveOut ?? Enumerable.Empty<string>());
-            return CollectionRows(attributeCollectionDictionary[indexTag], leaveOut).ToList();
+            var listed = new HashSet<string>(tags ?? Enumerable.Empty<string>());
+            var collection = attributeCollectionDictionary[indexTag];
+            return CollectionRows(collection, listed, IndexTags(collection).Any(listed.Contains)).ToList();
         }
 
         public IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<(string auto, string numeric)> autoAndNumericTags)
@@ -193,15 +195,20 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             return InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(displayName, identifier, createAttributesForNonRepeatedCapabilityGroupsDelegate);
         }
 
-        private static IEnumerable<IViewModelAttribute> CollectionRows(IRepeatedAttributesCollection collection, HashSet<string> leaveOut)
+        private static IEnumerable<IViewModelAttribute> CollectionRows(IRepeatedAttributesCollection collection, HashSet<string> listed, bool pick)
         {
             for (var index = 0; index < collection.Groups.Count; index++)
             {
                 var group = collection.Groups[index];
-                var attributes = group.Attributes.Where(attribute => !leaveOut.Contains(attribute.Tag) && !group.IgnoredAttributeTags.Contains(attribute.Tag));
-                var children = group.Collections.SelectMany(child => CollectionRows(child, leaveOut));
+                var attributes = group.Attributes.Where(attribute => listed.Contains(attribute.Tag) == pick && !group.IgnoredAttributeTags.Contains(attribute.Tag));
+                var children = group.Collections.Where(child => !pick || listed.Contains(child.IndexAttribute.Tag)).SelectMany(child => CollectionRows(child, listed, pick));
                 yield return new ViewModelAttribute($"{collection.IndexAttribute.Folder} {index}", attributes, children);
             }
+        }
+
+        private static IEnumerable<string> IndexTags(IRepeatedAttributesCollection collection)
+        {
+            return new[] { collection.IndexAttribute.Tag }.Concat(collection.Groups.SelectMany(group => group.Collections).SelectMany(IndexTags));
         }
 
         private static IEnumerable<IDriverAttribute> Lookup(IEnumerable<string> tags, Dictionary<string, IDriverAttribute> attributeDictionary)
