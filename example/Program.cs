@@ -19,8 +19,15 @@ namespace NationalInstruments.InstrumentFramework.Example
         private const string Usage = @"usage:
   list                                         the NR mode and its measurements
   settings [MEASUREMENT] [TAG=VALUE ...]        the settings panel with values, visible and enabled
-  run MEASUREMENT --signal FILE [--result NAME] [TAG=VALUE ...]
+  run MEASUREMENT --signal FILE [TAG=VALUE ...] [options]
                                                run a measurement on a signal file and print its results
+options of run:
+  --signal-name NAME     use the named signal configuration instead of the default one
+  --import FILE          import a generation configuration file before the run
+  --auto-level           auto level on the signal before the run
+  --analyze iq|spectrum  analyse a waveform or spectrum instead of initiating
+  --result NAME          run into the named result (give it again to run into several, in turn)
+  --read NAME            afterwards change to that result (as listed) and read from it
 TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted from 0).";
 
         public static int Main(string[] args)
@@ -115,15 +122,44 @@ TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted fro
         public int RunMeasurement(List<string> args, TextWriter output)
         {
             var signal = Option(args, "--signal") ?? throw new ArgumentException("run needs --signal FILE");
-            var resultName = Option(args, "--result") ?? string.Empty;
+            var signalName = Option(args, "--signal-name") ?? string.Empty;
+            var import = Option(args, "--import");
+            var analyze = Option(args, "--analyze");
+            var read = Option(args, "--read");
+            var autoLevel = args.Remove("--auto-level");
+            var resultNames = new List<string>();
+            for (var resultName = Option(args, "--result"); resultName != null; resultName = Option(args, "--result"))
+            {
+                resultNames.Add(resultName);
+            }
+
             var measurementName = args.FirstOrDefault(arg => !arg.Contains("=") && !arg.StartsWith("--", StringComparison.Ordinal))
                 ?? throw new ArgumentException("run needs a measurement name");
-            using (var session = new Session(this, signal))
+            using (var session = new Session(this, signal, signalName))
             {
                 var measurement = session.FindMeasurement(measurementName);
                 session.Enable(measurement);
                 session.Apply(args.Where(arg => arg.Contains("=")), output);
-                return session.RunAndPrint(measurement, resultName, output);
+                var status = session.Prepare(import, autoLevel, output);
+                foreach (var resultName in resultNames.DefaultIfEmpty(string.Empty))
+                {
+                    status = status < 0 ? status : session.Run(resultName, analyze);
+                }
+
+                if (status < 0)
+                {
+                    output.WriteLine($"run failed: driver status {status}");
+                    return 3;
+                }
+
+                session.Print(measurement, output);
+                if (read != null)
+                {
+                    session.ChangeResult(read);
+                    session.Print(measurement, output);
+                }
+
+                return 0;
             }
         }
 

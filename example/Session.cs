@@ -14,11 +14,12 @@ namespace NationalInstruments.InstrumentFramework.Example
     public sealed class Session : IDisposable
     {
         private const double Timeout = 10.0;
+        private const int ReferenceLevelId = 9437186;
         private readonly Host _host;
         private readonly List<IRepeatedAttributesCollection> _modeCollections;
         private readonly Dictionary<IMeasurement, MeasurementParts> _parts = new Dictionary<IMeasurement, MeasurementParts>();
 
-        public Session(Host host, string signalFile)
+        public Session(Host host, string signalFile, string signalName = "")
         {
             _host = host;
             Instrument = new RFmxInstrMX("SimulatedInstrument", string.Empty);
@@ -28,7 +29,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
 
             ModeOperations = host.ModeFactory.CreateModeOperations();
-            ModeOperations.Initialize(string.Empty, Instrument);
+            ModeOperations.Initialize(signalName, Instrument);
             DriverOperations = new HostDriverOperations(Instrument, ModeOperations);
             var info = new AttributeCreationInfo();
             ModeAttributes = host.ModeFactory.CreateModeAttributes(info).ToList();
@@ -129,23 +130,85 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
         }
 
-        public int RunAndPrint(IMeasurement measurement, string resultName, TextWriter output)
+        /// <summary>Writes the settings, then imports a generation configuration file and auto levels when asked.</summary>
+        public int Prepare(string generationConfigurationFile, bool autoLevel, TextWriter output)
         {
             ConfigureAll();
+            var status = generationConfigurationFile == null ? 0 : ModeOperations.ImportGenerationConfiguration(generationConfigurationFile);
+            if (status < 0)
+            {
+                return status;
+            }
+
+            if (autoLevel)
+            {
+                ModeOperations.AutoLevel(10e-3, 0);
+                var referenceLevel = ModeAttributes.First(attribute => attribute.Identifier == ReferenceLevelId);
+                referenceLevel.Query(DriverOperations);
+                output.WriteLine($"auto level: {referenceLevel.DisplayName} = {Text(referenceLevel, AllAttributes())}");
+            }
+
+            return 0;
+        }
+
+        /// <summary>Commits and measures into the named result ("" = the current one): initiate and wait, or analyse.</summary>
+        public int Run(string resultName, string analyze = null)
+        {
             if (!string.IsNullOrEmpty(resultName))
             {
                 ModeOperations.ChangeResult(new Result(resultName, ResultType.Named));
             }
 
             var status = ModeOperations.Commit(string.Empty);
-            status = status < 0 ? status : ModeOperations.Initiate();
-            status = status < 0 ? status : ModeOperations.WaitForMeasurementComplete(Timeout, new InstrumentNotificationCollection());
+            if (status < 0)
+            {
+                return status;
+            }
+
+            switch (analyze)
+            {
+                case null:
+                    status = ModeOperations.Initiate();
+                    break;
+                case "iq":
+                    ModeOperations.AnalyzeIQWaveform(new ComplexWaveform<ComplexSingle>(new ComplexSingle[0]));
+                    break;
+                case "spectrum":
+                    ModeOperations.AnalyzeSpectrumWaveform(new Spectrum<float>(new float[0]));
+                    break;
+                default:
+                    throw new ArgumentException($"--analyze takes iq or spectrum, not '{analyze}'");
+            }
+
+            return status < 0 ? status : ModeOperations.WaitForMeasurementComplete(Timeout, new InstrumentNotificationCollection());
+        }
+
+        /// <summary>Changes to a result the mode lists, by its name as shown.</summary>
+        public void ChangeResult(string resultName)
+        {
+            var result = ModeOperations.GetAllResults().FirstOrDefault(candidate => candidate.ResultName == resultName)
+                ?? throw new ArgumentException($"no result '{resultName}'; the mode lists: {string.Join(", ", ModeOperations.GetAllResults().Select(candidate => candidate.ResultName))}");
+            ModeOperations.ChangeResult(result);
+        }
+
+        /// <summary>Runs into the named result and prints, as the run command does.</summary>
+        public int RunAndPrint(IMeasurement measurement, string resultName, TextWriter output)
+        {
+            ConfigureAll();
+            var status = Run(resultName);
             if (status < 0)
             {
                 output.WriteLine($"run failed: driver status {status}");
                 return 3;
             }
 
+            Print(measurement, output);
+            return 0;
+        }
+
+        /// <summary>Reads the current result's values and traces and prints them with the results the mode lists.</summary>
+        public void Print(IMeasurement measurement, TextWriter output)
+        {
             var parts = _parts[measurement];
             foreach (var collection in parts.ResultCollections)
             {
@@ -204,7 +267,6 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
 
             output.WriteLine("results available: " + string.Join(", ", ModeOperations.GetAllResults().Select(result => result.ToString())));
-            return 0;
         }
 
         public void PrintModePanel(TextWriter output)

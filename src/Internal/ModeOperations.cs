@@ -204,7 +204,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             if (isSnapshotAvailable)
             {
                 var snapshotResultName = Strings.SnapshotResultName;
-                var resultType = snapshotResultName.Equals(_activeResult.ResultName) ? ResultType.Active : ResultType.Named;
+                var resultType = snapshotResultName.Equals(_activeResult.ResultName) ? ResultType.Active : ResultType.Snapshot;
                 // The snapshot entry carries both the localized display name and the engine name
                 // "**Result". The engine name is what GetStringSpecifiers uses when the entry is
                 // selected.

@@ -178,14 +178,18 @@ namespace NationalInstruments.RFmx.NRMX
 
         /// <summary>
         /// Named results measured so far, in the order first measured (the default result is not
-        /// named, so it is not listed). No snapshots are ever made, so isSnapshotAvailable is false.
+        /// named, so it is not listed). The snapshot is the result stored under the engine's snapshot
+        /// name: it is not listed among the names, isSnapshotAvailable tells whether it exists.
         /// </summary>
         public int GetAllNamedResultNames(string selectorString, out string[] resultNames, out bool isSnapshotAvailable)
         {
-            resultNames = Signal.ResultOrder.ToArray();
-            isSnapshotAvailable = false;
+            resultNames = Signal.ResultOrder.Where(name => name != SnapshotResultName).ToArray();
+            isSnapshotAvailable = Signal.Results.ContainsKey(SnapshotResultName);
             return (int)RFmxNRMXErrorCodes.Success;
         }
+
+        /// <summary>The engine's name of the snapshot result.</summary>
+        public const string SnapshotResultName = "**Result";
 
         public int ResetAttribute(string selectorString, RFmxNRMXPropertyId attributeId)
         {

@@ -216,6 +216,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public string BuildSelectorString(RFSigAn.IDriverOperations operations)
         {
             operations.ModeOperations.GetSelectorString(SelectorStringDictionary, out string selectorString);
+            if (IsReadOnly)
+            {
+                // Results are read from the snapshot when the host shows it.
+                operations.ModeOperations.GetSnapshotStringSpecifiers(SelectorStringDictionary, ref selectorString);
+            }
+
             return selectorString;
         }
 

@@ -1,0 +1,105 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using NationalInstruments.InstrumentFramework.Example;
+using NationalInstruments.InstrumentFramework.RFmx.Mode;
+using Xunit;
+
+namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
+{
+    public class ModeOperationsTests
+    {
+        private const int MeasuredValueId = 9999;
+        private const int ReferenceLevelId = 9437186;
+
+        private static readonly Dictionary<string, int> ResultSelector = new Dictionary<string, int> { { "NRSignal", 0 }, { "NRResult", 0 } };
+
+        private static string WriteSignal()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, $"reference_level = -12.5\nvalue {MeasuredValueId} = 3.25\n");
+            return path;
+        }
+
+        private static object ReadUnderCurrentResult(Session session)
+        {
+            session.ModeOperations.GetSelectorString(ResultSelector, out string selector);
+            Assert.Equal(0, session.Instrument.GetAttribute(selector, MeasuredValueId, out object value));
+            return value;
+        }
+
+        [Fact]
+        public void NamedResultsAreListedChangedToAndReadOnANamedSignal()
+        {
+            using (var session = new Session(TestHost.Load(), WriteSignal(), "sig1"))
+            {
+                session.Prepare(null, autoLevel: true, output: TextWriter.Null);
+                session.Instrument.GetAttribute("signal::sig1", ReferenceLevelId, out object referenceLevel);
+                Assert.Equal(-12.5, referenceLevel);
+
+                Assert.Equal(0, session.Run("A"));
+                Assert.Equal(0, session.Run("B"));
+                Assert.True(session.ModeOperations.IsMeasurementDone());
+
+                session.ChangeResult("A");
+                session.ModeOperations.GetSelectorString(ResultSelector, out string selector);
+                Assert.Equal("signal::sig1/result::A", selector);
+                Assert.Equal(3.25, ReadUnderCurrentResult(session));
+
+                // After a commit the session names the active result: the one measured last.
+                session.ModeOperations.ChangeSignalConfigurationName("sig1", session.Instrument);
+                Assert.Equal(new[] { "B (Active)", "A (Named)" }, session.ModeOperations.GetAllResults().Select(result => result.ToString()));
+            }
+        }
+
+        [Fact]
+        public void SelectorStringsTakeClusterKeysBeforeTheirStems()
+        {
+            using (var session = new Session(TestHost.Load(), null))
+            {
+                var selector = new Dictionary<string, int>
+                {
+                    { "NRSignal", 0 }, { "NRsubblock", 1 }, { "NRcarrier", 0 }, { "NRbwp", 0 }, { "NRuser", 2 },
+                    { "NRpuschcluster", 3 }, { "NRpdschcluster", 4 }, { "NRcoresetcluster", 5 }, { "NRpdcch", 6 },
+                };
+                session.ModeOperations.GetSelectorString(selector, out string value);
+                Assert.Equal("subblock1/carrier0/bwp0/user2/puschcluster3/pdschcluster4/coresetcluster5/pdcch6", value);
+            }
+        }
+
+        [Fact]
+        public void SnapshotIsListedLastAndAddressedByItsEngineName()
+        {
+            using (var session = new Session(TestHost.Load(), WriteSignal()))
+            {
+                Assert.Equal(0, session.Run("**Result"));
+                Assert.Equal(0, session.Run("A"));
+                var results = session.ModeOperations.GetAllResults().ToList();
+                Assert.Equal(new[] { " (Active)", "A (Named)", "Snapshot (Snapshot)" }, results.Select(result => result.ToString()));
+
+                session.ModeOperations.ChangeResult(results.Last());
+                session.ModeOperations.GetSelectorString(ResultSelector, out string selector);
+                Assert.Equal("result::**Result", selector);
+                Assert.Equal(3.25, ReadUnderCurrentResult(session));
+
+                var signalOnly = new Dictionary<string, int> { { "NRSignal", 0 } };
+                var withSnapshot = string.Empty;
+                session.ModeOperations.GetSnapshotStringSpecifiers(signalOnly, ref withSnapshot);
+                Assert.Equal("result::**Result", withSnapshot);
+            }
+        }
+
+        [Fact]
+        public void DriverErrorStatusesArePassedOn()
+        {
+            using (var session = new Session(TestHost.Load(), null))
+            {
+                Assert.Equal(-2004, session.ModeOperations.ImportGenerationConfiguration(Path.Combine(Path.GetTempPath(), "missing.nrgen")));
+                Assert.Equal(-2003, session.Run("A"));
+                session.ModeOperations.ChangeResult(new Result("never", ResultType.Named));
+                Assert.Equal(-2001, session.ModeOperations.WaitForMeasurementComplete(1, null));
+                Assert.False(session.ModeOperations.IsMeasurementDone());
+            }
+        }
+    }
+}
