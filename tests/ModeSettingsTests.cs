@@ -33,5 +33,43 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 Assert.Throws<System.ArgumentException>(() => session.Apply(new[] { "LinkDirection=Sideways" }, null));
             }
         }
+
+        [Fact]
+        public void SubblocksAndCarriersExpandIntoGroupsWrittenUnderTheirOwnSelectors()
+        {
+            using (var session = new Session(TestHost.Load(), null))
+            {
+                session.Apply(new[] { "NumberofSubblocks=2", "ComponentCarrier_NumberofComponentCarriers@0=2", "ComponentCarrier_NumberofComponentCarriers@1=2", "ComponentCarrier_CellID@3=7" }, null);
+                session.ConfigureAll();
+
+                var cellIds = session.AllAttributes().Where(attribute => attribute.Tag == "ComponentCarrier_CellID").ToList();
+                Assert.Equal(4, cellIds.Count);
+                Assert.Equal(0, session.Instrument.GetAttribute("subblock1/carrier1", cellIds[3].Identifier, out object cellId));
+                Assert.Equal(7L, cellId);
+                Assert.True(session.Instrument.IsAttributeWritten("subblock0/carrier1", cellIds[1].Identifier));
+                Assert.Equal(4, session.AllAttributes().Count(attribute => attribute.Tag == "ComponentCarrier_BandwidthPart_User_RNTI"));
+            }
+        }
+
+        [Fact]
+        public void CellIDIsHiddenByAutoDetectionAndAutoIncrementAndDisabledUnlessManualInTestModels()
+        {
+            using (var session = new Session(TestHost.Load(), null))
+            {
+                var cellId = session.AllAttributes().First(attribute => attribute.Tag == "ComponentCarrier_CellID");
+                bool State(params string[] settings)
+                {
+                    session.Apply(settings, null);
+                    cellId.StateChecker.CheckState(session.AllAttributes(), null, out bool visible, out bool enabled);
+                    return visible && enabled;
+                }
+
+                Assert.True(State("LinkDirection=Uplink"));
+                Assert.False(State("AutoIncrementCellIDEnabled=true"));
+                Assert.False(State("LinkDirection=Downlink", "DownlinkChannelConfigurationMode=Test Model", "DownlinkTestModelCellIDMode=Auto"));
+                Assert.True(State("DownlinkTestModelCellIDMode=Manual"));
+                Assert.False(State("SignalDetection_AutoCellIDDetectionEnabled=true"));
+            }
+        }
     }
 }
