@@ -484,6 +484,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             : base(tag, current => Equals(System.Convert.ChangeType(current, typeof(T)), value))
         {
         }
+
+        public EnumValueBasedVisibilityStateChecker(string tag, IEnumerable<T> values)
+            : base(tag, current => values.Contains((T)System.Convert.ChangeType(current, typeof(T))))
+        {
+        }
     }
 
     /// <summary>Shown while a trigger is configured (trigger type other than None).</summary>

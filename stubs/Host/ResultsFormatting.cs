@@ -9,6 +9,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 {
     public abstract class BaseMeasurementResultsFormatter
     {
+        /// <summary>The results split into named tables of result tags; none by default (one table of all results).</summary>
+        public virtual IReadOnlyDictionary<string, IEnumerable<string>> GetResultGroupings()
+        {
+            return new Dictionary<string, IEnumerable<string>>();
+        }
+
         /// <summary>The subgroups a group (a collection's folder) is split into; none by default.</summary>
         public virtual IEnumerable<string> GetSubgroups(string groupIdentifier)
         {
@@ -43,7 +49,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         {
             var tables = new List<ResultsTable>();
             var resultList = results.ToList();
-            if (resultList.Count > 0)
+            foreach (var grouping in _formatter.GetResultGroupings())
+            {
+                var row = grouping.Value.Select(tag => resultList.FirstOrDefault(attribute => attribute.Tag == tag)).Where(attribute => attribute != null).ToList();
+                tables.Add(new ResultsTable(grouping.Key, row.Select(attribute => attribute.DisplayName).ToList(), new List<IList<IDriverAttribute>> { row }));
+            }
+
+            if (resultList.Count > 0 && _formatter.GetResultGroupings().Count == 0)
             {
                 tables.Add(new ResultsTable(Name, resultList.Select(attribute => attribute.DisplayName).ToList(), new List<IList<IDriverAttribute>> { resultList }));
             }
