@@ -1,5 +1,5 @@
 // Stand-in for the host framework's results-table formatting: a plain replacement written from the plug-in's
-// calls, not the real host framework. Results and each result collection become a table; a measurement's
+// calls, not the real host framework. Results (or the named groups of them a formatter gives) and each result collection become a table; a measurement's
 // formatter may split a collection's group into named subgroups with their own columns.
 using System.Collections.Generic;
 using System.Linq;
@@ -49,13 +49,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         {
             var tables = new List<ResultsTable>();
             var resultList = results.ToList();
-            foreach (var grouping in _formatter.GetResultGroupings())
+            var groupings = _formatter.GetResultGroupings();
+            foreach (var grouping in groupings)
             {
                 var row = grouping.Value.Select(tag => resultList.FirstOrDefault(attribute => attribute.Tag == tag)).Where(attribute => attribute != null).ToList();
                 tables.Add(new ResultsTable(grouping.Key, row.Select(attribute => attribute.DisplayName).ToList(), new List<IList<IDriverAttribute>> { row }));
             }
 
-            if (resultList.Count > 0 && _formatter.GetResultGroupings().Count == 0)
+            if (resultList.Count > 0 && groupings.Count == 0)
             {
                 tables.Add(new ResultsTable(Name, resultList.Select(attribute => attribute.DisplayName).ToList(), new List<IList<IDriverAttribute>> { resultList }));
             }
