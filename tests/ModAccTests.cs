@@ -61,6 +61,20 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         }
 
         [Fact]
+        public void TheModesDefaultMeasurementIsTheOneModAccsEnabledAttributeReads()
+        {
+            using (var session = new Session(TestHost.Load(), null))
+            {
+                var enabled = session.FindMeasurement("ModAcc").MeasurementEnabledAttribute;
+
+                Assert.Equal(0, session.ModeOperations.EnableDefaultMeasurement());
+                enabled.Query(session.DriverOperations);
+
+                Assert.Equal(true, enabled.Value);
+            }
+        }
+
+        [Fact]
         public void ActionButtonsAutoLevelAndWriteTheCalibrationMode()
         {
             var path = WriteSignal("reference_level = -12.5");
