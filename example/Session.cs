@@ -117,6 +117,13 @@ namespace NationalInstruments.InstrumentFramework.Example
                 var attribute = AllAttributes().Where(candidate => candidate.Tag == tag).Skip(instance).FirstOrDefault()
                     ?? throw new ArgumentException($"no setting '{tag}'" + (instance > 0 ? $" number {instance}" : string.Empty));
                 attribute.SetValueFromText(value);
+
+                // Settings that stand for the same instrument value (same id and address) follow each other.
+                foreach (var twin in AllAttributes().Where(other => other != attribute && !other.IsReadOnly && other.Identifier != 0 && other.Identifier == attribute.Identifier && AttributeUtility.CompareRfmxSelectorString(other, attribute.SelectorStringDictionary)))
+                {
+                    twin.SetValueFromText(value);
+                }
+
                 UpdateCollections();
             }
         }
