@@ -70,7 +70,7 @@ trace Acp.AbsolutePowers3 = 0 1 : -63.8
         {
             var output = Run("settings", "ACP", "ACP_Offset_Auto_NumberofNROffsets=false");
 
-            Assert.Contains("ACP_Offset_Auto_NumberofNROffsets = False  ACP_Offset_NumberofNROffsets = 1  ", output);
+            Assert.Contains("ACP_Offset_Auto_NumberofNROffsets = False  ACP_Offset_NumberofNROffsets = 1\n", output);
         }
 
         private static string Run(params string[] args)

@@ -47,11 +47,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         /// <summary>
         /// The Auto switch of a setting that shares its id: on (the default) lets the instrument choose the
         /// value, and AutoRepeatedAttributeStateChecker then keeps the value setting read-only. The host keeps
-        /// the switch; the value setting beside it is what goes to the instrument.
+        /// the switch; the value setting beside it is what goes to the instrument, under the id both are given (the switch keeps none).
         /// </summary>
         public static IRFmxAttribute CreateAutoAttribute(UpdateBehavior updateBehavior, AccessArgument accessType, int returnValue, IDictionary<string, int> selectorToIndexMap, string displayName, string attributeTag, string folderName, IStateChecker stateChecker, bool muxable)
         {
-            return new BooleanAttribute(accessType.Access, updateBehavior, returnValue, selectorToIndexMap, displayName, attributeTag, folderName, stateChecker, true)
+            return new BooleanAttribute(accessType.Access, updateBehavior, 0, selectorToIndexMap, displayName, attributeTag, folderName, stateChecker, true)
             {
                 HasDriverValue = false,
             };

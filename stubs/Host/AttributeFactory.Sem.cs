@@ -65,11 +65,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         /// <summary>
         /// The Auto switch of the setting with the given id: on (the default) lets the instrument choose the value,
-        /// and AutoRepeatedAttributeStateChecker then keeps that setting read-only. The host keeps the switch.
+        /// and AutoRepeatedAttributeStateChecker then keeps that setting read-only. The host keeps the switch;
+        /// the id is the setting's (the switch keeps none).
         /// </summary>
         public static IRFmxAttribute CreateAutoAttribute(AccessArgument access, UpdateBehavior updateBehavior, IDictionary<string, int> selector, string name, string tag, string folder, IStateChecker stateChecker, int attributeId)
         {
-            return new BooleanAttribute(access.Access, updateBehavior, attributeId, selector, name, tag, folder, stateChecker, true)
+            return new BooleanAttribute(access.Access, updateBehavior, 0, selector, name, tag, folder, stateChecker, true)
             {
                 HasDriverValue = false,
             };

@@ -152,7 +152,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public IUnitsChecker UnitsChecker { get; set; }
 
         public virtual bool IsReadOnly => (Access & (AttributeAccess.ReadOnly | AttributeAccess.Read | AttributeAccess.Fetch | AttributeAccess.ReadOnlyLocal | AttributeAccess.ReadInstrument)) != 0
-            || (UpdateBehavior & UpdateBehavior.Output) != 0;
+            || (UpdateBehavior & (UpdateBehavior.Output | UpdateBehavior.FetchOnDemand)) != 0;
 
         /// <summary>False for host-side attributes that have no instrument counterpart.</summary>
         public bool HasDriverValue { get; set; } = true;
@@ -216,6 +216,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public string BuildSelectorString(RFSigAn.IDriverOperations operations)
         {
             operations.ModeOperations.GetSelectorString(SelectorStringDictionary, out string selectorString);
+            if (IsReadOnly)
+            {
+                // Results are read from the snapshot when the host shows it.
+                operations.ModeOperations.GetSnapshotStringSpecifiers(SelectorStringDictionary, ref selectorString);
+            }
+
             return selectorString;
         }
 

@@ -199,11 +199,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         }
     }
 
-    /// <summary>Enabled only while the auto attribute with the given tag is off.</summary>
+    /// <summary>Enabled only while the auto attribute with the given tag is off (or holds the value given).</summary>
     public class AutoAttributeStateChecker : ValueStateChecker
     {
         public AutoAttributeStateChecker(string autoTag)
             : base(autoTag, value => !IsTrue(value), decidesEnabled: true)
+        {
+        }
+
+        public AutoAttributeStateChecker(string autoTag, bool enabledWhen)
+            : base(autoTag, value => IsTrue(value) == enabledWhen, decidesEnabled: true)
         {
         }
     }
@@ -490,6 +495,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     {
         public EnumValueBasedVisibilityStateChecker(string tag, T value)
             : base(tag, current => Equals(System.Convert.ChangeType(current, typeof(T)), value))
+        {
+        }
+
+        public EnumValueBasedVisibilityStateChecker(string tag, IEnumerable<T> values)
+            : base(tag, current => values.Contains((T)System.Convert.ChangeType(current, typeof(T))))
         {
         }
     }

@@ -22,6 +22,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         /// <summary>Makes or drops groups so that there are as many as the count attribute says.</summary>
         void UpdateGroups();
 
+        /// <summary>Reads the count attributes of this collection and of the collections nested in its groups.</summary>
         void QueryCountAttributes(InstrumentFramework.IDriverOperations driverOperations, IRepeatedAttributeSourceManager collectionManager);
 
         void CheckState(IEnumerable<IDriverAttribute> attributes, IRepeatedAttributeSourceManager collectionManager, IDeviceCapabilities deviceCapabilities);
@@ -47,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 {
     using NationalInstruments.InstrumentFramework.RFSigAn;
 
-    public static class RepeatedAttributesCollectionFactory
+    public static partial class RepeatedAttributesCollectionFactory
     {
         public delegate IRepeatedAttributeGroup CreateInstanceDelegate(IRepeatedAttributesCollection parent, int index);
 
@@ -57,7 +58,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         }
     }
 
-    public static class RepeatedAttributeGroupFactory
+    public static partial class RepeatedAttributeGroupFactory
     {
         public static IRepeatedAttributeGroup CreateRepeatedAttributeGroup(IEnumerable<IDriverAttribute> attributes, IEnumerable<IRepeatedAttributesCollection> collections)
         {

@@ -46,7 +46,8 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributes(Dictionary<string, IDriverAttribute> attributeDictionary, IEnumerable<(string auto, string numeric)> autoAndNumericTags);
 
-        IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tagsToLeaveOut = null);
+        /// <summary>Rows per group. Tags that name an index tag or a setting of the collection's groups pick what is shown (a level shows when its index tag or one of its settings is named); other tags name settings to leave out.</summary>
+        IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tags = null);
 
         IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, string indexTag, IEnumerable<(string auto, string numeric)> autoAndNumericTags);
 
@@ -166,22 +167,35 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             return tagsByGroup.SelectMany(group => CreateGroupWithAttributes(group.Key, CreateViewModelAttributesFromTags(group.Value, attributeDictionary))).ToList();
         }
 
-        public IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tagsToLeaveOut = null)
+        public IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tags = null)
         {
-            var leaveOut = new HashSet<string>(tagsToLeaveOut ?? Enumerable.Empty<string>());
-            return CollectionRows(attributeCollectionDictionary[indexTag], leaveOut).ToList();
+            var listed = new HashSet<string>(tags ?? Enumerable.Empty<string>());
+            var collection = attributeCollectionDictionary[indexTag];
+            return CollectionRows(collection, listed, IndexTags(collection).Any(listed.Contains)).ToList();
         }
 
         public IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, string indexTag, IEnumerable<(string auto, string numeric)> autoAndNumericTags)
         {
-            var collection = attributeCollectionDictionary[indexTag];
+            return AutoCompositeRows(attributeCollectionDictionary[indexTag], autoAndNumericTags.ToList());
+        }
+
+        /// <summary>Per group, one row for each pair it holds, and the rows of its nested groups under one more row.</summary>
+        private static List<IViewModelAttribute> AutoCompositeRows(IRepeatedAttributesCollection collection, List<(string auto, string numeric)> autoAndNumericTags)
+        {
             var rows = new List<IViewModelAttribute>();
             for (var index = 0; index < collection.Groups.Count; index++)
             {
+                var header = $"{collection.IndexAttribute.Folder} {index}";
                 var attributes = collection.Groups[index].Attributes;
-                foreach (var pair in autoAndNumericTags)
+                foreach (var pair in autoAndNumericTags.Where(pair => attributes.Any(attribute => attribute.Tag == pair.auto || attribute.Tag == pair.numeric)))
                 {
-                    rows.Add(new ViewModelAttribute($"{collection.IndexAttribute.Folder} {index}", attributes.Where(attribute => attribute.Tag == pair.auto || attribute.Tag == pair.numeric)));
+                    rows.Add(new ViewModelAttribute(header, attributes.Where(attribute => attribute.Tag == pair.auto || attribute.Tag == pair.numeric)));
+                }
+
+                var nested = collection.Groups[index].Collections.SelectMany(child => AutoCompositeRows(child, autoAndNumericTags)).ToList();
+                if (nested.Count > 0)
+                {
+                    rows.Add(new ViewModelAttribute(header, Enumerable.Empty<IDriverAttribute>(), nested));
                 }
             }
 
@@ -193,15 +207,20 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             return InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(displayName, identifier, createAttributesForNonRepeatedCapabilityGroupsDelegate);
         }
 
-        private static IEnumerable<IViewModelAttribute> CollectionRows(IRepeatedAttributesCollection collection, HashSet<string> leaveOut)
+        private static IEnumerable<IViewModelAttribute> CollectionRows(IRepeatedAttributesCollection collection, HashSet<string> listed, bool pick)
         {
             for (var index = 0; index < collection.Groups.Count; index++)
             {
                 var group = collection.Groups[index];
-                var attributes = group.Attributes.Where(attribute => !leaveOut.Contains(attribute.Tag) && !group.IgnoredAttributeTags.Contains(attribute.Tag));
-                var children = group.Collections.SelectMany(child => CollectionRows(child, leaveOut));
+                var attributes = group.Attributes.Where(attribute => listed.Contains(attribute.Tag) == pick && !group.IgnoredAttributeTags.Contains(attribute.Tag));
+                var children = group.Collections.Where(child => !pick || IndexTags(child).Any(listed.Contains)).SelectMany(child => CollectionRows(child, listed, pick));
                 yield return new ViewModelAttribute($"{collection.IndexAttribute.Folder} {index}", attributes, children);
             }
+        }
+
+        private static IEnumerable<string> IndexTags(IRepeatedAttributesCollection collection)
+        {
+            return new[] { collection.IndexAttribute.Tag }.Concat(collection.Groups.SelectMany(group => group.Attributes.Select(attribute => attribute.Tag).Concat(group.Collections.SelectMany(IndexTags))));
         }
 
         private static IEnumerable<IDriverAttribute> Lookup(IEnumerable<string> tags, Dictionary<string, IDriverAttribute> attributeDictionary)
