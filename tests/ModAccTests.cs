@@ -96,6 +96,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         {
             using (var session = new Session(TestHost.Load(), WriteSignal("value 9453718 = 1")))
             {
+                session.Enable(session.FindMeasurement("ModAcc"));
                 var constellation = session.FindMeasurement("ModAcc").CreateTraces(session.AllAttributes(), Enumerable.Empty<NationalInstruments.InstrumentFramework.RFSigAn.IRepeatedAttributesCollection>(), session.Markers).First();
                 constellation.QueryCounts(session.DriverOperations);
 

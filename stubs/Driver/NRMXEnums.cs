@@ -55,15 +55,3 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NRMX.Grpc.Fx45
         }
     }
 }
-
-namespace NationalInstruments.RFmx.NRMX.Fx45
-{
-    /// <summary>
-    /// src/Pvt/Internal/MeasurementAttributes.cs has "using NationalInstruments.RFmx.NRMX.Fx45;" but
-    /// names no type from it. A namespace from another assembly exists only through a type in it,
-    /// so this empty class is here for that using line.
-    /// </summary>
-    public static class NamespaceMarker
-    {
-    }
-}

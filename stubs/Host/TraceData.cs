@@ -52,6 +52,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         {
             _attributes = attributes ?? Enumerable.Empty<IDriverAttribute>();
             Series.Clear();
+            if (attributes != null && !Trace.IsShown(this, _attributes))
+            {
+                CurrentValue = "hidden";
+                return Status = 0;
+            }
+
             Status = FetchSeries((RFSigAn.IDriverOperations)driverOperations, timeout);
             CurrentValue = $"{Series.Count} series";
             return Status;

@@ -151,7 +151,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             return collection.Groups.SelectMany(group => group.Attributes.OfType<ITraceDataAttribute>().Concat(group.Collections.SelectMany(InCollection)));
         }
 
-        /// <summary>Shown when every availability attribute is on and every data attribute's state checker shows it.</summary>
+        /// <summary>Shown when every availability attribute is on and a data attribute's state checker shows it (each data attribute fetches only while shown).</summary>
         public bool IsAvailable(IEnumerable<IDriverAttribute> attributes)
         {
             var all = attributes.ToList();
@@ -160,16 +160,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
                 return false;
             }
 
-            foreach (var data in DataAttributes)
-            {
-                data.StateChecker.CheckState(all, null, out bool visible, out bool _);
-                if (!visible)
-                {
-                    return false;
-                }
-            }
+            var data = DataAttributes;
+            return data.Count == 0 || data.Any(attribute => IsShown(attribute, all));
+        }
 
-            return true;
+        internal static bool IsShown(IDriverAttribute attribute, IEnumerable<IDriverAttribute> attributes)
+        {
+            attribute.StateChecker.CheckState(attributes, null, out bool visible, out bool _);
+            return visible;
         }
     }
 
