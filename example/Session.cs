@@ -33,6 +33,8 @@ namespace NationalInstruments.InstrumentFramework.Example
             DriverOperations = new HostDriverOperations(Instrument, ModeOperations);
             var info = new AttributeCreationInfo();
             ModeAttributes = host.ModeFactory.CreateModeAttributes(info).ToList();
+            ModeAttributes.Add(HostAttribute(host.ModeFactory.SelectedPortAttributeInfo));
+            ModeAttributes.Add(HostAttribute(host.ModeFactory.DeembeddingFilePathAttributeInfo));
             _modeCollections = host.ModeFactory.CreateModeRepeatedAttributesCollections(ModeAttributes).ToList();
             Markers = host.ModeFactory.CreateModeMarkerCollection();
             Measurements = host.ModeFactory.CreateMeasurements(ModeAttributes, Markers, info).ToList();
@@ -296,6 +298,11 @@ namespace NationalInstruments.InstrumentFramework.Example
             {
                 Print(item.DisplayName, item.CreateViewModelAttributes(), output);
             }
+
+            var all = AllAttributes();
+            output.WriteLine("override the driver's default: " + string.Join(", ", _host.ModeFactory.GetAttributesThatOverrideDriverDefault(attributes, collections).Select(attribute => $"{attribute.Tag} = {Text(attribute, all)}")));
+            output.WriteLine("queried in an errored state: " + string.Join(", ", _host.ModeFactory.GetAttributesThatNeedToBeQueriedInErroredState(attributes, all).Select(attribute => attribute.Tag)));
+            output.WriteLine("data capture configuration: " + string.Join(", ", _host.ModeFactory.GetDataCaptureConfigurationAttributesTag()));
         }
 
         public void PrintMeasurementPanel(IMeasurement measurement, TextWriter output)
@@ -313,6 +320,8 @@ namespace NationalInstruments.InstrumentFramework.Example
             {
                 Print(item.DisplayName, item.CreateViewModelAttributes(), output);
             }
+
+            output.WriteLine("data capture configuration: " + string.Join(", ", measurement.GetDataCaptureConfigurationAttributesTag()));
         }
 
         public void Dispose()
@@ -415,6 +424,15 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
 
             return byTag;
+        }
+
+        /// <summary>A setting the host itself keeps for the mode (selected port, de-embedding file), made from the mode's attribute info.</summary>
+        private static IDriverAttribute HostAttribute(RFmx.RFmxAttributeInfo info)
+        {
+            return new StringAttribute(AttributeAccess.ReadWrite, UpdateBehavior.None, info.Identifier, new Dictionary<string, int> { { info.SignalSpecifier, 0 } }, info.Tag, info.Tag, string.Empty, null, string.Empty)
+            {
+                HasDriverValue = info.Identifier != 0,
+            };
         }
 
         private static Dictionary<string, IDriverAttribute> ByTag(IEnumerable<IDriverAttribute> attributes)

@@ -71,5 +71,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 Assert.False(State("SignalDetection_AutoCellIDDetectionEnabled=true"));
             }
         }
+
+        [Fact]
+        public void OverrideListNamesTheJoinedMeasurementsAndTheHostsSelectedPort()
+        {
+            var output = new System.IO.StringWriter();
+            Assert.Equal(0, Program.Run(new[] { "settings", "SelectedPort=RF0" }, output));
+            var overrides = output.ToString().Split('\n').First(line => line.StartsWith("override the driver's default:"));
+            Assert.Contains("SEM_AllTracesEnabled = True", overrides);
+            Assert.EndsWith("SelectedPort = RF0", overrides.TrimEnd());
+        }
     }
 }
