@@ -23,7 +23,7 @@ trace Acp.AbsolutePowers3 = 0 1 : -63.8
         [Fact]
         public void RunGivesResultsOffsetTablesAndTracesThroughThePlugin()
         {
-            var output = Run("run", "ACP");
+            var output = TestHost.Run(Signal, "run", "ACP");
 
             Assert.Contains("table Adjacent Channel Power: Total Aggregated Power\n  -12 dBm", output);
             Assert.Contains("table Offset Lower: Offset Frequency | Integration Bandwidth | Absolute Power | Relative Power\n  NaN | NaN | -58.42 dBm | NaN\n  NaN | NaN | -63.8 dBm | NaN", output);
@@ -34,7 +34,7 @@ trace Acp.AbsolutePowers3 = 0 1 : -63.8
         [Fact]
         public void AbsolutePowerTracesComeOnePerCarrierAndReportedOffsetWithOffsetsSharingAPlot()
         {
-            var output = Run("run", "ACP", "ComponentCarrier_NumberofComponentCarriers=2", "ACP_ComponentCarrier_NumberofComponentCarriers=2");
+            var output = TestHost.Run(Signal, "run", "ACP", "ComponentCarrier_NumberofComponentCarriers=2", "ACP_ComponentCarrier_NumberofComponentCarriers=2");
 
             var traces = output.Split('\n').Where(line => line.Contains("ACP Absolute Power Trace")).ToList();
             Assert.Equal(4, traces.Count);
@@ -47,7 +47,7 @@ trace Acp.AbsolutePowers3 = 0 1 : -63.8
         [Fact]
         public void TracesAreHiddenWhenAllTracesAreDisabledAndPowersFollowThePowerUnits()
         {
-            var output = Run("run", "ACP", "ACP_AllTracesEnabled=false", "ACP_PowerUnits=dBm/Hz");
+            var output = TestHost.Run(Signal, "run", "ACP", "ACP_AllTracesEnabled=false", "ACP_PowerUnits=dBm/Hz");
 
             Assert.Contains("  Trace: hidden", output);
             Assert.Contains("subblockResult0/carrierResult0 Absolute Power = -12.31 dBm/Hz", output);
@@ -59,7 +59,7 @@ trace Acp.AbsolutePowers3 = 0 1 : -63.8
         [InlineData("Custom", "ACP_Offset_Auto_NumberofUTRAOffsets = True (hidden)  ACP_Offset_NumberofUTRAOffsets = 0 (hidden)", "ACP_Offset_Auto_NumberofNROffsets = True (hidden)  ACP_Offset_NumberofNROffsets = 1 (hidden)")]
         public void ChannelConfigurationTypeDecidesWhichOffsetCountsAreShown(string type, string utra, string nr)
         {
-            var output = Run("settings", "ACP", "ACP_ChannelConfigurationType=" + type);
+            var output = TestHost.Run(Signal, "settings", "ACP", "ACP_ChannelConfigurationType=" + type);
 
             Assert.Contains(utra, output);
             Assert.Contains(nr, output);
@@ -68,25 +68,9 @@ trace Acp.AbsolutePowers3 = 0 1 : -63.8
         [Fact]
         public void OffsetCountIsEditableOnceItsAutoSwitchIsOff()
         {
-            var output = Run("settings", "ACP", "ACP_Offset_Auto_NumberofNROffsets=false");
+            var output = TestHost.Run(Signal, "settings", "ACP", "ACP_Offset_Auto_NumberofNROffsets=false");
 
             Assert.Contains("ACP_Offset_Auto_NumberofNROffsets = False  ACP_Offset_NumberofNROffsets = 1\n", output);
-        }
-
-        private static string Run(params string[] args)
-        {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, Signal);
-            try
-            {
-                var output = new StringWriter();
-                Assert.Equal(0, Program.Run(args[0] == "run" ? args.Concat(new[] { "--signal", path }).ToArray() : args, output));
-                return output.ToString().Replace("\r\n", "\n");
-            }
-            finally
-            {
-                File.Delete(path);
-            }
         }
     }
 }

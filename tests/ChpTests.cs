@@ -14,7 +14,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         {
             var output = new StringWriter();
 
-            Assert.Equal(0, Program.Run(new[] { "run", "CHP", "--signal", SignalFile(Signal) }, output));
+            Assert.Equal(0, Program.Run(new[] { "run", "CHP", "--signal", TestHost.SignalFile(Signal) }, output));
 
             Assert.Contains("Total Aggregated Power = -7.50 dBm", output.ToString());
             Assert.Contains("Trace / CHP Trace: 3 points [(3.4E+09, -60), (3.401E+09, -35)", output.ToString());
@@ -25,7 +25,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         {
             var output = new StringWriter();
 
-            Program.Run(new[] { "run", "CHP", "--signal", SignalFile(Signal), "ComponentCarrier_NumberofComponentCarriers=2" }, output);
+            Program.Run(new[] { "run", "CHP", "--signal", TestHost.SignalFile(Signal), "ComponentCarrier_NumberofComponentCarriers=2" }, output);
 
             Assert.Contains("subblock0/carrierResult1 Absolute Power = -10.25 dBm", output.ToString());
         }
@@ -33,7 +33,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         [Fact]
         public void LegacyAuthoringSwapsTheSubblockFrequencyPairAndAllTracesOffHidesTheSpectrum()
         {
-            using (var session = new Session(TestHost.Load(), SignalFile(Signal)))
+            using (var session = new Session(TestHost.Load(), TestHost.SignalFile(Signal)))
             {
                 var chp = session.FindMeasurement("CHP");
                 session.Enable(chp);
@@ -58,13 +58,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             all.First(attribute => attribute.Tag == "CHP_Results_SubblockCenterFrequency").StateChecker.CheckState(all, null, out bool current, out bool _);
             all.First(attribute => attribute.Tag == "CHP_Results_LegacySubblockCenterFrequency").StateChecker.CheckState(all, null, out bool legacy, out bool _);
             return (current, legacy);
-        }
-
-        private static string SignalFile(string text)
-        {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, text);
-            return path;
         }
     }
 }

@@ -7,17 +7,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
 {
     public class ModAccTests
     {
-        private static string WriteSignal(params string[] lines)
-        {
-            var path = Path.GetTempFileName();
-            File.WriteAllLines(path, lines);
-            return path;
-        }
 
         [Fact]
         public void ModAccRunsThroughMefAndReportsResultsTablesAndTracesUnderItsSelectors()
         {
-            var path = WriteSignal(
+            var path = TestHost.SignalFile(
                 "value 9453718 = 1",
                 "value 9453590 subblock0/carrier0 = 1.23",
                 "trace ModAcc.RmsEvmPerSubcarrierMean subblock0/carrier0 = -1 1 : 1.1 1.3",
@@ -38,7 +32,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         [Fact]
         public void DownlinkShowsThePdschAndSsbTracesAndTheFirstNonEmptyPdschConstellation()
         {
-            var path = WriteSignal(
+            var path = TestHost.SignalFile(
                 "trace ModAcc.Pdsch16QamConstellation subblock0/carrier0 = 0.3 0.4",
                 "trace ModAcc.Pdsch256QamConstellation subblock0/carrier0 = 0.5 0.6",
                 "trace ModAcc.PssRmsEvmPerSubcarrierMean subblock0/carrier0 = 0 1 : 2.5");
@@ -77,7 +71,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         [Fact]
         public void ActionButtonsAutoLevelAndWriteTheCalibrationMode()
         {
-            var path = WriteSignal("reference_level = -12.5");
+            var path = TestHost.SignalFile("reference_level = -12.5");
             using (var session = new Session(TestHost.Load(), path))
             {
                 session.Enable(session.FindMeasurement("ModAcc"));
@@ -94,7 +88,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         [Fact]
         public void TraceOfAResultNeverMeasuredPassesOnTheDriverError()
         {
-            using (var session = new Session(TestHost.Load(), WriteSignal("value 9453718 = 1")))
+            using (var session = new Session(TestHost.Load(), TestHost.SignalFile("value 9453718 = 1")))
             {
                 session.Enable(session.FindMeasurement("ModAcc"));
                 var constellation = session.FindMeasurement("ModAcc").CreateTraces(session.AllAttributes(), Enumerable.Empty<NationalInstruments.InstrumentFramework.RFSigAn.IRepeatedAttributesCollection>(), session.Markers).First();

@@ -16,9 +16,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
 
         private static string WriteSignal()
         {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, $"reference_level = -12.5\nvalue {MeasuredValueId} = 3.25\n");
-            return path;
+            return TestHost.SignalFile("reference_level = -12.5", $"value {MeasuredValueId} = 3.25");
         }
 
         private static object ReadUnderCurrentResult(Session session)

@@ -14,7 +14,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         {
             var output = new StringWriter();
 
-            Assert.Equal(0, Program.Run(new[] { "run", "OBW", "--signal", SignalFile(Signal) }, output));
+            Assert.Equal(0, Program.Run(new[] { "run", "OBW", "--signal", TestHost.SignalFile(Signal) }, output));
 
             Assert.Contains("subblockResult0 Occupied Bandwidth = 95.1 MHz", output.ToString());
             Assert.Contains("Trace / OBW Trace: 3 points [(3.4E+09, -60), (3.401E+09, -35)", output.ToString());
@@ -23,7 +23,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         [Fact]
         public void SpanAndResultsFollowTheSubblockCountAndAllTracesOffHidesTheSpectrum()
         {
-            using (var session = new Session(TestHost.Load(), SignalFile(Signal)))
+            using (var session = new Session(TestHost.Load(), TestHost.SignalFile(Signal)))
             {
                 var obw = session.FindMeasurement("OBW");
                 session.Enable(obw);
@@ -43,13 +43,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 Assert.Contains("subblockResult1 Occupied Bandwidth = 47.5 MHz", output.ToString());
                 Assert.Contains("Trace: hidden", output.ToString());
             }
-        }
-
-        private static string SignalFile(string text)
-        {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, text);
-            return path;
         }
     }
 }

@@ -18,7 +18,7 @@ trace Pvt.WindowedSignalPower subblock0/carrier0 = -0.5e-3 0.5e-3 : -72.0 -71.9
         [Fact]
         public void RunGivesCarrierResultsAndTheTwoTracesOfOneFetchEachUnderItsOwnLabel()
         {
-            var output = Run("run", "PVT");
+            var output = TestHost.Run(Signal, "run", "PVT");
 
             Assert.Contains("subblockResult0/carrierResult0 Measurement Status = Pass", output);
             Assert.Contains("subblockResult0/carrierResult0 Absolute ON Power = 9.80 dBm", output);
@@ -31,7 +31,7 @@ trace Pvt.WindowedSignalPower subblock0/carrier0 = -0.5e-3 0.5e-3 : -72.0 -71.9
         [InlineData("Downlink", true)]
         public void OnlyADownlinkSignalHasTheWindowedSignalPowerTrace(string linkDirection, bool windowed)
         {
-            var output = Run("run", "PVT", "LinkDirection=" + linkDirection);
+            var output = TestHost.Run(Signal, "run", "PVT", "LinkDirection=" + linkDirection);
 
             Assert.Contains("  Trace / Signal Power: 3 points", output);
             Assert.Equal(windowed, output.Contains("  Trace / Windowed Signal Power: 2 points [(-0.0005, -72), (0, -71.9)]"));
@@ -40,24 +40,8 @@ trace Pvt.WindowedSignalPower subblock0/carrier0 = -0.5e-3 0.5e-3 : -72.0 -71.9
         [Fact]
         public void MeasurementIntervalIsSetByHandOnDownlinkOnceAutoIsOff()
         {
-            Assert.Contains("PVT_Auto_Measurement_Interval = True  PVT_Measurement_Interval = 10 ms (disabled)", Run("settings", "PVT", "LinkDirection=Downlink"));
-            Assert.Contains("PVT_Auto_Measurement_Interval = False  PVT_Measurement_Interval = 10 ms\n", Run("settings", "PVT", "LinkDirection=Downlink", "PVT_Auto_Measurement_Interval=false"));
-        }
-
-        private static string Run(params string[] args)
-        {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, Signal);
-            try
-            {
-                var output = new StringWriter();
-                Assert.Equal(0, Program.Run(args[0] == "run" ? args.Concat(new[] { "--signal", path }).ToArray() : args, output));
-                return output.ToString().Replace("\r\n", "\n");
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            Assert.Contains("PVT_Auto_Measurement_Interval = True  PVT_Measurement_Interval = 10 ms (disabled)", TestHost.Run(Signal, "settings", "PVT", "LinkDirection=Downlink"));
+            Assert.Contains("PVT_Auto_Measurement_Interval = False  PVT_Measurement_Interval = 10 ms\n", TestHost.Run(Signal, "settings", "PVT", "LinkDirection=Downlink", "PVT_Auto_Measurement_Interval=false"));
         }
     }
 }

@@ -21,7 +21,7 @@ trace Sem.CompositeMask = -51e6 17e6 : -21 0 -21
         [Fact]
         public void RunGivesStatusOffsetSegmentsAndBothTracesThroughThePlugin()
         {
-            var output = Run("run", "SEM");
+            var output = TestHost.Run(Signal, "run", "SEM");
 
             Assert.Contains("table Spectral Emission Mask: Total Aggregated Power | Measurement Status\n  -12.31 dBm | Pass", output);
             Assert.Contains("table Offset Lower: Measurement Status | Frequency Definition | Start Frequency | Stop Frequency | Margin |", output);
@@ -34,7 +34,7 @@ trace Sem.CompositeMask = -51e6 17e6 : -21 0 -21
         [Fact]
         public void TracesAreHiddenWhenAllTracesAreDisabled()
         {
-            Assert.Contains("  Trace: hidden", Run("run", "SEM", "SEM_AllTracesEnabled=false"));
+            Assert.Contains("  Trace: hidden", TestHost.Run(Signal, "run", "SEM", "SEM_AllTracesEnabled=false"));
         }
 
         [Theory]
@@ -44,26 +44,10 @@ trace Sem.CompositeMask = -51e6 17e6 : -21 0 -21
         [InlineData("Downlink", "SEM_DownlinkMaskType=Standard", "SEM_UplinkMaskType = General (hidden)  SEM_DownlinkMaskType = Standard", "SEM_Offset_StartFrequency = 0 Hz (disabled)")]
         public void LinkDirectionPicksTheMaskTypeAndOnlyACustomMaskOpensTheOffsets(string linkDirection, string maskType, string maskRow, string offsetStart)
         {
-            var output = Run("settings", "SEM", "LinkDirection=" + linkDirection, maskType);
+            var output = TestHost.Run(Signal, "settings", "SEM", "LinkDirection=" + linkDirection, maskType);
 
             Assert.Contains(maskRow, output);
             Assert.Contains(offsetStart, output);
-        }
-
-        private static string Run(params string[] args)
-        {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, Signal);
-            try
-            {
-                var output = new StringWriter();
-                Assert.Equal(0, Program.Run(args[0] == "run" ? args.Concat(new[] { "--signal", path }).ToArray() : args, output));
-                return output.ToString().Replace("\r\n", "\n");
-            }
-            finally
-            {
-                File.Delete(path);
-            }
         }
     }
 }

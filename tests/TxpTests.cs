@@ -13,7 +13,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         {
             var output = new StringWriter();
 
-            Assert.Equal(0, Program.Run(new[] { "run", "TXP", "--signal", SignalFile(Signal) }, output));
+            Assert.Equal(0, Program.Run(new[] { "run", "TXP", "--signal", TestHost.SignalFile(Signal) }, output));
 
             Assert.Contains("Average Power Mean = -3.25 dBm", output.ToString());
             Assert.Contains("Peak Power Maximum = 4.10 dBm", output.ToString());
@@ -37,16 +37,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         {
             var output = new StringWriter();
 
-            Program.Run(new[] { "run", "TXP", "--signal", SignalFile(Signal), "TXP_All_Traces_Enabled=false" }, output);
+            Program.Run(new[] { "run", "TXP", "--signal", TestHost.SignalFile(Signal), "TXP_All_Traces_Enabled=false" }, output);
 
             Assert.Contains("Trace: hidden", output.ToString());
-        }
-
-        private static string SignalFile(string text)
-        {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, text);
-            return path;
         }
     }
 }
