@@ -81,5 +81,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             Assert.Contains("SEM_AllTracesEnabled = True", overrides);
             Assert.EndsWith("SelectedPort = RF0", overrides.TrimEnd());
         }
+
+        [Fact]
+        public void MeasurementLengthIsShownInSlotsOrInSecondsAsItsUnitSays()
+        {
+            Assert.Contains("ModAcc_MeasurementLength = 1 Slots", TestHost.Run(string.Empty, "settings", "ModAcc"));
+            Assert.Contains("ModAcc_MeasurementLength = 2.5 ms", TestHost.Run(string.Empty, "settings", "ModAcc", "ModAcc_MeasurementLengthUnit=Time", "ModAcc_MeasurementLength=0.0025"));
+        }
     }
 }
