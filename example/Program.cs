@@ -23,6 +23,7 @@ namespace NationalInstruments.InstrumentFramework.Example
                                                run a measurement on a signal file and print its results
 options of run:
   --signal-name NAME     use the named signal configuration instead of the default one
+  --monitor NAME         attach in monitor mode, with that result as the active and current one
   --import FILE          import a generation configuration file before the run
   --auto-level           auto level on the signal before the run
   --analyze iq|spectrum  analyse a waveform or spectrum instead of initiating
@@ -123,6 +124,7 @@ TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted fro
         {
             var signal = Option(args, "--signal") ?? throw new ArgumentException("run needs --signal FILE");
             var signalName = Option(args, "--signal-name") ?? string.Empty;
+            var monitor = Option(args, "--monitor");
             var import = Option(args, "--import");
             var analyze = Option(args, "--analyze");
             var read = Option(args, "--read");
@@ -135,7 +137,7 @@ TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted fro
 
             var measurementName = args.FirstOrDefault(arg => !arg.Contains("=") && !arg.StartsWith("--", StringComparison.Ordinal))
                 ?? throw new ArgumentException("run needs a measurement name");
-            using (var session = new Session(this, signal, signalName))
+            using (var session = new Session(this, signal, signalName, monitor))
             {
                 var measurement = session.FindMeasurement(measurementName);
                 session.Enable(measurement);

@@ -19,7 +19,7 @@ namespace NationalInstruments.InstrumentFramework.Example
         private readonly List<IRepeatedAttributesCollection> _modeCollections;
         private readonly Dictionary<IMeasurement, MeasurementParts> _parts = new Dictionary<IMeasurement, MeasurementParts>();
 
-        public Session(Host host, string signalFile, string signalName = "")
+        public Session(Host host, string signalFile, string signalName = "", string monitorResult = null)
         {
             _host = host;
             Instrument = new RFmxInstrMX("SimulatedInstrument", string.Empty);
@@ -29,7 +29,14 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
 
             ModeOperations = host.ModeFactory.CreateModeOperations();
-            ModeOperations.Initialize(signalName, Instrument);
+            if (monitorResult == null)
+            {
+                ModeOperations.Initialize(signalName, Instrument);
+            }
+            else
+            {
+                ModeOperations.InitializeForMonitorMode(signalName, new Result(monitorResult, ResultType.Named), Instrument);
+            }
             DriverOperations = new HostDriverOperations(Instrument, ModeOperations);
             var info = new AttributeCreationInfo();
             ModeAttributes = host.ModeFactory.CreateModeAttributes(info).ToList();
@@ -168,7 +175,8 @@ namespace NationalInstruments.InstrumentFramework.Example
                 ModeOperations.ChangeResult(new Result(resultName, ResultType.Named));
             }
 
-            var status = ModeOperations.Commit(string.Empty);
+            var status = ModeOperations.AbortMeasurements(string.Empty);
+            status = status < 0 ? status : ModeOperations.Commit(string.Empty);
             if (status < 0)
             {
                 return status;
@@ -178,6 +186,11 @@ namespace NationalInstruments.InstrumentFramework.Example
             {
                 case null:
                     status = ModeOperations.Initiate();
+                    if (Equals(ModeAttributes.First(attribute => attribute.Tag == "Trigger_Type").Value, (long)RFmxTriggerType.Software))
+                    {
+                        ModeOperations.SendSoftwareEdgeTrigger();
+                    }
+
                     break;
                 case "iq":
                     ModeOperations.AnalyzeIQWaveform(new ComplexWaveform<ComplexSingle>(new ComplexSingle[0]));
@@ -230,7 +243,8 @@ namespace NationalInstruments.InstrumentFramework.Example
                 result.Query(DriverOperations);
             }
 
-            output.WriteLine($"{measurement.Name} on result '{ModeOperations.CurrentResultName}'");
+            ModeOperations.GetSelectedPorts(out string selectedPorts);
+            output.WriteLine($"{measurement.Name} on result '{ModeOperations.CurrentResultName}' (selected ports '{selectedPorts}')");
             var all = AllAttributes();
             foreach (var grouping in measurement.ResultsTablesGroupings)
             {
