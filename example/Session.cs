@@ -14,7 +14,6 @@ namespace NationalInstruments.InstrumentFramework.Example
     public sealed class Session : IDisposable
     {
         private const double Timeout = 10.0;
-        private const int ReferenceLevelId = 9437186;
         private readonly Host _host;
         private readonly List<IRepeatedAttributesCollection> _modeCollections;
         private readonly Dictionary<IMeasurement, MeasurementParts> _parts = new Dictionary<IMeasurement, MeasurementParts>();
@@ -159,7 +158,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             if (autoLevel)
             {
                 ModeOperations.AutoLevel(10e-3, 0);
-                var referenceLevel = ModeAttributes.First(attribute => attribute.Identifier == ReferenceLevelId);
+                var referenceLevel = ModeAttributes.GetAttributeFromTag("ReferenceLevel");
                 referenceLevel.Query(DriverOperations);
                 output.WriteLine($"auto level: {referenceLevel.DisplayName} = {Text(referenceLevel, AllAttributes())}");
             }
@@ -186,7 +185,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             {
                 case null:
                     status = ModeOperations.Initiate();
-                    if (Equals(ModeAttributes.First(attribute => attribute.Tag == "Trigger_Type").Value, (long)RFmxTriggerType.Software))
+                    if (Equals(ModeAttributes.GetAttributeFromTag("Trigger_Type").Value, (long)RFmxTriggerType.Software))
                     {
                         ModeOperations.SendSoftwareEdgeTrigger();
                     }

@@ -134,15 +134,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public void QueryCounts(InstrumentFramework.IDriverOperations driverOperations)
         {
-            Query(Collections, driverOperations);
-        }
-
-        private static void Query(IEnumerable<IRepeatedAttributesCollection> collections, InstrumentFramework.IDriverOperations driverOperations)
-        {
-            foreach (var collection in collections)
+            // Each collection reads the counts of the collections nested in its groups too.
+            foreach (var collection in Collections)
             {
                 collection.QueryCountAttributes(driverOperations, null);
-                Query(collection.Groups.SelectMany(group => group.Collections), driverOperations);
             }
         }
 
