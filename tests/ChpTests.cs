@@ -7,6 +7,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
 {
     public class ChpTests
     {
+        private const string Carriers = "ComponentCarrier_NumberofComponentCarriers=2";
         private const string Signal = "value 9449494 = -7.5\nvalue 9449501 subblock0/carrier1 = -10.25\ntrace Chp.Spectrum = 3.4e9 1e6 : -60 -35 -60\n";
 
         [Fact]
@@ -31,6 +32,28 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         }
 
         [Fact]
+        public void ANamedResultReadsWhatTheDefaultResultReads()
+        {
+            var signal = Signal + "value 9437207 subblock0/carrier0 = 3.45e9\n";
+            var named = TestHost.Run(signal, "run", "CHP", Carriers, "--result", "A");
+
+            Assert.Contains("subblock0/carrier0 Frequency = 3.45 GHz", named);
+            Assert.Contains("subblock0/carrierResult0 Absolute Power = NaN", named);
+            Assert.Equal(Results(TestHost.Run(signal, "run", "CHP", Carriers)), Results(named));
+        }
+
+        [Fact]
+        public void TheSnapshotReadsBackTheSettingsItWasMeasuredWith()
+        {
+            var output = TestHost.Run(Signal, "run", "CHP", Carriers, "--result", "**Result", "--read", "Snapshot");
+            var snapshot = output.Substring(output.IndexOf("on result 'Snapshot'"));
+
+            Assert.Contains("  Number Of Subblocks = 1\n", snapshot);
+            Assert.Contains("  subblock0 Frequency = 0 Hz\n", snapshot);
+            Assert.Contains("  subblock0 Number of Component Carriers = 2\n", snapshot);
+        }
+
+        [Fact]
         public void LegacyAuthoringSwapsTheSubblockFrequencyPairAndAllTracesOffHidesTheSpectrum()
         {
             using (var session = new Session(TestHost.Load(), TestHost.SignalFile(Signal)))
@@ -38,6 +61,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 var chp = session.FindMeasurement("CHP");
                 session.Enable(chp);
                 session.Apply(new[] { "CHP_AllTracesEnabled=false" }, null);
+                session.ConfigureAll();
                 var legacyAuthored = session.ModeAttributes.First(attribute => attribute.Tag == "LegacyFrequencyAuthored");
                 legacyAuthored.Query(session.DriverOperations);
                 Assert.Equal((true, false), FrequencyPairVisibility(session));
@@ -50,6 +74,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 session.RunAndPrint(chp, null, output);
                 Assert.Contains("Trace: hidden", output.ToString());
             }
+        }
+
+        private static string Results(string output)
+        {
+            return output.Substring(output.IndexOf("results:"), output.IndexOf("results available") - output.IndexOf("results:"));
         }
 
         private static (bool, bool) FrequencyPairVisibility(Session session)

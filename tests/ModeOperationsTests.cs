@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.Example;
-using NationalInstruments.InstrumentFramework.RFmx.Mode;
 using Xunit;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
@@ -88,15 +87,19 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         }
 
         [Fact]
-        public void DriverErrorStatusesArePassedOn()
+        public void ASoftwareTriggeredMeasurementCompletesOnlyAfterTheTrigger()
         {
-            using (var session = new Session(TestHost.Load(), null))
+            using (var session = new Session(TestHost.Load(), WriteSignal()))
             {
-                Assert.Equal(-2004, session.ModeOperations.ImportGenerationConfiguration(Path.Combine(Path.GetTempPath(), "missing.nrgen")));
-                Assert.Equal(-2003, session.Run("A"));
-                session.ModeOperations.ChangeResult(new Result("never", ResultType.Named));
-                Assert.Equal(-2001, session.ModeOperations.WaitForMeasurementComplete(1, null));
+                session.Apply(new[] { "Trigger_Type=Software" }, null);
+                session.ConfigureAll();
+                Assert.Equal(0, session.ModeOperations.Initiate());
                 Assert.False(session.ModeOperations.IsMeasurementDone());
+                Assert.True(session.ModeOperations.WaitForMeasurementComplete(1, null) < 0);
+
+                session.ModeOperations.SendSoftwareEdgeTrigger();
+                Assert.True(session.ModeOperations.IsMeasurementDone());
+                Assert.Equal(0, session.ModeOperations.WaitForMeasurementComplete(1, null));
             }
         }
     }

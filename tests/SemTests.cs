@@ -32,6 +32,16 @@ trace Sem.CompositeMask = -51e6 17e6 : -21 0 -21
         }
 
         [Fact]
+        public void IndexRowsOfANamedResultShowTheirIndex()
+        {
+            var output = TestHost.Run(Signal, "run", "SEM", "--result", "A");
+
+            Assert.Contains("  Subblock Index = 0\n", output);
+            Assert.Contains("  subblock0 Component Carrier Index = 0\n", output);
+            Assert.Contains("  subblock0 Offset Index = 0\n", output);
+        }
+
+        [Fact]
         public void TracesAreHiddenWhenAllTracesAreDisabled()
         {
             Assert.Contains("  Trace: hidden", TestHost.Run(Signal, "run", "SEM", "SEM_AllTracesEnabled=false"));

@@ -78,10 +78,10 @@ namespace NationalInstruments.RFmx.InstrMX
         }
 
         /// <summary>
-        /// With a result part: the measured value of that result (error status when that result was
-        /// never measured, or the signal gave no value under that key). Without one: the written
-        /// value, or null with status 0 when never written; but an id that the signal file gives
-        /// (a result id) that was not written is read from the default result, as above.
+        /// With a result part: what that result measured (the signal's value, else the value written
+        /// when it was measured; error status when that result was never measured). Without one: once
+        /// the signal measured any result, the loaded signal's value, else the written value. A value
+        /// neither gives is null with status 0 (the driver's default).
         /// </summary>
         public int GetAttribute(string selectorString, int attributeId, out object value)
         {
@@ -92,19 +92,12 @@ namespace NationalInstruments.RFmx.InstrMX
                 return ReadMeasured(signal, selector.ResultName, selector.Rest, attributeId, out value);
             }
 
-            if (signal != null && signal.TryGetWritten(selector.Rest, attributeId, out value))
-            {
-                return (int)RFmxNRMXErrorCodes.Success;
-            }
-
-            NRSignalFile measured = null;
-            var source = signal != null && signal.Results.TryGetValue(string.Empty, out measured) ? measured : LoadedSignal;
-            if (source != null && source.HasAttributeId(attributeId))
-            {
-                return ReadMeasured(signal, string.Empty, selector.Rest, attributeId, out value);
-            }
-
             value = null;
+            if (signal != null && !(signal.Results.Count > 0 && LoadedSignal.TryGetValue(selector.Rest, attributeId, out value)))
+            {
+                signal.TryGetWritten(selector.Rest, attributeId, out value);
+            }
+
             return (int)RFmxNRMXErrorCodes.Success;
         }
 
@@ -167,11 +160,7 @@ namespace NationalInstruments.RFmx.InstrMX
                 return SetError(RFmxNRMXErrorCodes.ResultNotMeasured, $"result \"{resultName}\" of signal \"{signal?.Name}\" was never measured");
             }
 
-            if (!measured.TryGetValue(rest, attributeId, out value))
-            {
-                return SetError(RFmxNRMXErrorCodes.ValueNotInSignal, $"the signal gave no value {attributeId} under \"{rest}\" (result \"{resultName}\")");
-            }
-
+            measured.TryGetValue(rest, attributeId, out value);
             return (int)RFmxNRMXErrorCodes.Success;
         }
 

@@ -41,9 +41,6 @@ namespace NationalInstruments.RFmx.NRMX
         /// <summary>A fetch, query or wait on a result that was never measured (no Initiate or Analyze into it).</summary>
         ResultNotMeasured = -2001,
 
-        /// <summary>The result was measured but the signal file has no value under that id and selector.</summary>
-        ValueNotInSignal = -2002,
-
         /// <summary>A measurement or auto level with no signal file connected, or one without reference_level.</summary>
         NoSignalLoaded = -2003,
 
@@ -52,6 +49,9 @@ namespace NationalInstruments.RFmx.NRMX
 
         /// <summary>A signal file line that doesn't follow the format (see LastErrorDescription).</summary>
         SignalFileFormatError = -2005,
+
+        /// <summary>A wait on a result that still waits for its software trigger.</summary>
+        Timeout = -2006,
     }
 
     /// <summary>The NR signal object: one per signal name, from RFmxInstrMX.GetNRSignalConfiguration.</summary>
@@ -59,6 +59,8 @@ namespace NationalInstruments.RFmx.NRMX
     {
         internal const int ReferenceLevelId = 9437186;
         internal const int SelectedPortsId = 9441277;
+        internal const int TriggerTypeId = 9437188;
+        internal const long SoftwareTriggerType = 3;
 
         /// <summary>
         /// The measurement-enabled attribute of each measurement, as the plug-in's attributes name
@@ -240,11 +242,18 @@ namespace NationalInstruments.RFmx.NRMX
         }
 
         /// <summary>
-        /// Measures the connected signal into resultName ("" = the default result) at once; it
-        /// becomes the signal's active result.
+        /// Measures the connected signal into resultName ("" = the default result), which becomes the
+        /// signal's active result: at once, or with the trigger type Software written, once the software
+        /// edge trigger is sent (until then the result is pending).
         /// </summary>
         public int Initiate(string selectorString, string resultName)
         {
+            if (Signal.TryGetWritten(Parse(selectorString).Rest, TriggerTypeId, out object triggerType) && Convert.ToInt64(triggerType, CultureInfo.InvariantCulture) == SoftwareTriggerType)
+            {
+                Signal.PendingResultName = resultName ?? string.Empty;
+                return (int)RFmxNRMXErrorCodes.Success;
+            }
+
             return Measure(resultName);
         }
 
@@ -260,31 +269,41 @@ namespace NationalInstruments.RFmx.NRMX
             return Measure(resultName);
         }
 
+        /// <summary>The timeout is not used: a pending result times out at once.</summary>
         public int WaitForMeasurementComplete(string selectorString, double timeout)
         {
             var resultName = Parse(selectorString).ResultName ?? string.Empty;
+            if (resultName == Signal.PendingResultName)
+            {
+                return _session.SetError(RFmxNRMXErrorCodes.Timeout, $"wait: result \"{resultName}\" of signal \"{SignalName}\" waits for its software trigger");
+            }
+
             return Signal.Results.ContainsKey(resultName)
                 ? (int)RFmxNRMXErrorCodes.Success
                 : _session.SetError(RFmxNRMXErrorCodes.ResultNotMeasured, $"wait: result \"{resultName}\" of signal \"{SignalName}\" was never measured");
         }
 
-        /// <summary>Measurements complete at once, so a result is done once it was measured.</summary>
+        /// <summary>A result is done once it was measured and is not pending.</summary>
         public int CheckMeasurementStatus(string selectorString, out bool isDone)
         {
-            isDone = Signal.Results.ContainsKey(Parse(selectorString).ResultName ?? string.Empty);
+            var resultName = Parse(selectorString).ResultName ?? string.Empty;
+            isDone = Signal.Results.ContainsKey(resultName) && resultName != Signal.PendingResultName;
             return (int)RFmxNRMXErrorCodes.Success;
         }
 
-        /// <summary>Measurements complete at once, so there is nothing to abort.</summary>
+        /// <summary>Drops the measurement that waits for its software trigger.</summary>
         public int AbortMeasurements(string selectorString)
         {
+            Signal.PendingResultName = null;
             return (int)RFmxNRMXErrorCodes.Success;
         }
 
-        /// <summary>Measurements don't wait for a trigger, so the trigger changes nothing.</summary>
+        /// <summary>Measures the pending result, if any.</summary>
         public int SendSoftwareEdgeTrigger()
         {
-            return (int)RFmxNRMXErrorCodes.Success;
+            var resultName = Signal.PendingResultName;
+            Signal.PendingResultName = null;
+            return resultName == null ? (int)RFmxNRMXErrorCodes.Success : Measure(resultName);
         }
 
         /// <summary>Releases this handle; the session keeps the signal's values and results.</summary>

@@ -4,7 +4,7 @@
 // "<Measurement>.<fetch method name without Fetch and Trace>", with one name per output for the
 // fetches with several outputs (see each class). A result never measured gives an error status; a
 // trace the signal file doesn't have comes back empty. Outputs are always set (never left null).
-// The timeout is not used: measurements complete at once.
+// The timeout is not used.
 
 using System.Globalization;
 

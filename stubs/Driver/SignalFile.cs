@@ -8,7 +8,7 @@
 //       What AutoLevel and ModAcc AutoLevel settle on: both write it to the reference level
 //       attribute (id 9437186) under the signal.
 //   value <attributeId> [<selector>] = <value>
-//       A measured result value, read back with GetAttribute under a result.
+//       A measured value, read back with GetAttribute (see RFmxInstrMX.GetAttribute).
 //   trace <TraceName> [<selector>] = [<start> <increment> :] <v1> <v2> ...
 //       A measured trace, read back by the fetch methods. Waveform traces: start is the time of the
 //       first point and increment the spacing; spectrum traces: start and increment are frequencies
@@ -177,7 +177,7 @@ namespace NationalInstruments.RFmx.NRMX
     internal sealed class NRSignalFile
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.Ordinal);
-        private readonly Dictionary<string, NRTrace> _traces = new Dictionary<string, NRTrace>(StringComparer.Ordinal);
+        private Dictionary<string, NRTrace> _traces = new Dictionary<string, NRTrace>(StringComparer.Ordinal);
 
         public double? ReferenceLevel { get; private set; }
 
@@ -188,10 +188,16 @@ namespace NationalInstruments.RFmx.NRMX
             return attributeId.ToString(CultureInfo.InvariantCulture) + "|" + rest;
         }
 
-        public bool HasAttributeId(int attributeId)
+        /// <summary>What a measurement of this signal gives: its values and traces, and where it gives no value, the written one.</summary>
+        public NRSignalFile Measured(Dictionary<string, object> written)
         {
-            var prefix = attributeId.ToString(CultureInfo.InvariantCulture) + "|";
-            return _values.Keys.Any(key => key.StartsWith(prefix, StringComparison.Ordinal));
+            var measured = new NRSignalFile { Path = Path, ReferenceLevel = ReferenceLevel, _traces = _traces };
+            foreach (var pair in written.Concat(_values))
+            {
+                measured._values[pair.Key] = pair.Value;
+            }
+
+            return measured;
         }
 
         public bool TryGetValue(string rest, int attributeId, out object value)
@@ -407,13 +413,16 @@ namespace NationalInstruments.RFmx.NRMX
         /// <summary>Written values keyed by NRSignalFile.ValueKey(rest, id).</summary>
         public Dictionary<string, object> Written { get; } = new Dictionary<string, object>(StringComparer.Ordinal);
 
-        /// <summary>Measured results: result name ("" = default result) → what the signal gave.</summary>
+        /// <summary>Measured results: result name ("" = default result) → what the signal gave, with the values written then.</summary>
         public Dictionary<string, NRSignalFile> Results { get; } = new Dictionary<string, NRSignalFile>(StringComparer.Ordinal);
 
         /// <summary>Named results in the order they were first measured.</summary>
         public List<string> ResultOrder { get; } = new List<string>();
 
         public string ActiveResultName { get; set; } = string.Empty;
+
+        /// <summary>The result initiated with a software trigger that was not sent yet; null when none.</summary>
+        public string PendingResultName { get; set; }
 
         public RFmxInstrMXSignalConfigurationState State { get; set; } = RFmxInstrMXSignalConfigurationState.Allocated;
 
@@ -443,7 +452,7 @@ namespace NationalInstruments.RFmx.NRMX
                 ResultOrder.Add(resultName);
             }
 
-            Results[resultName] = signal;
+            Results[resultName] = signal.Measured(Written);
             ActiveResultName = resultName;
             Commit();
         }

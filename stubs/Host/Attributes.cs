@@ -154,7 +154,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public virtual bool IsReadOnly => (Access & (AttributeAccess.ReadOnly | AttributeAccess.Read | AttributeAccess.Fetch | AttributeAccess.ReadOnlyLocal | AttributeAccess.ReadInstrument)) != 0
             || (UpdateBehavior & (UpdateBehavior.Output | UpdateBehavior.FetchOnDemand)) != 0;
 
-        /// <summary>False for host-side attributes that have no instrument counterpart.</summary>
+        /// <summary>False for host-side attributes that have no instrument counterpart; an id of 0 has none either.</summary>
         public bool HasDriverValue { get; set; } = true;
 
         public T DefaultValue { get; }
@@ -183,7 +183,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public virtual void Configure(InstrumentFramework.IDriverOperations driverOperations, IChannelParameters channelParameter = null)
         {
-            if (IsReadOnly || !HasDriverValue)
+            if (IsReadOnly || !HasDriverValue || Identifier == 0)
             {
                 return;
             }
@@ -199,7 +199,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public virtual void QueryUnvalidated(InstrumentFramework.IDriverOperations driverOperations)
         {
-            if (!HasDriverValue)
+            if (!HasDriverValue || Identifier == 0)
             {
                 return;
             }
