@@ -247,7 +247,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             var all = AllAttributes();
             foreach (var grouping in measurement.ResultsTablesGroupings)
             {
-                foreach (var table in grouping.CreateTables(parts.Results, parts.ResultCollections))
+                foreach (var table in grouping.CreateTables(parts.Results, parts.ResultCollections, all))
                 {
                     output.WriteLine($"table {table.Header}: {string.Join(" | ", table.Columns)}");
                     foreach (var row in table.Rows)

@@ -98,8 +98,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
         /// <inheritdoc/>
         public string[] GetSelectorStrings(IDriverOperations driverOperations)
         {
-            // Per subblock: one selector per carrier, then one per reported offset of that
-            // subblock's results, in the order the absolute power traces are fetched.
+            // Per subblock: one selector per carrier, then two per reported offset of that
+            // subblock's results (its lower and its upper side), in the order the absolute power
+            // traces are fetched.
             var modeOperations = ((RFSigAn.IDriverOperations)driverOperations).ModeOperations;
             var selectorStrings = new List<string>();
             int numberOfSubblocks = System.Convert.ToInt32(_numberOfSubblockAttribute.Value);
@@ -116,6 +117,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
                 for (int offsetIndex = 0; offsetIndex < numberOfOffsets; offsetIndex++)
                 {
                     modeOperations.GetSelectorString(GetCarrierOffsetDictionary(_subblockResultBaseSelectorString, subblockIndex, offsetIndex, _subblockResultSpecifier, _offsetSpecifier), out string selectorString);
+                    selectorStrings.Add(selectorString);
                     selectorStrings.Add(selectorString);
                 }
             }

@@ -16,6 +16,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
 
             Assert.Equal(0, Program.Run(new[] { "run", "CHP", "--signal", TestHost.SignalFile(Signal) }, output));
 
+            Assert.Contains("table Channel Power: Total Aggregated Power" + System.Environment.NewLine + "  -7.50 dBm", output.ToString());
             Assert.Contains("Total Aggregated Power = -7.50 dBm", output.ToString());
             Assert.Contains("Trace / CHP Trace: 3 points [(3.4E+09, -60), (3.401E+09, -35)", output.ToString());
         }

@@ -25,6 +25,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             var text = output.ToString();
             Assert.Contains("table EVM: Noise Compensation Applied\n  True", text.Replace("\r", string.Empty));
             Assert.Contains("subblock0/carrierResult0 Composite RMS EVM Mean = 1.23 dB", text);
+            var uplinkCarrierTable = text.Split('\n').First(line => line.StartsWith("table Carrier:"));
+            Assert.Contains("| User 0 PUSCH Data RMS EVM Mean |", uplinkCarrierTable);
+            Assert.DoesNotContain("PDSCH", uplinkCarrierTable);
             Assert.Contains("RMS EVM per Subcarrier Mean / RMS EVM per Subcarrier Mean: 2 points [(-1, 1.1), (0, 1.3)]", text);
             Assert.Contains("Subblock In-Band Emission / Subblock In-Band Emission Mask: 2 points [(-1E+06, -30), (1E+06, -30)]", text);
         }

@@ -16,6 +16,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
 
             Assert.Equal(0, Program.Run(new[] { "run", "OBW", "--signal", TestHost.SignalFile(Signal) }, output));
 
+            Assert.Contains("table Subblock: Occupied Bandwidth | Absolute Power | Start Frequency | Stop Frequency" + System.Environment.NewLine + "  95.1 MHz | NaN", output.ToString());
             Assert.Contains("subblockResult0 Occupied Bandwidth = 95.1 MHz", output.ToString());
             Assert.Contains("Trace / OBW Trace: 3 points [(3.4E+09, -60), (3.401E+09, -35)", output.ToString());
         }

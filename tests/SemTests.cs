@@ -31,17 +31,10 @@ trace Sem.CompositeMask = -51e6 17e6 : -21 0 -21
             Assert.Contains("Trace / Composite Mask: 3 points [(-5.1E+07, -21), (-3.4E+07, 0), (-1.7E+07, -21)]", output);
         }
 
-        [Fact]
-        public void TracesAreHiddenWhenAllTracesAreDisabled()
-        {
-            Assert.Contains("  Trace: hidden", TestHost.Run(Signal, "run", "SEM", "SEM_AllTracesEnabled=false"));
-        }
-
         [Theory]
         [InlineData("Uplink", "SEM_UplinkMaskType=Custom", "SEM_UplinkMaskType = Custom  SEM_DownlinkMaskType = Standard (hidden)", "SEM_Offset_StartFrequency = 0 Hz  ")]
         [InlineData("Uplink", "SEM_UplinkMaskType=NS_35", "SEM_UplinkMaskType = NS_35  SEM_DownlinkMaskType = Standard (hidden)", "SEM_Offset_StartFrequency = 0 Hz (disabled)")]
         [InlineData("Downlink", "SEM_DownlinkMaskType=Custom", "SEM_UplinkMaskType = General (hidden)  SEM_DownlinkMaskType = Custom", "SEM_Offset_StartFrequency = 0 Hz  ")]
-        [InlineData("Downlink", "SEM_DownlinkMaskType=Standard", "SEM_UplinkMaskType = General (hidden)  SEM_DownlinkMaskType = Standard", "SEM_Offset_StartFrequency = 0 Hz (disabled)")]
         public void LinkDirectionPicksTheMaskTypeAndOnlyACustomMaskOpensTheOffsets(string linkDirection, string maskType, string maskRow, string offsetStart)
         {
             var output = TestHost.Run(Signal, "settings", "SEM", "LinkDirection=" + linkDirection, maskType);

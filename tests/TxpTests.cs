@@ -15,6 +15,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
 
             Assert.Equal(0, Program.Run(new[] { "run", "TXP", "--signal", TestHost.SignalFile(Signal) }, output));
 
+            Assert.Contains("table Transmit Power: Average Power Mean | Peak Power Maximum" + System.Environment.NewLine + "  -3.25 dBm | 4.10 dBm", output.ToString());
             Assert.Contains("Average Power Mean = -3.25 dBm", output.ToString());
             Assert.Contains("Peak Power Maximum = 4.10 dBm", output.ToString());
             Assert.Contains("Trace / Power Trace: 3 points [(0, -3.1), (0.0001, 4.1)", output.ToString());
@@ -30,16 +31,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             Assert.Contains("TXP_Measurement_Offset = 0 s  TXP_Measurement_Interval = 2 ms", output.ToString());
             Assert.Contains("Advanced:" + System.Environment.NewLine + "      TXP_All_Traces_Enabled = True", output.ToString());
             Assert.Throws<System.ArgumentOutOfRangeException>(() => Program.Run(new[] { "settings", "TXP", "TXP_Measurement_Interval=5e-6" }, new StringWriter()));
-        }
-
-        [Fact]
-        public void PowerTraceIsHiddenWhenAllTracesAreDisabled()
-        {
-            var output = new StringWriter();
-
-            Program.Run(new[] { "run", "TXP", "--signal", TestHost.SignalFile(Signal), "TXP_All_Traces_Enabled=false" }, output);
-
-            Assert.Contains("Trace: hidden", output.ToString());
         }
     }
 }

@@ -34,8 +34,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     {
         Downlink = 0,
         Uplink = 1,
-        DL = Downlink,
-        UL = Uplink,
     }
 
     public enum RFmxTriggerType

@@ -103,6 +103,10 @@ namespace NationalInstruments.InstrumentFramework
                 case DoubleFormattingMode.RoundDigits:
                     text = value.ToString("F" + digits, CultureInfo.InvariantCulture);
                     break;
+                case DoubleFormattingMode.Normal:
+                    // At most that many digits after the radix point, without trailing zeros.
+                    text = value.ToString("0." + new string('#', digits), CultureInfo.InvariantCulture);
+                    break;
                 default:
                     text = value.ToString("G" + System.Math.Max(1, digits), CultureInfo.InvariantCulture);
                     break;

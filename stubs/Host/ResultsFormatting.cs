@@ -1,6 +1,7 @@
 // Stand-in for the host framework's results-table formatting: a plain replacement written from the plug-in's
 // calls, not the real host framework. Results (or the named groups of them a formatter gives) and each result collection become a table; a measurement's
-// formatter may split a collection's group into named subgroups with their own columns.
+// formatter may split a collection's group into named subgroups with their own columns. A column whose state checker
+// says hidden (in every row) is left out.
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFSigAn;
@@ -45,10 +46,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public string Name { get; }
 
-        public IList<ResultsTable> CreateTables(IEnumerable<IDriverAttribute> results, IEnumerable<IRepeatedAttributesCollection> resultCollections)
+        public IList<ResultsTable> CreateTables(IEnumerable<IDriverAttribute> results, IEnumerable<IRepeatedAttributesCollection> resultCollections, IEnumerable<IDriverAttribute> attributes)
         {
             var tables = new List<ResultsTable>();
-            var resultList = results.ToList();
+            var resultList = results.Where(attribute => Shown(new[] { attribute }, attributes)).ToList();
             var groupings = _formatter.GetResultGroupings();
             foreach (var grouping in groupings)
             {
@@ -63,13 +64,24 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
             foreach (var collection in resultCollections)
             {
-                AddCollectionTables(collection, tables);
+                AddCollectionTables(collection, tables, attributes);
             }
 
             return tables;
         }
 
-        private void AddCollectionTables(IRepeatedAttributesCollection collection, List<ResultsTable> tables)
+        /// <summary>Whether a column is shown: not when the state checker of each of its cells says hidden.</summary>
+        private static bool Shown(IEnumerable<IDriverAttribute> cells, IEnumerable<IDriverAttribute> attributes)
+        {
+            return !cells.Any() || cells.Any(cell =>
+            {
+                bool visible = true;
+                cell?.StateChecker.CheckState(attributes, null, out visible, out _);
+                return visible;
+            });
+        }
+
+        private void AddCollectionTables(IRepeatedAttributesCollection collection, List<ResultsTable> tables, IEnumerable<IDriverAttribute> attributes)
         {
             var folder = collection.IndexAttribute.Folder;
             var groups = collection.Groups;
@@ -78,14 +90,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             {
                 if (groups.Count > 0 && groups[0].Attributes.Count > 0)
                 {
-                    tables.Add(new ResultsTable(folder, groups[0].Attributes.Select(attribute => attribute.DisplayName).ToList(), groups.Select(group => (IList<IDriverAttribute>)group.Attributes.ToList()).ToList()));
+                    var columns = Enumerable.Range(0, groups[0].Attributes.Count).Where(index => Shown(groups.Select(group => group.Attributes[index]), attributes)).ToList();
+                    tables.Add(new ResultsTable(folder, columns.Select(index => groups[0].Attributes[index].DisplayName).ToList(), groups.Select(group => (IList<IDriverAttribute>)columns.Select(index => group.Attributes[index]).ToList()).ToList()));
                 }
             }
             else
             {
                 foreach (var subgroup in subgroups)
                 {
-                    var pairs = _formatter.GetAttributeIdentifierAndDisplayNamePairsForSubGroup(subgroup).ToList();
+                    var pairs = _formatter.GetAttributeIdentifierAndDisplayNamePairsForSubGroup(subgroup).Where(pair => Shown(groups.Select(group => group.Attributes.FirstOrDefault(attribute => attribute.Tag == pair.Item1)), attributes)).ToList();
                     var rows = groups.Select(group => (IList<IDriverAttribute>)pairs.Select(pair => group.Attributes.FirstOrDefault(attribute => attribute.Tag == pair.Item1)).ToList()).ToList();
                     tables.Add(new ResultsTable($"{folder} {subgroup}", pairs.Select(pair => pair.Item2).ToList(), rows));
                 }
@@ -95,7 +108,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             {
                 foreach (var child in group.Collections)
                 {
-                    AddCollectionTables(child, tables);
+                    AddCollectionTables(child, tables, attributes);
                 }
             }
         }

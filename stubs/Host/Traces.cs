@@ -96,7 +96,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         string Name { get; }
 
-        IList<ResultsTable> CreateTables(IEnumerable<IDriverAttribute> results, IEnumerable<IRepeatedAttributesCollection> resultCollections);
+        IList<ResultsTable> CreateTables(IEnumerable<IDriverAttribute> results, IEnumerable<IRepeatedAttributesCollection> resultCollections, IEnumerable<IDriverAttribute> attributes);
     }
 }
 

@@ -1,11 +1,9 @@
 namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
 {
     /// <summary>
-    /// The ids MeasurementResultsCollections reads its results under. The subblock and carrier
-    /// counts, frequencies and the carrier integration bandwidth are the settings the result was
-    /// measured with (the ids the mode and the ACP settings write them under); the measured values,
-    /// the reported offset count among them, take free ids in the ACP range beside the ones the file
-    /// gives as numbers (9441324 total power, 9441331/9441332 carrier powers).
+    /// Specifies the driver attribute ids of the ACP results: the subblock, carrier and reported
+    /// offset counts, the subblock and carrier frequencies, and the integration bandwidths and
+    /// powers of each subblock, carrier and lower and upper offset.
     /// </summary>
     internal static class AttributeIDs
     {
@@ -32,8 +30,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
     }
 
     /// <summary>
-    /// The selector dictionary keys MeasurementResultsCollections uses, as the other files write
-    /// them; the mode operations turn each into its part of the selector string.
+    /// Specifies the selector dictionary keys of the ACP results: the signal, the result and the
+    /// subblock, carrier and offset of a setting or a result.
     /// </summary>
     internal static class AttributeSelectors
     {

@@ -1,8 +1,7 @@
 namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
 {
     /// <summary>
-    /// The ACP settings' values as MeasurementAttributes names them; the numbers are the ones the
-    /// other measurements' settings write for the same choices (first value 0, in the listed order).
+    /// Specifies the ACP channel configuration type: standard, custom or NS_29.
     /// </summary>
     internal enum ChannelConfigurationType
     {

@@ -1,9 +1,8 @@
 namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
 {
     /// <summary>
-    /// The names MeasurementAttributes gives to values the other files write out: the signal
-    /// specifier and index of every NR selector, and the averaging type and FFT window numbers the
-    /// other measurements' settings use.
+    /// Specifies the NR signal instance name and index of the ACP selectors, and the values of the
+    /// ACP averaging type and FFT window settings.
     /// </summary>
     internal static class RFmxNRLib
     {

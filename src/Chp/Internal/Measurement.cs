@@ -107,5 +107,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
 			_defaultVisibleTraces = enumerable;
 			return enumerable;
 		}
+
+		protected override IEnumerable<IResultsTablesGrouping> CreateResultsTablesGroupings()
+		{
+			return CreateDefaultResultsTablesGroupings(new MeasurementResultsFormatter());
+		}
 	}
 }

@@ -151,5 +151,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Obw.Internal
             _defaultVisibleTraces = traces;
             return traces;
         }
+
+        protected override IEnumerable<IResultsTablesGrouping> CreateResultsTablesGroupings()
+        {
+            return CreateDefaultResultsTablesGroupings(new MeasurementResultsFormatter());
+        }
     }
 }

@@ -1,9 +1,9 @@
 namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 {
     /// <summary>
-    /// The ids MeasurementAttributes writes the SEM settings under that the files give no number
-    /// for; free ids of the SEM range (9469952, the measurement-enabled id, onwards) beside the
-    /// ones the SEM files give as numbers.
+    /// Specifies the driver attribute ids of the SEM settings: the uplink and downlink mask types,
+    /// sweep time, averaging, FFT window, amplitude correction type, number of analysis threads and
+    /// delta F maximum.
     /// </summary>
     internal enum RFmxNRSemAttribute
     {
@@ -21,8 +21,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
     }
 
     /// <summary>
-    /// The uplink mask types: the program's SemULMaskType values, then the ones only
-    /// MaskTypeStateChecker names (NS_03, NS_04, NS_06), then the newer ones in the order listed.
+    /// Specifies the uplink mask type: general, custom or the mask of a network signalling value.
     /// </summary>
     internal enum RFmxNRSemUplinkMaskType
     {
@@ -39,14 +38,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
         NetworkSignalling21Rel17Onwards = 10,
     }
 
-    /// <summary>The downlink mask types, numbered as MaskTypeStateChecker reads them (Custom = 2).</summary>
+    /// <summary>Specifies the downlink mask type: standard or custom.</summary>
     internal enum RFmxNRSemDownlinkMaskType
     {
         Standard = 0,
         Custom = 2,
     }
 
-    /// <summary>Numbered as the other measurements' averaging type settings.</summary>
+    /// <summary>Specifies the SEM averaging type.</summary>
     internal enum RFmxNRSemAveragingType
     {
         Rms = 0,
@@ -56,7 +55,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
         Min = 4,
     }
 
-    /// <summary>Numbered as the other measurements' FFT window settings.</summary>
+    /// <summary>Specifies the SEM FFT window.</summary>
     internal enum RFmxNRSemFFTWindow
     {
         None = 0,
@@ -69,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
         KaiserBessel = 7,
     }
 
-    /// <summary>Numbered as the other measurements' amplitude correction type settings.</summary>
+    /// <summary>Specifies the SEM amplitude correction type.</summary>
     internal enum RFmxNRSemAmplitudeCorrectionType
     {
         RFCenterFrequency = 0,

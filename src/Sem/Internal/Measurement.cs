@@ -70,14 +70,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
         }
 
         /// <summary>
-        /// Gets the <see cref="IDriverAttribute.Identifier"/> of the measurement enabled attribute for this measurement:
-        /// the first id of the SEM range, as each measurement's is the first of its own.
+        /// Gets the <see cref="IDriverAttribute.Identifier"/> of the measurement enabled attribute for this measurement.
         /// </summary>
         public static int MeasurementEnabledAttributeIdentifier
         { get => 9469952; }
 
         /// <summary>
-        /// The selector of the SEM settings: the signal and its subblock, both at index 0.
+        /// Gets the selector dictionary of the SEM settings: the signal and its first subblock.
         /// </summary>
         public static Dictionary<string, int> SubblockOnlyIndexDictionary
         {

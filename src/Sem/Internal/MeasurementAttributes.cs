@@ -27,8 +27,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
             // These checkers tie attribute visibility to the LinkDirection tag. Uplink-only
             // settings get uplinkChecker and downlink-only settings get downlinkChecker, so only
             // the mask settings for the selected direction apply.
-            var uplinkChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.UL);
-            var downlinkChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.DL);
+            var uplinkChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Uplink);
+            var downlinkChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Downlink);
 
             // Despite its name, this list holds every SEM attribute, not only per-carrier ones.
             var repeatedCarriers = new List<IDriverAttribute>();

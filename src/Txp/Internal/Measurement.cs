@@ -190,5 +190,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Txp.Internal
             _defaultVisibleTraces = traces;
             return traces;
         }
+
+        /// <inheritdoc/>
+        protected override IEnumerable<IResultsTablesGrouping> CreateResultsTablesGroupings()
+        {
+            return CreateDefaultResultsTablesGroupings(new MeasurementResultsFormatter());
+        }
     }
 }
