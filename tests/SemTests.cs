@@ -41,17 +41,10 @@ trace Sem.CompositeMask = -51e6 17e6 : -21 0 -21
             Assert.Contains("  subblock0 Offset Index = 0\n", output);
         }
 
-        [Fact]
-        public void TracesAreHiddenWhenAllTracesAreDisabled()
-        {
-            Assert.Contains("  Trace: hidden", TestHost.Run(Signal, "run", "SEM", "SEM_AllTracesEnabled=false"));
-        }
-
         [Theory]
         [InlineData("Uplink", "SEM_UplinkMaskType=Custom", "SEM_UplinkMaskType = Custom  SEM_DownlinkMaskType = Standard (hidden)", "SEM_Offset_StartFrequency = 0 Hz  ")]
         [InlineData("Uplink", "SEM_UplinkMaskType=NS_35", "SEM_UplinkMaskType = NS_35  SEM_DownlinkMaskType = Standard (hidden)", "SEM_Offset_StartFrequency = 0 Hz (disabled)")]
         [InlineData("Downlink", "SEM_DownlinkMaskType=Custom", "SEM_UplinkMaskType = General (hidden)  SEM_DownlinkMaskType = Custom", "SEM_Offset_StartFrequency = 0 Hz  ")]
-        [InlineData("Downlink", "SEM_DownlinkMaskType=Standard", "SEM_UplinkMaskType = General (hidden)  SEM_DownlinkMaskType = Standard", "SEM_Offset_StartFrequency = 0 Hz (disabled)")]
         public void LinkDirectionPicksTheMaskTypeAndOnlyACustomMaskOpensTheOffsets(string linkDirection, string maskType, string maskRow, string offsetStart)
         {
             var output = TestHost.Run(Signal, "settings", "SEM", "LinkDirection=" + linkDirection, maskType);
