@@ -302,6 +302,9 @@ namespace NationalInstruments.InstrumentFramework.Example
             output.WriteLine($"{panel.ModeName} settings");
             output.WriteLine("tier one:");
             Print(multiple.CreatePersonalityTier1ViewModelAttributes(builder, attributes), "  ", output);
+            var triggerSection = new SettingsPanelViewModelAttributeBuilder();
+            ((BaseRFSigAnModeSettingsPanel)panel).CreateTriggerSection(triggerSection, builder, attributes, (type, force) => triggerSection.OpenSection("Trigger", (IDriverAttribute)type, (IDriverAttribute)force));
+            Print(triggerSection.Items, "  ", output);
             output.WriteLine("tier two:");
             Print("Frequency", multiple.CreateFrequencyTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections)(), output);
             Print("Amplitude", multiple.CreateAmplitudeTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections)(), output);

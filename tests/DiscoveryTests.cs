@@ -13,11 +13,19 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             var host = TestHost.Load();
 
             Assert.Equal("NR", host.ModeName);
-            var measurements = host.ModeFactory.GetSupportedMeasurements().ToList();
-            Assert.Equal(measurements, host.ModeFactory.MeasurementEnabledAttributeIdentifiersByName.Keys.ToList());
+            var listed = new[]
+            {
+                "Transmit Power (enabled attribute 9465856)", "Spectral Emission Mask (enabled attribute 9469952)", "Power vs Time (enabled attribute 9474048)",
+                "Occupied Bandwidth (enabled attribute 9461760)", "Modulation Accuracy (enabled attribute 9453568)", "Channel Power (enabled attribute 9449472)",
+                "Adjacent Channel Power (enabled attribute 9441280)",
+            };
             var output = new StringWriter();
             Assert.Equal(0, Program.Run(new[] { "list" }, output));
-            Assert.StartsWith("mode NR", output.ToString());
+            Assert.Equal(new[] { "mode NR" }.Concat(listed.Select(line => "  measurement " + line)), output.ToString().Replace("\r", string.Empty).TrimEnd().Split('\n'));
+            using (var session = new Session(host, null))
+            {
+                Assert.All(session.Measurements, measurement => Assert.Contains($"{measurement.Name} (enabled attribute {measurement.MeasurementEnabledAttribute.Identifier})", listed));
+            }
         }
     }
 

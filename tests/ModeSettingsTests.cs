@@ -30,7 +30,41 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         {
             using (var session = new Session(TestHost.Load(), null))
             {
-                Assert.Throws<System.ArgumentException>(() => session.Apply(new[] { "LinkDirection=Sideways" }, null));
+                Assert.ThrowsAny<System.ArgumentException>(() => session.Apply(new[] { "ComponentCarrier_CellID=1008" }, null));
+            }
+        }
+
+        [Fact]
+        public void ModePanelShowsTierOneWithItsTriggerSectionAndTheCountSettingsOfTheNRTree()
+        {
+            var output = TestHost.Run(string.Empty, "settings", "Trigger_Type=IQ Power Edge");
+
+            Assert.Contains("  Trigger:\n  Trigger_Type = IQ Power Edge  ForceTrigger = False\n    Trigger_IQPowerEdge_Level = -20.00 dB  Trigger_Delay = 0 s  Trigger_MinimumQuietTime_Duration = 8 us (disabled)  Trigger_DigitalEdge_Source = PXI Trigger Line 0 (hidden)\ntier two:", output);
+            Assert.Contains("ComponentCarrier_NumberofComponentCarriers = 1", output);
+            Assert.Contains("ComponentCarrier_BandwidthPart_Coreset_NumberofCoresets = 0 (hidden)", output);
+        }
+
+        [Fact]
+        public void TierOneSettingAndItsRepeatedTwinFollowEachOther()
+        {
+            var output = TestHost.Run(string.Empty, "settings", "ComponentCarrier_Uplink_BandwidthPart_FirstPUSCH_TransformPrecodingEnabled=true");
+
+            Assert.Contains("ComponentCarrier_BandwidthPart_User_PUSCH_TransformPrecodingEnabled = True", output);
+        }
+
+        [Fact]
+        public void CarrierFrequencyIsEnabledByItsOwnSubblocksSpacingType()
+        {
+            using (var session = new Session(TestHost.Load(), null))
+            {
+                session.Apply(new[] { "NumberofSubblocks=2", "ComponentCarrierSpacingType@1=User" }, null);
+
+                var enabled = session.AllAttributes().Where(attribute => attribute.Tag == "ComponentCarrier_Frequency").Select(attribute =>
+                {
+                    attribute.StateChecker.CheckState(session.AllAttributes(), null, out bool _, out bool isEnabled);
+                    return isEnabled;
+                });
+                Assert.Equal(new[] { false, true }, enabled);
             }
         }
 
@@ -79,6 +113,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             Assert.Equal(0, Program.Run(new[] { "settings", "SelectedPort=RF0" }, output));
             var overrides = output.ToString().Split('\n').First(line => line.StartsWith("override the driver's default:"));
             Assert.Contains("SEM_AllTracesEnabled = True", overrides);
+            Assert.Contains("ACP_MeasurementEnabled = False", overrides);
             Assert.EndsWith("SelectedPort = RF0", overrides.TrimEnd());
         }
 

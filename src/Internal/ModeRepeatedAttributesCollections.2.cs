@@ -144,7 +144,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
             return new List<IDriverAttribute>
             {
-                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_DownlinkTestModel, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Downlink Test Model", AttributeTag.ComponentCarrier_DownlinkTestModel.ToString(), CarrierFolder, testModelDownlinkVisibiltyChecker, new Dictionary<long, string>
+                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437440, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Downlink Test Model", AttributeTag.ComponentCarrier_DownlinkTestModel.ToString(), CarrierFolder, testModelDownlinkVisibiltyChecker, new Dictionary<long, string>
                 {
                     {0, "TM1.1"},
                     {1, "TM1.2"},
@@ -158,7 +158,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     {9, "TM3.1b"}
                 }, 0, true, false),
                 
-                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_DownlinkTestModelModulationType, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Downlink Test Model Modulation Type", AttributeTag.ComponentCarrier_DownlinkTestModelModulationType.ToString(), CarrierFolder, testModelDownlinkVisibiltyChecker, new Dictionary<long, string>()
+                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437469, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Downlink Test Model Modulation Type", AttributeTag.ComponentCarrier_DownlinkTestModelModulationType.ToString(), CarrierFolder, testModelDownlinkVisibiltyChecker, new Dictionary<long, string>()
                 {
                     {0, "Standard"},  
                     {1, "QPSK"},
@@ -166,15 +166,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     {3, "64 QAM"},
                 }, 0),
                 
-                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_DownlinkTestModelDuplexScheme, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Downlink Test Model Duplex Scheme", AttributeTag.ComponentCarrier_DownlinkTestModelDuplexScheme.ToString(), CarrierFolder, testModelDownlinkVisibiltyChecker, new Dictionary<long, string>()
+                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437441, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Downlink Test Model Duplex Scheme", AttributeTag.ComponentCarrier_DownlinkTestModelDuplexScheme.ToString(), CarrierFolder, testModelDownlinkVisibiltyChecker, new Dictionary<long, string>()
                 {
                     {0, "FDD"},
                     {1, "TDD"},
                 }, 0),
                 
-                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_Bandwidth, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Bandwidth", AttributeTag.ComponentCarrier_Bandwidth.ToString(), CarrierFolder, new DefaultStateChecker(), validBandwidths,100e6),
+                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437206, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Bandwidth", AttributeTag.ComponentCarrier_Bandwidth.ToString(), CarrierFolder, new DefaultStateChecker(), validBandwidths,100e6),
 
-                AttributeFactory.CreateDoubleAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_Frequency, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Frequency", AttributeTag.ComponentCarrier_Frequency.ToString(), CarrierFolder,
+                AttributeFactory.CreateDoubleAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437207, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Frequency", AttributeTag.ComponentCarrier_Frequency.ToString(), CarrierFolder,
                     new CarrierSpacingTypeStateChecker(AttributeTag.ComponentCarrierSpacingType.ToString(), parentIndexAttribute.AppendSelectorString("NRcarrier", index), CarrierSpacingType.User),
                     0.0, new DefaultMetricUnitsChecker(Units.Hertz), new DefaultDoubleRangeChecker(), new FrequencyFormatter(), true),
                 AttributeFactory.CreateBooleanEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_Allocated, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Allocated", AttributeTag.ComponentCarrier_Allocated.ToString(), CarrierFolder, new DefaultStateChecker(), true, true),

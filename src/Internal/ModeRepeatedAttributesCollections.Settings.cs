@@ -28,7 +28,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
             return new List<IDriverAttribute>
             {
-                AttributeFactory.CreateEnumAttribute<double>(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_BandwidthPart_SubcarrierSpacing, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), true, false, "Subcarrier Spacing", AttributeTag.ComponentCarrier_BandwidthPart_SubcarrierSpacing.ToString(), BwpFolder, new DefaultStateChecker(), new Dictionary<double, string>
+                AttributeFactory.CreateEnumAttribute<double>(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437211, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), true, false, "Subcarrier Spacing", AttributeTag.ComponentCarrier_BandwidthPart_SubcarrierSpacing.ToString(), BwpFolder, new DefaultStateChecker(), new Dictionary<double, string>
                 {
                     {15000, "15 kHz" },
                     {30000, "30 kHz" },
@@ -114,7 +114,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
             return new List<IDriverAttribute>
             {
-                AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_ModulationType, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Modulation Type", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_ModulationType.ToString(), PuschslotconfigFolder, autoRBDetectionIsDisabledChecker, new Dictionary<long, string>
+                AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437222, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Modulation Type", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_ModulationType.ToString(), PuschslotconfigFolder, autoRBDetectionIsDisabledChecker, new Dictionary<long, string>
                 {
                     {0, "PI/2 BPSK" },
                     {1, "QPSK" },
@@ -124,7 +124,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     {5, "1024 QAM" },
                     {100, "8 PSK" }
                 }, 1, true, false),
-                AttributeFactory.CreateBooleanEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_TransformPrecodingEnabled, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Transform Precoding Enabled", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_TransformPrecodingEnabled.ToString(), PuschslotconfigFolder, linkDirectionIsUplinkChecker, false, true),
+                AttributeFactory.CreateBooleanEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437214, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Transform Precoding Enabled", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_TransformPrecodingEnabled.ToString(), PuschslotconfigFolder, linkDirectionIsUplinkChecker, false, true),
                 AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_DMRS_ReleaseVersion, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "DMRS Release Version", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_DMRS_ReleaseVersion.ToString(), PuschslotconfigFolder, linkDirectionIsUplinkChecker, new Dictionary<long, string>
                 {
                     {0, "Release15" },
@@ -222,8 +222,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     {2, "2" },
                     {4, "4" }
                 }, 2, true, false),
-                AttributeFactory.CreateStringAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_SlotAllocation, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Slot Allocation", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_SlotAllocation.ToString(), PuschslotconfigFolder, linkDirectionIsUplinkChecker, "0-Last", true),
-                AttributeFactory.CreateStringAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_SymbolAllocation, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Symbol Allocation", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_SymbolAllocation.ToString(), PuschslotconfigFolder, linkDirectionIsUplinkChecker, "0-Last", true)
+                AttributeFactory.CreateStringAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437260, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Slot Allocation", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_SlotAllocation.ToString(), PuschslotconfigFolder, linkDirectionIsUplinkChecker, "0-Last", true),
+                AttributeFactory.CreateStringAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, 9437261, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Symbol Allocation", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_SymbolAllocation.ToString(), PuschslotconfigFolder, linkDirectionIsUplinkChecker, "0-Last", true)
             };
         }
     }

@@ -61,14 +61,14 @@ namespace NationalInstruments.RFmx.NRMX
         internal const int SelectedPortsId = 9441277;
 
         /// <summary>
-        /// The measurement-enabled attribute of each measurement, as the plug-in's attributes name
-        /// them (each plug-in also gives its all-traces-enabled setting the same id).
+        /// The measurement-enabled and all-traces-enabled attributes of each measurement, as the plug-in's
+        /// attributes name them.
         /// </summary>
-        private static readonly (RFmxNRMXMeasurementTypes Type, int Id)[] EnabledIds =
+        private static readonly (RFmxNRMXMeasurementTypes Type, int Id, int TracesId)[] EnabledIds =
         {
-            (RFmxNRMXMeasurementTypes.ModAcc, 9453587), (RFmxNRMXMeasurementTypes.Acp, 9441321), (RFmxNRMXMeasurementTypes.Chp, 9449491),
-            (RFmxNRMXMeasurementTypes.Obw, 9461778), (RFmxNRMXMeasurementTypes.Sem, 9469976), (RFmxNRMXMeasurementTypes.Pvt, 9474057),
-            (RFmxNRMXMeasurementTypes.Txp, 9465863),
+            (RFmxNRMXMeasurementTypes.ModAcc, 9453568, 9453587), (RFmxNRMXMeasurementTypes.Acp, 9441280, 9441321), (RFmxNRMXMeasurementTypes.Chp, 9449472, 9449491),
+            (RFmxNRMXMeasurementTypes.Obw, 9461760, 9461778), (RFmxNRMXMeasurementTypes.Sem, 9469952, 9469976), (RFmxNRMXMeasurementTypes.Pvt, 9474048, 9474057),
+            (RFmxNRMXMeasurementTypes.Txp, 9465856, 9465863),
         };
 
         private readonly RFmxInstrMX _session;
@@ -146,9 +146,13 @@ namespace NationalInstruments.RFmx.NRMX
         public int SelectMeasurements(string selectorString, RFmxNRMXMeasurementTypes measurements, bool enableAllTraces)
         {
             var rest = Parse(selectorString).Rest;
-            foreach (var (type, id) in EnabledIds)
+            foreach (var (type, id, tracesId) in EnabledIds)
             {
                 Signal.Write(rest, id, measurements.HasFlag(type));
+                if (enableAllTraces && measurements.HasFlag(type))
+                {
+                    Signal.Write(rest, tracesId, true);
+                }
             }
 
             return (int)RFmxNRMXErrorCodes.Success;

@@ -10,10 +10,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 {
     public static partial class AttributeFactory
     {
-        /// <summary>The measurement's on/off switch under its measurement-enabled id; the second id names its all-traces switch.</summary>
-        public static IRFmxAttribute CreateMeasurementEnabledAttribute(AccessArgument access, UpdateBehavior updateBehavior, int attributeId, int allTracesEnabledAttributeId, IDictionary<string, int> selector, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker, bool defaultValue)
+        /// <summary>The measurement's on/off switch under its measurement-enabled id, off by default; the second id names its all-traces switch.</summary>
+        public static IRFmxAttribute CreateMeasurementEnabledAttribute(AccessArgument access, UpdateBehavior updateBehavior, int attributeId, int allTracesEnabledAttributeId, IDictionary<string, int> selector, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker, bool isInterchangeCheckExcluded)
         {
-            return new BooleanAttribute(access.Access, updateBehavior, attributeId, selector, displayName, tag, folder, stateChecker, defaultValue);
+            return new BooleanAttribute(access.Access, updateBehavior, attributeId, selector, displayName, tag, folder, stateChecker, false);
         }
 
         public static IRFmxAttribute CreateBooleanEnumAttribute(AccessArgument access, UpdateBehavior updateBehavior, int attributeId, IDictionary<string, int> selector, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker, bool defaultValue, bool controlDriverDefaultToModeDefault, bool isHidden)

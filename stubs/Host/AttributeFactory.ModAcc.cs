@@ -24,8 +24,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
     public static partial class AttributeFactory
     {
-        /// <summary>The measurement's enabled flag: the host knows it by measurementIdentifier, the driver by attributeId.</summary>
-        public static IRFmxAttribute CreateMeasurementEnabledAttribute(AccessArgument access, UpdateBehavior updateBehavior, int measurementIdentifier, int attributeId, IDictionary<string, int> selector, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker)
+        /// <summary>The measurement's on/off switch under its measurement-enabled id, off by default; the second id names its all-traces switch.</summary>
+        public static IRFmxAttribute CreateMeasurementEnabledAttribute(AccessArgument access, UpdateBehavior updateBehavior, int attributeId, int allTracesEnabledAttributeId, IDictionary<string, int> selector, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker)
         {
             return new BooleanAttribute(access.Access, updateBehavior, attributeId, selector, displayName, tag, folder, stateChecker, false);
         }

@@ -145,7 +145,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public static IDriverAttribute GetAttributeFromTagAndSelectorString(IEnumerable<IDriverAttribute> attributes, string tag, IDictionary<string, int> selectorString)
         {
-            return attributes.FirstOrDefault(attribute => attribute != null && attribute.Tag == tag && SameSelector(attribute.SelectorStringDictionary, selectorString))
+            // Every key of the attribute's own selector must be in the asked one with the same index; the most specific wins.
+            return attributes.Where(attribute => attribute != null && attribute.Tag == tag && WithinSelector(attribute.SelectorStringDictionary, selectorString))
+                .OrderByDescending(attribute => attribute.SelectorStringDictionary.Count).FirstOrDefault()
                 ?? attributes.GetAttributeFromTag(tag);
         }
 
@@ -188,7 +190,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         private static bool SameSelector(IDictionary<string, int> first, IDictionary<string, int> second)
         {
-            return first.Count == second.Count && first.All(pair => second.TryGetValue(pair.Key, out int value) && value == pair.Value);
+            return first.Count == second.Count && WithinSelector(first, second);
+        }
+
+        private static bool WithinSelector(IDictionary<string, int> own, IDictionary<string, int> asked)
+        {
+            return own.All(pair => asked.TryGetValue(pair.Key, out int value) && value == pair.Value);
         }
     }
 

@@ -46,7 +46,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributes(Dictionary<string, IDriverAttribute> attributeDictionary, IEnumerable<(string auto, string numeric)> autoAndNumericTags);
 
-        /// <summary>Rows per group. Tags that name an index tag or a setting of the collection's groups pick what is shown (a level shows when its index tag or one of its settings is named); other tags name settings to leave out.</summary>
+        /// <summary>Rows per group, each with its settings and the count settings of its nested collections. Tags that name an index tag or a setting of the collection's groups pick what is shown (a level shows when its index tag or one of its settings is named); other tags name settings to leave out.</summary>
         IEnumerable<IViewModelAttribute> CreateViewModelAttributesFromCollection(string indexTag, Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, IEnumerable<string> tags = null);
 
         IEnumerable<IViewModelAttribute> CreateAutoCompositeViewModelAttributesFromCollection(Dictionary<string, IRepeatedAttributesCollection> attributeCollectionDictionary, string indexTag, IEnumerable<(string auto, string numeric)> autoAndNumericTags);
@@ -108,6 +108,45 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         public IList<IDriverAttribute> Attributes { get; }
 
         public IList<IViewModelAttribute> Children { get; }
+    }
+
+    /// <summary>The host's builder of a tier one section: items added while a header section is open go under that header.</summary>
+    public sealed class SettingsPanelViewModelAttributeBuilder : ISettingsPanelViewModelAttributeBuilder
+    {
+        private List<IViewModelAttribute> _section;
+
+        public List<IViewModelAttribute> Items { get; } = new List<IViewModelAttribute>();
+
+        public void AddItem(IViewModelAttribute item)
+        {
+            (_section ?? Items).Add(item);
+        }
+
+        /// <summary>Opens a header row with the given attributes; disposing it closes the section with the items added meanwhile.</summary>
+        public System.IDisposable OpenSection(string header, params IDriverAttribute[] headerAttributes)
+        {
+            var section = _section = new List<IViewModelAttribute>();
+            return new Closer(() =>
+            {
+                _section = null;
+                Items.Add(new ViewModelAttribute(header, headerAttributes, section));
+            });
+        }
+
+        private sealed class Closer : System.IDisposable
+        {
+            private readonly System.Action _close;
+
+            public Closer(System.Action close)
+            {
+                _close = close;
+            }
+
+            public void Dispose()
+            {
+                _close();
+            }
+        }
     }
 
     public static class InstrumentPanelsTierTwoListItemFactory
@@ -212,7 +251,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             for (var index = 0; index < collection.Groups.Count; index++)
             {
                 var group = collection.Groups[index];
-                var attributes = group.Attributes.Where(attribute => listed.Contains(attribute.Tag) == pick && !group.IgnoredAttributeTags.Contains(attribute.Tag));
+                var attributes = group.Attributes.Concat(group.Collections.Select(child => child.CountAttribute)).Where(attribute => listed.Contains(attribute.Tag) == pick && !group.IgnoredAttributeTags.Contains(attribute.Tag));
                 var children = group.Collections.Where(child => !pick || IndexTags(child).Any(listed.Contains)).SelectMany(child => CollectionRows(child, listed, pick));
                 yield return new ViewModelAttribute($"{collection.IndexAttribute.Folder} {index}", attributes, children);
             }
@@ -220,7 +259,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
 
         private static IEnumerable<string> IndexTags(IRepeatedAttributesCollection collection)
         {
-            return new[] { collection.IndexAttribute.Tag }.Concat(collection.Groups.SelectMany(group => group.Attributes.Select(attribute => attribute.Tag).Concat(group.Collections.SelectMany(IndexTags))));
+            return new[] { collection.IndexAttribute.Tag }.Concat(collection.Groups.SelectMany(group => group.Attributes.Select(attribute => attribute.Tag).Concat(group.Collections.Select(child => child.CountAttribute.Tag)).Concat(group.Collections.SelectMany(IndexTags))));
         }
 
         private static IEnumerable<IDriverAttribute> Lookup(IEnumerable<string> tags, Dictionary<string, IDriverAttribute> attributeDictionary)
