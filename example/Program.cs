@@ -18,9 +18,11 @@ namespace NationalInstruments.InstrumentFramework.Example
     {
         private const string Usage = @"usage:
   list                                         the NR mode and its measurements
-  settings [MEASUREMENT] [TAG=VALUE ...]        the settings panel with values, visible and enabled
-  run MEASUREMENT --signal FILE [TAG=VALUE ...] [options]
-                                               run a measurement on a signal file and print its results
+  settings [MEASUREMENT] [TAG=VALUE ...] [--import FILE] [--reset TAG]
+                                               the settings panel with values, visible and enabled
+  run [MEASUREMENT] --signal FILE [TAG=VALUE ...] [options]
+                                               run a measurement (the mode's default one when none is
+                                               named) on a signal file and print its results
 options of run:
   --signal-name NAME     use the named signal configuration instead of the default one
   --monitor NAME         attach in monitor mode, with that result as the active and current one
@@ -29,6 +31,7 @@ options of run:
   --analyze iq|spectrum  analyse a waveform or spectrum instead of initiating
   --result NAME          run into the named result (give it again to run into several, in turn)
   --read NAME            afterwards change to that result (as listed) and read from it
+  --reset TAG            reset that setting (TAG@N the Nth one) on the instrument to its default
 TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted from 0).";
 
         public static int Main(string[] args)
@@ -104,11 +107,18 @@ TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted fro
 
         public void Settings(List<string> args, TextWriter output)
         {
+            var import = Option(args, "--import");
+            var reset = Option(args, "--reset");
             var measurementName = args.FirstOrDefault(arg => !arg.Contains("="));
             using (var session = new Session(this, null))
             {
                 var measurement = measurementName == null ? null : session.FindMeasurement(measurementName);
                 session.Apply(args.Where(arg => arg.Contains("=")), output);
+                if (session.Prepare(import, false, output, reset) < 0)
+                {
+                    throw new ArgumentException($"cannot import '{import}': {session.Instrument.LastErrorDescription}");
+                }
+
                 if (measurement == null)
                 {
                     session.PrintModePanel(output);
@@ -125,9 +135,19 @@ TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted fro
             var signal = Option(args, "--signal") ?? throw new ArgumentException("run needs --signal FILE");
             var signalName = Option(args, "--signal-name") ?? string.Empty;
             var monitor = Option(args, "--monitor");
+            using (var session = new Session(this, signal, signalName, monitor))
+            {
+                return Run(session, args, output);
+            }
+        }
+
+        /// <summary>The run command on a session: enable, apply, prepare, run into each result, print.</summary>
+        public static int Run(Session session, List<string> args, TextWriter output)
+        {
             var import = Option(args, "--import");
             var analyze = Option(args, "--analyze");
             var read = Option(args, "--read");
+            var reset = Option(args, "--reset");
             var autoLevel = args.Remove("--auto-level");
             var resultNames = new List<string>();
             for (var resultName = Option(args, "--result"); resultName != null; resultName = Option(args, "--result"))
@@ -135,34 +155,34 @@ TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted fro
                 resultNames.Add(resultName);
             }
 
-            var measurementName = args.FirstOrDefault(arg => !arg.Contains("=") && !arg.StartsWith("--", StringComparison.Ordinal))
-                ?? throw new ArgumentException("run needs a measurement name");
-            using (var session = new Session(this, signal, signalName, monitor))
+            var measurementName = args.FirstOrDefault(arg => !arg.Contains("=") && !arg.StartsWith("--", StringComparison.Ordinal));
+            var measurement = measurementName == null ? session.EnableDefault() : session.FindMeasurement(measurementName);
+            session.Enable(measurement);
+            session.Apply(args.Where(arg => arg.Contains("=")), output);
+            var status = session.Prepare(import, autoLevel, output, reset);
+            foreach (var resultName in resultNames.DefaultIfEmpty(string.Empty))
             {
-                var measurement = session.FindMeasurement(measurementName);
-                session.Enable(measurement);
-                session.Apply(args.Where(arg => arg.Contains("=")), output);
-                var status = session.Prepare(import, autoLevel, output);
-                foreach (var resultName in resultNames.DefaultIfEmpty(string.Empty))
+                status = status < 0 ? status : session.Run(resultName, analyze);
+                if (status >= 0 && !session.ModeOperations.IsMeasurementDone())
                 {
-                    status = status < 0 ? status : session.Run(resultName, analyze);
+                    output.WriteLine($"result '{resultName}' is not done after the wait");
                 }
-
-                if (status < 0)
-                {
-                    output.WriteLine($"run failed: driver status {status}");
-                    return 3;
-                }
-
-                session.Print(measurement, output);
-                if (read != null)
-                {
-                    session.ChangeResult(read);
-                    session.Print(measurement, output);
-                }
-
-                return 0;
             }
+
+            if (status < 0)
+            {
+                output.WriteLine($"run failed: driver status {status}");
+                return 3;
+            }
+
+            session.Print(measurement, output);
+            if (read != null)
+            {
+                session.ChangeResult(read);
+                session.Print(measurement, output);
+            }
+
+            return 0;
         }
 
         private static string Option(List<string> args, string name)

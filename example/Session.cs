@@ -24,7 +24,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             Instrument = new RFmxInstrMX("SimulatedInstrument", string.Empty);
             if (signalFile != null && Instrument.LoadSignal(signalFile) < 0)
             {
-                throw new ArgumentException($"cannot read signal file '{signalFile}'");
+                throw new ArgumentException($"cannot read signal file '{signalFile}': {Instrument.LastErrorDescription}");
             }
 
             ModeOperations = host.ModeFactory.CreateModeOperations();
@@ -34,7 +34,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
             else
             {
-                ModeOperations.InitializeForMonitorMode(signalName, new Result(monitorResult, ResultType.Named), Instrument);
+                ModeOperations.InitializeForMonitorMode(signalName, new Result(monitorResult, ResultType.Active), Instrument);
             }
             DriverOperations = new HostDriverOperations(Instrument, ModeOperations);
             var info = new AttributeCreationInfo();
@@ -106,24 +106,22 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
         }
 
+        /// <summary>Enables the mode's default measurement on the instrument and returns the one whose enabled setting then reads true.</summary>
+        public IMeasurement EnableDefault()
+        {
+            ModeOperations.EnableDefaultMeasurement();
+            Measurements.ForEach(measurement => measurement.MeasurementEnabledAttribute?.Query(DriverOperations));
+            return Measurements.First(measurement => Equals(measurement.MeasurementEnabledAttribute?.Value, true));
+        }
+
         /// <summary>Applies TAG=VALUE or TAG@N=VALUE, as a user editing the panel would; a rejected value throws.</summary>
         public void Apply(IEnumerable<string> assignments, TextWriter output)
         {
             foreach (var assignment in assignments)
             {
                 var split = assignment.IndexOf('=');
-                var tag = assignment.Substring(0, split);
                 var value = assignment.Substring(split + 1);
-                var instance = 0;
-                var at = tag.IndexOf('@');
-                if (at >= 0)
-                {
-                    instance = int.Parse(tag.Substring(at + 1));
-                    tag = tag.Substring(0, at);
-                }
-
-                var attribute = AllAttributes().Where(candidate => candidate.Tag == tag).Skip(instance).FirstOrDefault()
-                    ?? throw new ArgumentException($"no setting '{tag}'" + (instance > 0 ? $" number {instance}" : string.Empty));
+                var attribute = Find(assignment.Substring(0, split));
                 attribute.SetValueFromText(value);
 
                 // Settings that stand for the same instrument value (same id and address) follow each other.
@@ -136,24 +134,48 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
         }
 
-        /// <summary>Writes every setting to the instrument under the selector strings the plug-in builds.</summary>
-        public void ConfigureAll()
+        /// <summary>
+        /// Writes every setting to the instrument under the selector strings the plug-in builds, then presses the action
+        /// buttons set to true and prints the settings whose instrument value the actions changed.
+        /// </summary>
+        public void ConfigureAll(TextWriter output = null)
         {
-            foreach (var attribute in AllAttributes().Where(attribute => !attribute.IsReadOnly))
+            var all = AllAttributes();
+            var settings = all.Where(attribute => !attribute.IsReadOnly).ToList();
+            var actions = settings.OfType<ActionAttribute>().Where(action => action.CurrentValue).ToList();
+            foreach (var attribute in settings.Except(actions))
             {
                 attribute.Configure(DriverOperations);
             }
+
+            var read = actions.Count == 0 ? new List<IDriverAttribute>() : settings.Where(setting => setting.Identifier != 0).ToList();
+            read.ForEach(setting => setting.Query(DriverOperations));
+            var before = read.Select(setting => Text(setting, all)).ToList();
+            actions.ForEach(action => action.Configure(DriverOperations));
+            for (var index = 0; index < read.Count; index++)
+            {
+                read[index].Query(DriverOperations);
+                if (Text(read[index], all) != before[index])
+                {
+                    output?.WriteLine($"action: {read[index].DisplayName} = {Text(read[index], all)}");
+                }
+            }
         }
 
-        /// <summary>Writes the settings, then imports a generation configuration file and auto levels when asked.</summary>
-        public int Prepare(string generationConfigurationFile, bool autoLevel, TextWriter output)
+        /// <summary>
+        /// Writes the settings, then imports a generation configuration file (and reads back whether it wrote the
+        /// legacy frequency), auto levels and resets a setting (TAG or TAG@N) when asked.
+        /// </summary>
+        public int Prepare(string generationConfigurationFile, bool autoLevel, TextWriter output, string reset = null)
         {
-            ConfigureAll();
+            ConfigureAll(output);
             var status = generationConfigurationFile == null ? 0 : ModeOperations.ImportGenerationConfiguration(generationConfigurationFile);
             if (status < 0)
             {
                 return status;
             }
+
+            ModeAttributes.GetAttributeFromTag("LegacyFrequencyAuthored").Query(DriverOperations);
 
             if (autoLevel)
             {
@@ -161,6 +183,14 @@ namespace NationalInstruments.InstrumentFramework.Example
                 var referenceLevel = ModeAttributes.GetAttributeFromTag("ReferenceLevel");
                 referenceLevel.Query(DriverOperations);
                 output.WriteLine($"auto level: {referenceLevel.DisplayName} = {Text(referenceLevel, AllAttributes())}");
+            }
+
+            if (reset != null)
+            {
+                var attribute = Find(reset);
+                ModeOperations.GetSelectorString(attribute.SelectorStringDictionary, out string selector);
+                ModeOperations.ResetAttribute(selector, attribute.Identifier);
+                attribute.Query(DriverOperations);
             }
 
             return 0;
@@ -212,22 +242,11 @@ namespace NationalInstruments.InstrumentFramework.Example
             ModeOperations.ChangeResult(result);
         }
 
-        /// <summary>Runs into the named result and prints, as the run command does.</summary>
-        public int RunAndPrint(IMeasurement measurement, string resultName, TextWriter output)
-        {
-            ConfigureAll();
-            var status = Run(resultName);
-            if (status < 0)
-            {
-                output.WriteLine($"run failed: driver status {status}");
-                return 3;
-            }
-
-            Print(measurement, output);
-            return 0;
-        }
-
-        /// <summary>Reads the current result's values and traces and prints them with the results the mode lists.</summary>
+        /// <summary>
+        /// Reads the current result's values and traces and the read-only settings (what the instrument made of the
+        /// committed settings), and prints them with the results the mode lists; * marks the results the measurement
+        /// names primary and the traces it shows by default.
+        /// </summary>
         public void Print(IMeasurement measurement, TextWriter output)
         {
             var parts = _parts[measurement];
@@ -237,7 +256,8 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
 
             measurement.UpdateResults(DriverOperations, null, AllAttributes());
-            foreach (var result in parts.Results.Concat(Flatten(parts.ResultCollections)))
+            var readOnlySettings = ModeAttributes.Concat(Flatten(_modeCollections)).Concat(parts.Attributes).Concat(Flatten(parts.Collections)).Where(setting => setting.IsReadOnly).ToList();
+            foreach (var result in parts.Results.Concat(Flatten(parts.ResultCollections)).Concat(readOnlySettings))
             {
                 result.Query(DriverOperations);
             }
@@ -245,6 +265,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             ModeOperations.GetSelectedPorts(out string selectedPorts);
             output.WriteLine($"{measurement.Name} on result '{ModeOperations.CurrentResultName}' (selected ports '{selectedPorts}')");
             var all = AllAttributes();
+            output.WriteLine("read-only settings: " + string.Join(", ", readOnlySettings.Where(setting => Visible(setting, all)).Select(setting => $"{Path(setting)}{setting.Tag} = {Text(setting, all)}")));
             foreach (var grouping in measurement.ResultsTablesGroupings)
             {
                 foreach (var table in grouping.CreateTables(parts.Results, parts.ResultCollections))
@@ -257,19 +278,19 @@ namespace NationalInstruments.InstrumentFramework.Example
                 }
             }
 
-            output.WriteLine("results:");
+            output.WriteLine("results (* primary):");
             foreach (var result in parts.Results.Concat(Flatten(parts.ResultCollections)).Where(result => Visible(result, all)))
             {
-                output.WriteLine($"  {Path(result)}{result.DisplayName} = {Text(result, all)}");
+                output.WriteLine($"  {Path(result)}{result.DisplayName} = {Text(result, all)}{Mark(measurement.PrimaryResultsAttributes, result)}");
             }
 
-            output.WriteLine("traces:");
+            output.WriteLine("traces (* shown by default):");
             foreach (var trace in parts.Traces)
             {
                 trace.QueryCounts(DriverOperations);
                 if (!trace.IsAvailable(all))
                 {
-                    output.WriteLine($"  {trace.Label}: hidden");
+                    output.WriteLine($"  {trace.Label}: hidden{Mark(measurement.DefaultVisibleTraces, trace)}");
                     continue;
                 }
 
@@ -283,7 +304,7 @@ namespace NationalInstruments.InstrumentFramework.Example
 
                     foreach (var series in data.Series)
                     {
-                        output.WriteLine($"  {trace.Label} / {series}");
+                        output.WriteLine($"  {trace.Label} / {series}{Mark(measurement.DefaultVisibleTraces, trace)}");
                     }
                 }
             }
@@ -381,6 +402,11 @@ namespace NationalInstruments.InstrumentFramework.Example
             return visible;
         }
 
+        private static string Mark<T>(IEnumerable<T> marked, T item)
+        {
+            return marked?.Contains(item) == true ? " *" : string.Empty;
+        }
+
         private static string Text(IDriverAttribute attribute, List<IDriverAttribute> all)
         {
             return attribute.Status < 0 ? $"error {attribute.Status}" : attribute.FormatValue(all);
@@ -391,6 +417,21 @@ namespace NationalInstruments.InstrumentFramework.Example
             var keys = attribute.SelectorStringDictionary.Where(pair => pair.Key != "NRSignal" && pair.Key != "NRResult").Select(pair => pair.Key.Replace("NR", string.Empty) + pair.Value);
             var path = string.Join("/", keys);
             return path.Length == 0 ? string.Empty : path + " ";
+        }
+
+        /// <summary>The setting TAG, or TAG@N: the Nth one with that tag (repeated settings, counted from 0).</summary>
+        private IDriverAttribute Find(string tag)
+        {
+            var instance = 0;
+            var at = tag.IndexOf('@');
+            if (at >= 0)
+            {
+                instance = int.Parse(tag.Substring(at + 1));
+                tag = tag.Substring(0, at);
+            }
+
+            return AllAttributes().Where(candidate => candidate.Tag == tag).Skip(instance).FirstOrDefault()
+                ?? throw new ArgumentException($"no setting '{tag}'" + (instance > 0 ? $" number {instance}" : string.Empty));
         }
 
         private void UpdateCollections()

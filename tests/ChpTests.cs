@@ -47,7 +47,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 Assert.Equal((false, true), FrequencyPairVisibility(session));
 
                 var output = new StringWriter();
-                session.RunAndPrint(chp, null, output);
+                Host.Run(session, new[] { "CHP" }.ToList(), output);
                 Assert.Contains("Trace: hidden", output.ToString());
             }
         }

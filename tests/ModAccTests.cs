@@ -42,10 +42,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 session.Enable(modAcc);
                 session.Apply(new[] { "LinkDirection=Downlink", "DownlinkChannelConfigurationMode=User Defined" }, null);
                 var withoutSsb = new StringWriter();
-                session.RunAndPrint(modAcc, null, withoutSsb);
+                Host.Run(session, new[] { "ModAcc" }.ToList(), withoutSsb);
                 session.Apply(new[] { "ComponentCarrier_SSB_SSBEnabled=true" }, null);
                 var withSsb = new StringWriter();
-                session.RunAndPrint(modAcc, null, withSsb);
+                Host.Run(session, new[] { "ModAcc" }.ToList(), withSsb);
 
                 Assert.Contains("PUSCH Constellation: hidden", withoutSsb.ToString());
                 Assert.Contains("PDSCH Constellation / PDSCH Constellation: 1 points [(0.3, 0.4)]", withoutSsb.ToString());
@@ -55,17 +55,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         }
 
         [Fact]
-        public void TheModesDefaultMeasurementIsTheOneModAccsEnabledAttributeReads()
+        public void RunWithoutAMeasurementNameEnablesAndRunsTheModesDefaultOne()
         {
-            using (var session = new Session(TestHost.Load(), null))
-            {
-                var enabled = session.FindMeasurement("ModAcc").MeasurementEnabledAttribute;
+            var output = TestHost.Run("value 9453590 subblock0/carrier0 = 1.23", "run");
 
-                Assert.Equal(0, session.ModeOperations.EnableDefaultMeasurement());
-                enabled.Query(session.DriverOperations);
-
-                Assert.Equal(true, enabled.Value);
-            }
+            Assert.StartsWith("Modulation Accuracy on result", output);
+            Assert.Contains("subblock0/carrierResult0 Composite RMS EVM Mean = 1.23 %", output);
         }
 
         [Fact]

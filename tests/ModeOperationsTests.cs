@@ -88,6 +88,28 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         }
 
         [Fact]
+        public void ResetSettingIsBackAtItsDefaultOnTheInstrument()
+        {
+            using (var session = new Session(TestHost.Load(), TestHost.SignalFile("value 9453590 subblock0/carrier0 = 1.23")))
+            {
+                var output = new StringWriter();
+                Assert.Equal(0, Host.Run(session, new[] { "ModAcc", "ModAcc_EVMUnit=dB", "--reset", "ModAcc_EVMUnit" }.ToList(), output));
+
+                Assert.False(session.Instrument.IsAttributeWritten(string.Empty, 9453578));
+                Assert.Contains("Composite RMS EVM Mean = 1.23 %", output.ToString());
+            }
+        }
+
+        [Fact]
+        public void ImportedLegacyFrequencyIsShownInTheLegacyFrequencySettingsAndResults()
+        {
+            var generation = TestHost.SignalFile("set 9437900 subblock0 = 1", "set 9437185 subblock0 = 3.6e9");
+
+            Assert.Contains("SubblockFrequency = 0 Hz (hidden)  Repeated_CenterFrequency = 3.5 GHz  ", TestHost.Run(string.Empty, "settings", "--import", generation));
+            Assert.Contains("subblock0 Frequency = 3.6 GHz", TestHost.Run("value 9449494 = -7.5", "run", "CHP", "--import", generation));
+        }
+
+        [Fact]
         public void DriverErrorStatusesArePassedOn()
         {
             using (var session = new Session(TestHost.Load(), null))

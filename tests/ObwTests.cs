@@ -34,7 +34,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 span.StateChecker.CheckState(session.AllAttributes(), null, out bool _, out bool enabledWithoutAutoSpan);
                 var output = new StringWriter();
 
-                session.RunAndPrint(obw, null, output);
+                Host.Run(session, new[] { "OBW" }.ToList(), output);
 
                 Assert.False(enabledWithAutoSpan);
                 Assert.True(enabledWithoutAutoSpan);

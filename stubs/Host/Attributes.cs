@@ -206,9 +206,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
             var operations = (RFSigAn.IDriverOperations)driverOperations;
             Status = operations.GetAttribute(BuildSelectorString(operations), Identifier, out object value);
-            if (Status >= 0 && value != null)
+            if (Status >= 0)
             {
-                CurrentValue = ConvertFromDriver(value);
+                // No value from the instrument (never written, or reset): the driver's default.
+                CurrentValue = value == null ? DefaultValue : ConvertFromDriver(value);
             }
         }
 
@@ -247,6 +248,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public BooleanAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, ISelectorStringBuilder selectorStringBuilder, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker, bool defaultValue, bool controlDriverDefaultToModeDefault)
             : this(access, updateBehavior, identifier, selectorStringBuilder.SelectorStringDictionary, displayName, tag, folder, stateChecker, defaultValue)
         {
+            HasDriverValue = hasIO;
         }
 
         public BooleanAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorStringDictionary, string displayName, string tag, string folder, IStateChecker stateChecker, bool defaultValue)
@@ -290,6 +292,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public DoubleAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, ISelectorStringBuilder selectorStringBuilder, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker, double defaultValue, IUnitsChecker unitsChecker, IRangeChecker rangeChecker, IDoubleFormatter formatter, bool controlDriverDefaultToModeDefault)
             : this(access, updateBehavior, identifier, selectorStringBuilder.SelectorStringDictionary, displayName, tag, folder, stateChecker, defaultValue, unitsChecker, rangeChecker, formatter)
         {
+            HasDriverValue = hasIO;
         }
 
         public DoubleAttribute(AttributeAccess access, UpdateBehavior updateBehavior, int identifier, IDictionary<string, int> selectorStringDictionary, string displayName, string tag, string folder, IStateChecker stateChecker, double defaultValue, IUnitsChecker unitsChecker, IRangeChecker rangeChecker, IDoubleFormatter formatter)
