@@ -72,14 +72,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 Assert.Equal((false, true), FrequencyPairVisibility(session));
 
                 var output = new StringWriter();
-                session.RunAndPrint(chp, null, output);
+                Host.Run(session, new[] { "CHP" }.ToList(), output);
                 Assert.Contains("Trace: hidden", output.ToString());
             }
         }
 
         private static string Results(string output)
         {
-            return output.Substring(output.IndexOf("results:"), output.IndexOf("results available") - output.IndexOf("results:"));
+            return output.Substring(output.IndexOf("results ("), output.IndexOf("results available") - output.IndexOf("results ("));
         }
 
         private static (bool, bool) FrequencyPairVisibility(Session session)
