@@ -486,10 +486,7 @@ namespace NationalInstruments.InstrumentFramework.Example
         /// <summary>A setting the host itself keeps for the mode (selected port, de-embedding file), made from the mode's attribute info.</summary>
         private static IDriverAttribute HostAttribute(RFmx.RFmxAttributeInfo info)
         {
-            return new StringAttribute(AttributeAccess.ReadWrite, UpdateBehavior.None, info.Identifier, new Dictionary<string, int> { { info.SignalSpecifier, 0 } }, info.Tag, info.Tag, string.Empty, null, string.Empty)
-            {
-                HasDriverValue = info.Identifier != 0,
-            };
+            return new StringAttribute(AttributeAccess.ReadWrite, UpdateBehavior.None, info.Identifier, new Dictionary<string, int> { { info.SignalSpecifier, 0 } }, info.Tag, info.Tag, string.Empty, null, string.Empty);
         }
 
         private static Dictionary<string, IDriverAttribute> ByTag(IEnumerable<IDriverAttribute> attributes)

@@ -42,9 +42,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         /// <summary>A driver attribute id of 0 names a panel-side selector (an index), not a driver setting.</summary>
         public static EnumAttribute<T> CreateEnumAttribute<T>(AccessArgument attributeAccess, UpdateBehavior updateBehavior, int driverAttributeId, IDictionary<string, int> expectedInstances, VisibleToUserFlag visibleToUser, bool obsolete, string displayName, string tag, string dataGroup, IStateChecker stateChecker, IDictionary<T, string> mappings, T defaultValue, bool readOnlyWhenCommain, bool readOnlyInNonCommaIdleState)
         {
-            var attribute = new EnumAttribute<T>(attributeAccess.Access, updateBehavior, driverAttributeId, expectedInstances, displayName, tag, dataGroup, stateChecker, mappings, defaultValue);
-            attribute.HasDriverValue = driverAttributeId != 0;
-            return attribute;
+            return new EnumAttribute<T>(attributeAccess.Access, updateBehavior, driverAttributeId, expectedInstances, displayName, tag, dataGroup, stateChecker, mappings, defaultValue);
         }
     }
 }
