@@ -98,6 +98,7 @@ TAG@N=VALUE sets the Nth attribute with that tag (repeated settings, counted fro
         public void List(TextWriter output)
         {
             output.WriteLine($"mode {ModeName}");
+            output.WriteLine($"capabilities: capture raw IQ data = {ModeFactory.IsCaptureRawIQDataSupported}, import generation configuration file = {ModeFactory.IsImportGenerationConfigurationFileSupported}, force all traces enabled = {ModeFactory.IsForceAllTracesEnabledSupported}");
             var identifiers = ModeFactory.MeasurementEnabledAttributeIdentifiersByName;
             foreach (var name in ModeFactory.GetSupportedMeasurements())
             {

@@ -16,6 +16,7 @@ namespace NationalInstruments.InstrumentFramework.Example
         private const double Timeout = 10.0;
         private readonly Host _host;
         private readonly List<IRepeatedAttributesCollection> _modeCollections;
+        private readonly IDriverAttribute[] _hostAttributes;
         private readonly Dictionary<IMeasurement, MeasurementParts> _parts = new Dictionary<IMeasurement, MeasurementParts>();
 
         public Session(Host host, string signalFile, string signalName = "", string monitorResult = null)
@@ -39,8 +40,8 @@ namespace NationalInstruments.InstrumentFramework.Example
             DriverOperations = new HostDriverOperations(Instrument, ModeOperations);
             var info = new AttributeCreationInfo();
             ModeAttributes = host.ModeFactory.CreateModeAttributes(info).ToList();
-            ModeAttributes.Add(HostAttribute(host.ModeFactory.SelectedPortAttributeInfo));
-            ModeAttributes.Add(HostAttribute(host.ModeFactory.DeembeddingFilePathAttributeInfo));
+            _hostAttributes = new[] { HostAttribute(host.ModeFactory.SelectedPortAttributeInfo), HostAttribute(host.ModeFactory.DeembeddingFilePathAttributeInfo), HostAttribute(host.ModeFactory.LimitedConfigurationChangeAttributeInfo) };
+            ModeAttributes.AddRange(_hostAttributes);
             _modeCollections = host.ModeFactory.CreateModeRepeatedAttributesCollections(ModeAttributes).ToList();
             Markers = host.ModeFactory.CreateModeMarkerCollection();
             Measurements = host.ModeFactory.CreateMeasurements(ModeAttributes, Markers, info).ToList();
@@ -163,8 +164,9 @@ namespace NationalInstruments.InstrumentFramework.Example
         }
 
         /// <summary>
-        /// Writes the settings, then imports a generation configuration file (and reads back whether it wrote the
-        /// legacy frequency), auto levels and resets a setting (TAG or TAG@N) when asked.
+        /// Writes the settings, then imports a generation configuration file (and reads back every setting, the
+        /// collections following the counts, and whether it wrote the legacy frequency), auto levels and resets a
+        /// setting (TAG or TAG@N) when asked.
         /// </summary>
         public int Prepare(string generationConfigurationFile, bool autoLevel, TextWriter output, string reset = null)
         {
@@ -173,6 +175,11 @@ namespace NationalInstruments.InstrumentFramework.Example
             if (status < 0)
             {
                 return status;
+            }
+
+            if (generationConfigurationFile != null)
+            {
+                ReadBack();
             }
 
             ModeAttributes.GetAttributeFromTag("LegacyFrequencyAuthored").Query(DriverOperations);
@@ -191,6 +198,7 @@ namespace NationalInstruments.InstrumentFramework.Example
                 ModeOperations.GetSelectorString(attribute.SelectorStringDictionary, out string selector);
                 ModeOperations.ResetAttribute(selector, attribute.Identifier);
                 attribute.Query(DriverOperations);
+                UpdateCollections();
             }
 
             return 0;
@@ -326,7 +334,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             var triggerSection = new SettingsPanelViewModelAttributeBuilder();
             ((BaseRFSigAnModeSettingsPanel)panel).CreateTriggerSection(triggerSection, builder, attributes, (type, force) => triggerSection.OpenSection("Trigger", (IDriverAttribute)type, (IDriverAttribute)force));
             Print(triggerSection.Items, "  ", output);
-            output.WriteLine("tier two:");
+            output.WriteLine($"tier two ({multiple.PersonalityTier2PanelIdentifier}):");
             Print("Frequency", multiple.CreateFrequencyTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections)(), output);
             Print("Amplitude", multiple.CreateAmplitudeTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections)(), output);
             Print("Bandwidth", multiple.CreateBandwidthTier2ViewModelAttributeListCreatorDelegate(builder, attributes, collections)(), output);
@@ -337,6 +345,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             }
 
             var all = AllAttributes();
+            output.WriteLine("host settings: " + string.Join(", ", _hostAttributes.Select(attribute => $"{attribute.Tag} = {Text(attribute, all)}")));
             output.WriteLine("override the driver's default: " + string.Join(", ", _host.ModeFactory.GetAttributesThatOverrideDriverDefault(attributes, collections).Select(attribute => $"{attribute.Tag} = {Text(attribute, all)}")));
             output.WriteLine("queried in an errored state: " + string.Join(", ", _host.ModeFactory.GetAttributesThatNeedToBeQueriedInErroredState(attributes, all).Select(attribute => attribute.Tag)));
             output.WriteLine("data capture configuration: " + string.Join(", ", _host.ModeFactory.GetDataCaptureConfigurationAttributesTag()));
@@ -437,6 +446,17 @@ namespace NationalInstruments.InstrumentFramework.Example
                 ?? throw new ArgumentException($"no setting '{tag}'" + (instance > 0 ? $" number {instance}" : string.Empty));
         }
 
+        /// <summary>Reads every setting back from the instrument, the counts first so that the collections follow them.</summary>
+        private void ReadBack()
+        {
+            foreach (var collection in _modeCollections.Concat(_parts.Values.SelectMany(parts => parts.Collections)))
+            {
+                collection.QueryCountAttributes(DriverOperations, null);
+            }
+
+            AllAttributes().Where(setting => !setting.IsReadOnly).ToList().ForEach(setting => setting.Query(DriverOperations));
+        }
+
         private void UpdateCollections()
         {
             foreach (var collection in AllCollections())
@@ -483,10 +503,15 @@ namespace NationalInstruments.InstrumentFramework.Example
             return byTag;
         }
 
-        /// <summary>A setting the host itself keeps for the mode (selected port, de-embedding file), made from the mode's attribute info.</summary>
+        /// <summary>A setting the host itself keeps for the mode (selected port, de-embedding file, limited configuration change), made from the mode's attribute info.</summary>
         private static IDriverAttribute HostAttribute(RFmx.RFmxAttributeInfo info)
         {
             return new StringAttribute(AttributeAccess.ReadWrite, UpdateBehavior.None, info.Identifier, new Dictionary<string, int> { { info.SignalSpecifier, 0 } }, info.Tag, info.Tag, string.Empty, null, string.Empty);
+        }
+
+        private static IDriverAttribute HostAttribute(RFmx.RFmxEnumAttributeInfo info)
+        {
+            return new EnumAttribute<long>(AttributeAccess.ReadWrite, UpdateBehavior.None, info.Identifier, new Dictionary<string, int> { { info.SignalSpecifier, 0 } }, info.Tag, info.Tag, string.Empty, null, info.SupportedEnumValuePairs, info.SupportedEnumValuePairs.Keys.First());
         }
 
         private static Dictionary<string, IDriverAttribute> ByTag(IEnumerable<IDriverAttribute> attributes)

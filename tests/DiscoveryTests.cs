@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             };
             var output = new StringWriter();
             Assert.Equal(0, Program.Run(new[] { "list" }, output));
-            Assert.Equal(new[] { "mode NR" }.Concat(listed.Select(line => "  measurement " + line)), output.ToString().Replace("\r", string.Empty).TrimEnd().Split('\n'));
+            Assert.Equal(new[] { "mode NR", "capabilities: capture raw IQ data = True, import generation configuration file = True, force all traces enabled = True" }.Concat(listed.Select(line => "  measurement " + line)), output.ToString().Replace("\r", string.Empty).TrimEnd().Split('\n'));
             using (var session = new Session(host, null))
             {
                 Assert.All(session.Measurements, measurement => Assert.Contains($"{measurement.Name} (enabled attribute {measurement.MeasurementEnabledAttribute.Identifier})", listed));

@@ -97,15 +97,20 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 Assert.False(session.Instrument.IsAttributeWritten(string.Empty, 9453578));
                 Assert.Contains("Composite RMS EVM Mean = 1.23 %", output.ToString());
             }
+
+            var resetCount = TestHost.Run(string.Empty, "settings", "ComponentCarrier_NumberofComponentCarriers=3", "--reset", "ComponentCarrier_NumberofComponentCarriers");
+            Assert.Contains("Component Carrier 0:", resetCount);
+            Assert.DoesNotContain("Component Carrier 1:", resetCount);
         }
 
         [Fact]
-        public void ImportedLegacyFrequencyIsShownInTheLegacyFrequencySettingsAndResults()
+        public void ImportedSettingsAreReadBackAndTheLegacyFrequencyIsShownInItsSettingsAndResults()
         {
             var generation = TestHost.SignalFile("set 9437900 subblock0 = 1", "set 9437185 subblock0 = 3.6e9");
 
-            Assert.Contains("SubblockFrequency = 0 Hz (hidden)  Repeated_CenterFrequency = 3.5 GHz  ", TestHost.Run(string.Empty, "settings", "--import", generation));
+            Assert.Contains("SubblockFrequency = 0 Hz (hidden)  Repeated_CenterFrequency = 3.6 GHz  ", TestHost.Run(string.Empty, "settings", "--import", generation));
             Assert.Contains("subblock0 Frequency = 3.6 GHz", TestHost.Run("value 9449494 = -7.5", "run", "CHP", "--import", generation));
+            Assert.Contains("Total Aggregated Power = -7.50 dBm", TestHost.Run("value 9449494 = -7.5", "run", "CHP", "--import", TestHost.SignalFile("set 9437188 = 3")));
         }
 
         [Fact]

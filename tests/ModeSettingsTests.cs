@@ -37,9 +37,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         [Fact]
         public void ModePanelShowsTierOneWithItsTriggerSectionAndTheCountSettingsOfTheNRTree()
         {
-            var output = TestHost.Run(string.Empty, "settings", "Trigger_Type=IQ Power Edge");
+            var output = TestHost.Run(string.Empty, "settings", "Trigger_Type=IQ Power Edge", "NumberofSubblocks=2");
 
-            Assert.Contains("  Trigger:\n  Trigger_Type = IQ Power Edge  ForceTrigger = False\n    Trigger_IQPowerEdge_Level = -20.00 dB  Trigger_Delay = 0 s  Trigger_MinimumQuietTime_Duration = 8 us (disabled)  Trigger_DigitalEdge_Source = PXI Trigger Line 0 (hidden)\ntier two:", output);
+            Assert.Contains("  Trigger:\n  Trigger_Type = IQ Power Edge  ForceTrigger = False\n    Trigger_IQPowerEdge_Level = -20.00 dB  Trigger_Delay = 0 s  Trigger_MinimumQuietTime_Duration = 8 us (disabled)  Trigger_DigitalEdge_Source = PXI Trigger Line 0 (hidden)\ntier two (NR):", output);
+            Assert.Contains("  [NR]\n    NumberofSubblocks = 2\n    Subblock 0:", output);
             Assert.Contains("ComponentCarrier_NumberofComponentCarriers = 1", output);
             Assert.Contains("ComponentCarrier_BandwidthPart_Coreset_NumberofCoresets = 0 (hidden)", output);
         }

@@ -241,9 +241,10 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
             return rows;
         }
 
+        /// <summary>The count setting of each collection, then the rows the delegate makes.</summary>
         public IInstrumentPanelsTierTwoListItem CreateRepeatedCapabilityUI(string displayName, string identifier, IEnumerable<IRepeatedAttributesCollection> collections, ViewModelAttributeListCreatorDelegate createAttributesForNonRepeatedCapabilityGroupsDelegate)
         {
-            return InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(displayName, identifier, createAttributesForNonRepeatedCapabilityGroupsDelegate);
+            return InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(displayName, identifier, () => collections.Select(collection => (IViewModelAttribute)new ViewModelAttribute(string.Empty, new[] { collection.CountAttribute })).Concat(createAttributesForNonRepeatedCapabilityGroupsDelegate()).ToList());
         }
 
         private static IEnumerable<IViewModelAttribute> CollectionRows(IRepeatedAttributesCollection collection, HashSet<string> listed, bool pick)
