@@ -74,8 +74,6 @@ namespace NationalInstruments.InstrumentFramework.Example
 
         public List<IMeasurement> Measurements { get; }
 
-        public IEnumerable<IRepeatedAttributesCollection> ModeCollections => _modeCollections;
-
         /// <summary>Every setting the host holds: mode, repeated groups and measurements, with their results.</summary>
         public List<IDriverAttribute> AllAttributes()
         {

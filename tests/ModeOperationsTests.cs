@@ -44,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 Assert.Equal(3.25, ReadUnderCurrentResult(session));
 
                 // After a commit the session names the active result: the one measured last.
-                session.ModeOperations.ChangeSignalConfigurationName("sig1", session.Instrument);
+                session.ModeOperations.Initialize("sig1", session.Instrument);
                 Assert.Equal(new[] { "B (Active)", "A (Named)" }, session.ModeOperations.GetAllResults().Select(result => result.ToString()));
             }
         }

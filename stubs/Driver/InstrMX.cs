@@ -11,7 +11,6 @@ namespace NationalInstruments.RFmx.InstrMX
 {
     public enum RFmxInstrMXPersonalities
     {
-        None = 0,
         NR = 1,
         NRSignalAnalysis = 2,
     }
@@ -54,7 +53,7 @@ namespace NationalInstruments.RFmx.InstrMX
         public int GetSignalConfigurationState(string selectorString, RFmxInstrMXPersonalities personality, out RFmxInstrMXSignalConfigurationState signalConfigurationState, out ulong timeStamp)
         {
             CheckNotDisposed();
-            var signal = FindSignal(selectorString, personality);
+            var signal = FindSignal(selectorString);
             signalConfigurationState = signal?.State ?? RFmxInstrMXSignalConfigurationState.Unallocated;
             timeStamp = signal?.CommitCount ?? 0;
             return (int)RFmxNRMXErrorCodes.Success;
@@ -64,7 +63,7 @@ namespace NationalInstruments.RFmx.InstrMX
         public int GetActiveResultName(string selectorString, RFmxInstrMXPersonalities personality, out string resultName, out int status)
         {
             CheckNotDisposed();
-            resultName = FindSignal(selectorString, personality)?.ActiveResultName ?? string.Empty;
+            resultName = FindSignal(selectorString)?.ActiveResultName ?? string.Empty;
             status = (int)RFmxNRMXErrorCodes.Success;
             return status;
         }
@@ -172,13 +171,8 @@ namespace NationalInstruments.RFmx.InstrMX
             }
         }
 
-        private NRSignalState FindSignal(string selectorString, RFmxInstrMXPersonalities personality)
+        private NRSignalState FindSignal(string selectorString)
         {
-            if (personality != RFmxInstrMXPersonalities.NR && personality != RFmxInstrMXPersonalities.NRSignalAnalysis)
-            {
-                return null;
-            }
-
             _signals.TryGetValue(NRSelector.Parse(selectorString).SignalName, out var signal);
             return signal;
         }

@@ -42,7 +42,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     /// <summary>How a VisibilityStateChecker combines its checkers.</summary>
     public enum LogicalOperation
     {
-        And,
         Or,
     }
 
@@ -114,8 +113,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             {
                 UnitsLabel = label;
             }
-
-            public Units Units => Units.Power;
 
             public string UnitsLabel { get; }
         }

@@ -16,11 +16,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             return new BooleanAttribute(access.Access, updateBehavior, attributeId, selector, displayName, tag, folder, stateChecker, false);
         }
 
-        public static IRFmxAttribute CreateBooleanEnumAttribute(AccessArgument access, UpdateBehavior updateBehavior, int attributeId, IDictionary<string, int> selector, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker, bool defaultValue, bool controlDriverDefaultToModeDefault, bool isHidden)
-        {
-            return new BooleanAttribute(access.Access, updateBehavior, attributeId, selector, displayName, tag, folder, stateChecker, defaultValue);
-        }
-
         // ---- Settings called with named arguments only: (accessType | accessBehavior, updateBehavior, returnValue, selectorToIndexMap | selectorString, ...) ----
 
         public static IRFmxAttribute CreateIntegerCoercibleAttribute(UpdateBehavior updateBehavior, AccessArgument accessType, int returnValue, bool visibility, bool hasAutoMode, string displayName, string attributeTag, string folderName, IStateChecker stateChecker, long defaultValue, IUnitsChecker coerceChecker, IRangeChecker range, bool muxable, IDictionary<string, int> selectorToIndexMap)

@@ -12,8 +12,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out bool visible, out bool enabled);
 
-        bool CheckForConfigure(IDriverAttribute currentAttribute, IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, IDeviceCapabilities deviceCapabilities);
-
         IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes);
     }
 
@@ -106,11 +104,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
     public class CompositeStateChecker : VisibilityStateChecker
     {
-        public CompositeStateChecker(IEnumerable<IStateChecker> checkers)
-            : base(checkers)
-        {
-        }
-
         public CompositeStateChecker(params IStateChecker[] checkers)
             : base(checkers)
         {
@@ -405,11 +398,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     public class Range : DefaultDoubleRangeChecker
     {
         public Range(long minimum, long maximum)
-            : base(minimum, maximum)
-        {
-        }
-
-        public Range(double minimum, double maximum)
             : base(minimum, maximum)
         {
         }

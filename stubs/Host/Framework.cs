@@ -17,7 +17,6 @@ namespace NationalInstruments.InstrumentFramework
     /// <summary>Collects notifications raised while a measurement runs.</summary>
     public interface IInstrumentNotificationCollection
     {
-        void Add(string notification);
     }
 
     /// <summary>Units of measure an attribute value is shown in.</summary>
@@ -34,8 +33,6 @@ namespace NationalInstruments.InstrumentFramework
     /// <summary>The units an attribute is currently shown in.</summary>
     public interface IUnits
     {
-        Units Units { get; }
-
         string UnitsLabel { get; }
     }
 

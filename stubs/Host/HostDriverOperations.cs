@@ -1,7 +1,6 @@
 // Stand-in for the host framework's driver operations: what the host hands to attributes and traces. It holds
 // the instrument session and the plug-in's mode operations, and reads and writes attribute values on the
 // session. A plain replacement written from the plug-in's calls, not the real host framework.
-using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFmx.Mode;
 using NationalInstruments.InstrumentFramework.RFmx.NRFamily;
@@ -47,14 +46,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         }
     }
 
-    /// <summary>Collects the notifications raised during a run.</summary>
+    /// <summary>The notification collection the host hands to a run; the plug-in adds none.</summary>
     public sealed class InstrumentNotificationCollection : IInstrumentNotificationCollection
     {
-        public IList<string> Notifications { get; } = new List<string>();
-
-        public void Add(string notification)
-        {
-            Notifications.Add(notification);
-        }
     }
 }

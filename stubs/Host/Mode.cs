@@ -188,23 +188,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Mode
     /// <summary>What the host asks of a mode's driver adapter.</summary>
     public interface IModeOperations : System.IDisposable
     {
-        RFmxInstrMXPersonalities PersonalityID { get; }
-
         string ActiveSignalName { get; }
 
         string CurrentResultName { get; }
 
-        Result CurrentResult { get; }
-
-        bool CachedResultAvailable { get; }
-
-        RFmxAttributeInfo LimitedConfigurationChangeAttributeInfo { get; }
-
         void Initialize(string signalName, RFmxInstrMX instrSession);
 
         void InitializeForMonitorMode(string signalName, Result result, RFmxInstrMX instrSession);
-
-        void ChangeSignalConfigurationName(string newSignalName, RFmxInstrMX instrSession);
 
         int EnableDefaultMeasurement();
 
@@ -231,8 +221,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Mode
         void AnalyzeIQWaveform(ComplexWaveform<ComplexSingle> waveform);
 
         void AnalyzeSpectrumWaveform(Spectrum<float> spectrum);
-
-        int ConfigureFrequencyStartStop(string selectorString, double startFrequency, double stopFrequency);
 
         int ResetAttribute(string selectorString, int identifier);
 
@@ -289,8 +277,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         string Name { get; }
 
         string ShortName { get; }
-
-        bool SupportsCompositeMeasurement { get; }
 
         IDriverAttribute MeasurementEnabledAttribute { get; }
 

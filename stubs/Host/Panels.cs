@@ -24,8 +24,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         string DisplayName { get; }
 
-        string Identifier { get; }
-
         IEnumerable<IViewModelAttribute> CreateViewModelAttributes();
     }
 
@@ -153,23 +151,20 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         public static IInstrumentPanelsTierTwoListItem CreateInstrumentPanelsTierTwoListItem(string displayName, string identifier, ViewModelAttributeListCreatorDelegate creator)
         {
-            return new TierTwoListItem(displayName, identifier, creator);
+            return new TierTwoListItem(displayName, creator);
         }
 
         private sealed class TierTwoListItem : IInstrumentPanelsTierTwoListItem
         {
             private readonly ViewModelAttributeListCreatorDelegate _creator;
 
-            public TierTwoListItem(string displayName, string identifier, ViewModelAttributeListCreatorDelegate creator)
+            public TierTwoListItem(string displayName, ViewModelAttributeListCreatorDelegate creator)
             {
                 DisplayName = displayName;
-                Identifier = identifier;
                 _creator = creator;
             }
 
             public string DisplayName { get; }
-
-            public string Identifier { get; }
 
             public IEnumerable<IViewModelAttribute> CreateViewModelAttributes()
             {

@@ -60,16 +60,11 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         string Label { get; }
 
-        string Identifier { get; }
-
         /// <summary>The trace's data: its own and those in the groups of its repeated collections.</summary>
         IList<ITraceDataAttribute> DataAttributes { get; }
 
         /// <summary>Reads the counts of the trace's repeated collections, so that their groups match the result.</summary>
         void QueryCounts(InstrumentFramework.IDriverOperations driverOperations);
-
-        /// <summary>The attributes whose values decide whether the trace is shown.</summary>
-        IList<IDriverAttribute> AttributesDeterminingAvailability { get; }
 
         bool IsAvailable(IEnumerable<IDriverAttribute> attributes);
     }
@@ -94,8 +89,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     /// <summary>Groups a measurement's results into tables.</summary>
     public interface IResultsTablesGrouping
     {
-        string Name { get; }
-
         IList<ResultsTable> CreateTables(IEnumerable<IDriverAttribute> results, IEnumerable<IRepeatedAttributesCollection> resultCollections, IEnumerable<IDriverAttribute> attributes);
     }
 }
@@ -113,10 +106,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     {
         private readonly List<ITraceDataAttribute> _dataAttributes;
 
-        public Trace(string label, string identifier, IEnumerable<ITraceDataAttribute> dataAttributes, IEnumerable<IDriverAttribute> attributesDeterminingAvailability, IEnumerable<IRepeatedAttributesCollection> collections = null)
+        public Trace(string label, IEnumerable<ITraceDataAttribute> dataAttributes, IEnumerable<IDriverAttribute> attributesDeterminingAvailability, IEnumerable<IRepeatedAttributesCollection> collections = null)
         {
             Label = label;
-            Identifier = identifier;
             _dataAttributes = (dataAttributes ?? Enumerable.Empty<ITraceDataAttribute>()).Where(attribute => attribute != null).ToList();
             Collections = (collections ?? Enumerable.Empty<IRepeatedAttributesCollection>()).Where(collection => collection != null).ToList();
             AttributesDeterminingAvailability = (attributesDeterminingAvailability ?? Enumerable.Empty<IDriverAttribute>()).Where(attribute => attribute != null).ToList();
@@ -126,10 +118,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public string Label { get; }
 
-        public string Identifier { get; }
-
         public IList<ITraceDataAttribute> DataAttributes => _dataAttributes.Concat(Collections.SelectMany(InCollection)).ToList();
 
+        /// <summary>The attributes whose values decide whether the trace is shown.</summary>
         public IList<IDriverAttribute> AttributesDeterminingAvailability { get; }
 
         public void QueryCounts(InstrumentFramework.IDriverOperations driverOperations)
@@ -171,7 +162,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     {
         public static ITrace CreateTrace(string label, string identifier, IEnumerable<IDriverAttribute> dataAttributes, IEnumerable<IDriverAttribute> attributesDeterminingAvailability, IEnumerable<IRepeatedAttributesCollection> collections = null)
         {
-            return new Trace(label, identifier, (dataAttributes ?? Enumerable.Empty<IDriverAttribute>()).OfType<ITraceDataAttribute>(), attributesDeterminingAvailability, collections);
+            return new Trace(label, (dataAttributes ?? Enumerable.Empty<IDriverAttribute>()).OfType<ITraceDataAttribute>(), attributesDeterminingAvailability, collections);
         }
     }
 }
