@@ -52,6 +52,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             Assert.Contains("  Number Of Subblocks = 1\n", snapshot);
             Assert.Contains("  subblock0 Frequency = 0 Hz\n", snapshot);
             Assert.Contains("  subblock0 Number of Component Carriers = 2\n", snapshot);
+            Assert.Contains("  Total Aggregated Power = -7.50 dBm *\n", snapshot);
         }
 
         [Fact]

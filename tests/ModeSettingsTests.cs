@@ -22,6 +22,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
                 Assert.True(visibleOnDownlink);
                 Assert.Equal(0, session.Instrument.GetAttribute(string.Empty, 9437198, out object linkDirection));
                 Assert.Equal(0L, linkDirection);
+
+                session.Apply(new[] { "ComponentCarrier_NumberofComponentCarriers=2", "ComponentCarrier_Bandwidth@1=20 MHz" }, null);
+                session.ConfigureAll();
+                Assert.Equal(0, session.Instrument.GetAttribute("subblock0/carrier1", 9437206, out object carrierBandwidth));
+                Assert.Equal(20e6, carrierBandwidth);
             }
         }
 
