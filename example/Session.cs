@@ -501,12 +501,13 @@ namespace NationalInstruments.InstrumentFramework.Example
             return byTag;
         }
 
-        /// <summary>A setting the host itself keeps for the mode (selected port, de-embedding file, limited configuration change), made from the mode's attribute info.</summary>
+        /// <summary>A setting the host itself keeps for the mode (selected port, de-embedding file), made from the mode's attribute info.</summary>
         private static IDriverAttribute HostAttribute(RFmx.RFmxAttributeInfo info)
         {
             return new StringAttribute(AttributeAccess.ReadWrite, UpdateBehavior.None, info.Identifier, new Dictionary<string, int> { { info.SignalSpecifier, 0 } }, info.Tag, info.Tag, string.Empty, null, string.Empty);
         }
 
+        /// <summary>An enum setting the host keeps for the mode (limited configuration change), with the info's values; the first is the default.</summary>
         private static IDriverAttribute HostAttribute(RFmx.RFmxEnumAttributeInfo info)
         {
             return new EnumAttribute<long>(AttributeAccess.ReadWrite, UpdateBehavior.None, info.Identifier, new Dictionary<string, int> { { info.SignalSpecifier, 0 } }, info.Tag, info.Tag, string.Empty, null, info.SupportedEnumValuePairs, info.SupportedEnumValuePairs.Keys.First());
