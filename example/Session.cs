@@ -135,7 +135,8 @@ namespace NationalInstruments.InstrumentFramework.Example
 
         /// <summary>
         /// Writes every setting to the instrument under the selector strings the plug-in builds, then presses the action
-        /// buttons set to true and prints the settings whose instrument value the actions changed.
+        /// buttons set to true, writes the auto level flag they set and prints the settings whose instrument value the
+        /// actions changed.
         /// </summary>
         public void ConfigureAll(TextWriter output = null)
         {
@@ -151,6 +152,7 @@ namespace NationalInstruments.InstrumentFramework.Example
             read.ForEach(setting => setting.Query(DriverOperations));
             var before = read.Select(setting => Text(setting, all)).ToList();
             actions.ForEach(action => action.Configure(DriverOperations));
+            settings.OfType<AutoLevelAttribute>().ToList().ForEach(flag => flag.Configure(DriverOperations));
             for (var index = 0; index < read.Count; index++)
             {
                 read[index].Query(DriverOperations);

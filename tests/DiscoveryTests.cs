@@ -3,6 +3,10 @@ using System.Linq;
 using NationalInstruments.InstrumentFramework.Example;
 using Xunit;
 
+// Each test loads the plug-in file through Host.Load; Mono can fail (BadImageFormatException) when several threads
+// call Assembly.LoadFrom on the same file at once, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
 {
     public class DiscoveryTests

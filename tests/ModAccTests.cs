@@ -84,6 +84,19 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         }
 
         [Fact]
+        public void ModeAutoLevelButtonAutoLevels()
+        {
+            using (var session = new Session(TestHost.Load(), TestHost.SignalFile("reference_level = -12.5")))
+            {
+                session.Apply(new[] { "AutoLevel_ActionButton=true" }, null);
+                session.ConfigureAll();
+
+                Assert.Equal(0, session.Instrument.GetAttribute(string.Empty, 9437186, out object referenceLevel));
+                Assert.Equal(-12.5, referenceLevel);
+            }
+        }
+
+        [Fact]
         public void TraceOfAResultNeverMeasuredPassesOnTheDriverError()
         {
             using (var session = new Session(TestHost.Load(), TestHost.SignalFile("value 9453718 = 1")))
