@@ -30,6 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             Assert.DoesNotContain("PDSCH", uplinkCarrierTable);
             Assert.Contains("RMS EVM per Subcarrier Mean / RMS EVM per Subcarrier Mean: 2 points [(-1, 1.1), (0, 1.3)]", text);
             Assert.Contains("Subblock In-Band Emission / Subblock In-Band Emission Mask: 2 points [(-1E+06, -30), (1E+06, -30)]", text);
+            Assert.Contains("Composite RMS EVM Mean = 1.23 %", TestHost.Run("value 9453590 subblock0/carrier0 = 1.23", "run", "ModAcc", "ModAcc_AllTracesEnabled=false"));
         }
 
         [Fact]

@@ -108,7 +108,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
         {
             var generation = TestHost.SignalFile("set 9437900 subblock0 = 1", "set 9437185 subblock0 = 3.6e9");
 
-            Assert.Contains("SubblockFrequency = 0 Hz (hidden)  Repeated_CenterFrequency = 3.6 GHz  ", TestHost.Run(string.Empty, "settings", "--import", generation));
+            Assert.Contains("Subblock 0:\n    Repeated_CenterFrequency = 3.6 GHz  ", TestHost.Run(string.Empty, "settings", "--import", generation));
             Assert.Contains("subblock0 Frequency = 3.6 GHz", TestHost.Run("value 9449494 = -7.5", "run", "CHP", "--import", generation));
             Assert.Contains("Total Aggregated Power = -7.50 dBm", TestHost.Run("value 9449494 = -7.5", "run", "CHP", "--import", TestHost.SignalFile("set 9437188 = 3")));
         }

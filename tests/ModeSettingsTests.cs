@@ -36,6 +36,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             using (var session = new Session(TestHost.Load(), null))
             {
                 Assert.ThrowsAny<System.ArgumentException>(() => session.Apply(new[] { "ComponentCarrier_CellID=1008" }, null));
+                Assert.ThrowsAny<System.ArgumentException>(() => session.Apply(new[] { "ComponentCarrier_BandwidthPart_User_PUSCH_NumberofResourceBlockClusters=0" }, null));
             }
         }
 
@@ -45,7 +46,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Tests
             var output = TestHost.Run(string.Empty, "settings", "Trigger_Type=IQ Power Edge", "NumberofSubblocks=2");
 
             Assert.Contains("  Trigger:\n  Trigger_Type = IQ Power Edge  ForceTrigger = False\n    Trigger_IQPowerEdge_Level = -20.00 dB  Trigger_Delay = 0 s  Trigger_MinimumQuietTime_Duration = 8 us (disabled)  Trigger_DigitalEdge_Source = PXI Trigger Line 0 (hidden)\ntier two (NR):", output);
-            Assert.Contains("  [NR]\n    NumberofSubblocks = 2\n    Subblock 0:", output);
+            Assert.Contains("  [NR]\n    NumberofSubblocks = 2\n    Subblock 0:\n    Repeated_CenterFrequency = 3.5 GHz (hidden)  ", output);
+            Assert.Contains("    Subblock 1:\n    SubblockFrequency = 150 MHz  ", output);
             Assert.Contains("ComponentCarrier_NumberofComponentCarriers = 1", output);
             Assert.Contains("ComponentCarrier_BandwidthPart_Coreset_NumberofCoresets = 0 (hidden)", output);
         }

@@ -431,7 +431,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             var error = 0;
 
             error = NR.ModAcc.Results.FetchPuschDataConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref puschData);
-            error = NR.ModAcc.Results.FetchPuschDmrsConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref puschDmrs);
+            error = Math.Min(error, NR.ModAcc.Results.FetchPuschDmrsConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref puschDmrs));
 
             // Data and DMRS points are returned as two labelled series, in that order.
             puschConstellationArray = new GenericWaveform<ComplexSingle>[]
@@ -630,7 +630,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             ComplexSingle[] pbchData = null;
             ComplexSingle[] pbchDmrs = null;
             var error = NR.ModAcc.Results.FetchPbchDataConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref pbchData);
-            error = NR.ModAcc.Results.FetchPbchDmrsConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref pbchDmrs);
+            error = Math.Min(error, NR.ModAcc.Results.FetchPbchDmrsConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref pbchDmrs));
 
             pbchConstellationArray = new GenericWaveform<ComplexSingle>[]
             {
@@ -726,7 +726,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                 // Trace index n is stored at position Length - n - 1, so the returned array is in
                 // reverse fetch order. With three entries, index 0 lands in slot 2 and index 2 in
                 // slot 0.
-                error = NR.Acp.Results.FetchAbsolutePowersTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, index, ref spectrums[selectorStrings.Length - index - 1]);
+                error = Math.Min(error, NR.Acp.Results.FetchAbsolutePowersTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, index, ref spectrums[selectorStrings.Length - index - 1]));
                 if (selectorStrings[index].Contains("offset"))
                 {
                     channelPlotNumber += 0.50;
@@ -760,16 +760,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             var error = 0;
 
             error = NR.ModAcc.Results.FetchPdschQpskConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[0]);
-            error = NR.ModAcc.Results.FetchPdsch16QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[1]);
-            error = NR.ModAcc.Results.FetchPdsch64QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[2]);
-            error = NR.ModAcc.Results.FetchPdsch256QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[3]);
-            error = NR.ModAcc.Results.FetchPdsch1024QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[4]);
-            error = NR.ModAcc.Results.FetchPdsch8PskConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[5]);
+            error = Math.Min(error, NR.ModAcc.Results.FetchPdsch16QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[1]));
+            error = Math.Min(error, NR.ModAcc.Results.FetchPdsch64QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[2]));
+            error = Math.Min(error, NR.ModAcc.Results.FetchPdsch256QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[3]));
+            error = Math.Min(error, NR.ModAcc.Results.FetchPdsch1024QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[4]));
+            error = Math.Min(error, NR.ModAcc.Results.FetchPdsch8PskConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[5]));
 
             // Returns the first non-empty constellation in the order QPSK, 16QAM, 64QAM, 256QAM,
             // 1024QAM, 8PSK, under the single label "PDSCH Constellation". If all six are empty,
             // an empty array is returned.
-            var pdschConstellation = constellation.FirstOrDefault(constellationTrace => constellationTrace.Any()) ?? new ComplexSingle[] { };
+            var pdschConstellation = constellation.FirstOrDefault(constellationTrace => constellationTrace?.Any() == true) ?? new ComplexSingle[] { };
 
             pdschConstellationArray = new GenericWaveform<ComplexSingle>(PDSCHConstellation, pdschConstellation).ToEnumerable();
             return error;

@@ -165,9 +165,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             var autoResourceBlockDetectionEnabledStateChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), uplinkLinkDirectionStateChecker);
 
             var puschclusterCollections = new List<IRepeatedAttributesCollection>();
-            // This count's range runs from int.MinValue to int.MaxValue, so zero and negative
-            // counts pass the range check. The sibling counts start at 0 or 1.
-            puschclusterCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadWrite, UpdateBehavior.Cacheable, 9437223, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Number of PUSCH RB Clusters", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_NumberofResourceBlockClusters.ToString(), PuschclusterFolder, autoResourceBlockDetectionEnabledStateChecker, 1, new DefaultMetricUnitsChecker(Units.Hertz), new Range(int.MinValue, int.MaxValue), true),
+            // This count's range starts at 1, as the PDSCH cluster count's does.
+            puschclusterCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadWrite, UpdateBehavior.Cacheable, 9437223, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), true, false, "Number of PUSCH RB Clusters", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_NumberofResourceBlockClusters.ToString(), PuschclusterFolder, autoResourceBlockDetectionEnabledStateChecker, 1, new DefaultMetricUnitsChecker(Units.Hertz), new Range(1, int.MaxValue), true),
                         AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.Auto, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpusch", index), false, false, "PUSCH Cluster Index", AttributeTag.ComponentCarrier_BandwidthPart_User_PUSCH_PuschclusterIndex.ToString(), PuschclusterFolder, autoResourceBlockDetectionEnabledStateChecker, new Dictionary<long, string> { { 0, "0" } }, 0, true, false),
                         CreatePuschclusterInstance));
 

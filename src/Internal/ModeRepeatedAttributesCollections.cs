@@ -78,9 +78,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         public static IRepeatedAttributeGroup CreateSubblockInstance(IRepeatedAttributesCollection parent, int index)
         {
             List<string> ignoreAttributes = new List<string>();
-            // Only subblock 0 keeps its Subblock Frequency attribute in the group; for index 1 and
-            // above the tag is passed to the group factory as ignored.
-            if (index > 0)
+            // Subblock 0 passes its Subblock Frequency tag to the group factory as ignored; for index
+            // 1 and above the group keeps the attribute, which sets the subblock's frequency.
+            if (index == 0)
             {
                 ignoreAttributes.Add(AttributeTag.SubblockFrequency.ToString());
             }

@@ -10,10 +10,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     {
         // ---- Settings: (access, behaviour, att, appendedTags, repeatedCapability, allowListAccess, name, tag, folder, checker, ...) ----
 
-        /// <summary>The measurement's on/off switch under its measurement-enabled id; off until the host enables it.</summary>
+        /// <summary>The measurement's on/off switch, off by default, written and read under the driver attribute id (the second id); the first is the host's measurement id.</summary>
         public static IRFmxAttribute CreateMeasurementEnabledAttribute(AccessArgument access, UpdateBehavior updateBehavior, int attributeId, int att, IDictionary<string, int> appendedTags, RepeatedCapabilityFlag repeatedCapability, bool allowListAccess, string attributeName, string attributeTag, string attributeFolder, IStateChecker stateChecker, bool isInterchangeCheckExcluded = false)
         {
-            return new BooleanAttribute(access.Access, updateBehavior, attributeId, appendedTags, attributeName, attributeTag, attributeFolder, stateChecker, false);
+            return new BooleanAttribute(access.Access, updateBehavior, att, appendedTags, attributeName, attributeTag, attributeFolder, stateChecker, false);
         }
 
         public static IRFmxAttribute CreateBooleanAttribute(AccessArgument access, UpdateBehavior updateBehavior, int att, IDictionary<string, int> appendedTags, RepeatedCapabilityFlag repeatedCapability, bool allowListAccess, string attributeName, string attributeTag, string attributeFolder, IStateChecker stateChecker, bool defaultValue, bool dependsOnState)

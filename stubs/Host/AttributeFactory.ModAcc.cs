@@ -24,10 +24,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
     public static partial class AttributeFactory
     {
-        /// <summary>The measurement's on/off switch under its measurement-enabled id, off by default; the second id names its all-traces switch.</summary>
-        public static IRFmxAttribute CreateMeasurementEnabledAttribute(AccessArgument access, UpdateBehavior updateBehavior, int attributeId, int allTracesEnabledAttributeId, IDictionary<string, int> selector, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker)
+        /// <summary>The measurement's on/off switch, off by default, written and read under the driver attribute id (the second id); the first is the host's measurement id.</summary>
+        public static IRFmxAttribute CreateMeasurementEnabledAttribute(AccessArgument access, UpdateBehavior updateBehavior, int attributeId, int driverAttributeId, IDictionary<string, int> selector, bool hasIO, bool isUserInterfaceVisible, string displayName, string tag, string folder, IStateChecker stateChecker)
         {
-            return new BooleanAttribute(access.Access, updateBehavior, attributeId, selector, displayName, tag, folder, stateChecker, false);
+            return new BooleanAttribute(access.Access, updateBehavior, driverAttributeId, selector, displayName, tag, folder, stateChecker, false);
         }
 
         /// <summary>A boolean setting off by default.</summary>

@@ -8,10 +8,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 {
     public static partial class AttributeFactory
     {
-        /// <summary>The measurement's on/off switch under its measurement-enabled id; off until the host enables it.</summary>
+        /// <summary>The measurement's on/off switch, off by default, written and read under the driver attribute id (the second id); the first is the host's measurement id.</summary>
         public static IRFmxAttribute CreateMeasurementEnabledAttribute(AccessArgument attributeAccess, UpdateBehavior updateBehavior, int attributeId, int driverAttributeId, IDictionary<string, int> expectedInstances, VisibleToUserFlag visibleToUser, bool obsolete, string measurementName, string tag, string dataGroup, IStateChecker stateChecker)
         {
-            return new BooleanAttribute(attributeAccess.Access, updateBehavior, attributeId, expectedInstances, measurementName, tag, dataGroup, stateChecker, false);
+            return new BooleanAttribute(attributeAccess.Access, updateBehavior, driverAttributeId, expectedInstances, measurementName, tag, dataGroup, stateChecker, false);
         }
 
         public static IRFmxAttribute CreateBooleanAttribute(AccessArgument attributeAccess, UpdateBehavior updateBehavior, int driverAttributeId, IDictionary<string, int> expectedInstances, VisibleToUserFlag visibleToUser, bool obsolete, string displayName, string tag, string dataGroup, IStateChecker stateChecker, bool defaultValue, bool readOnlyWhenCommain)

@@ -78,7 +78,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 AttributeAccess.ReadWrite,
                 UpdateBehavior.CoercionAndParameterEffect | UpdateBehavior.ResourceCleanup,
                 Measurement.MeasurementEnabledAttributeIdentifier,
-                9441321,
+                9441280,
                 new Dictionary<string, int>()
                 {
                     { RFmxNRLib.NRSignalInstanceName, RFmxNRLib.NRSignalInstanceIndex }

@@ -26,7 +26,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
             // the named arguments. Their order must match the factory's parameter order, or the
             // values land in the wrong slots.
             attributes.Add(AttributeFactory.CreateMeasurementEnabledAttribute(AttributeAccess.ReadWrite, UpdateBehavior.IgnoreCache, Measurement.MeasurementEnabledAttributeIdentifier,
-                att: 9449491,
+                att: 9449472,
                 appendedTags: new Dictionary<string, int>
                 {
                     { "NRSignal", 0 },

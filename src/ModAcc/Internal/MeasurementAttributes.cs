@@ -18,8 +18,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
         /// <summary>
         /// Returns the attribute set for the "Modulation Accuracy" folder in a fixed order. Every
         /// driver attribute uses ImmutableAfterCommit and maps only the "NRSignal" selector at
-        /// index 0. Numeric IDs must stay unique, except the enabled attribute and All Traces
-        /// Enabled, which both use 9453587. Two entries are titled "Enabled" and two "Length", so
+        /// index 0. Numeric IDs must stay unique. Two entries are titled "Enabled" and two "Length", so
         /// the AttributeTag string is what tells them apart, not the title. The calibration action
         /// is the only entry that uses UpdateBehavior.NotifyConfigurationServer, and every other
         /// entry uses NotifyDriver.
@@ -37,7 +36,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
 
             return new List<IDriverAttribute>()
             {
-                AttributeFactory.CreateMeasurementEnabledAttribute(AttributeAccess.ImmutableAfterCommit, UpdateBehavior.NotifyDriver, Measurement.MeasurementEnabledAttributeIdentifier, 9453587, new Dictionary<string, int>() { { "NRSignal", 0} }, true, false, Measurement.MeasurementName,  AttributeTag.ModAcc_MeasurementEnabled.ToString(), MeasurementFolder, new DefaultStateChecker()),
+                AttributeFactory.CreateMeasurementEnabledAttribute(AttributeAccess.ImmutableAfterCommit, UpdateBehavior.NotifyDriver, Measurement.MeasurementEnabledAttributeIdentifier, 9453568, new Dictionary<string, int>() { { "NRSignal", 0} }, true, false, Measurement.MeasurementName,  AttributeTag.ModAcc_MeasurementEnabled.ToString(), MeasurementFolder, new DefaultStateChecker()),
                 AttributeFactory.CreateBooleanEnumAttribute(AttributeAccess.ImmutableAfterCommit, UpdateBehavior.NotifyDriver, 9453570, new Dictionary<string, int>() { { "NRSignal", 0} }, true, false, "Multicarrier Filter Enabled",  AttributeTag.ModAcc_MulticarrierFilterEnabled.ToString(), MeasurementFolder, new DefaultStateChecker()),
                 AttributeFactory.CreateEnumAttribute(AttributeAccess.ImmutableAfterCommit, UpdateBehavior.NotifyDriver, 9453681, new Dictionary<string, int>() { { "NRSignal", 0} }, true, false, "Frequency Error Estimation",  AttributeTag.ModAcc_FrequencyErrorEstimation.ToString(), MeasurementFolder, new DefaultStateChecker(), new Dictionary<long, string>() { {0, "Disabled"}, {1, "Normal"}, {2, "Wide"}}, 1),
                 AttributeFactory.CreateEnumAttribute(AttributeAccess.ImmutableAfterCommit, UpdateBehavior.NotifyDriver, 9453572, new Dictionary<string, int>() { { "NRSignal", 0} }, true, false, "Synchronization Mode",  AttributeTag.ModAcc_SynchronizationMode.ToString(), MeasurementFolder, new DefaultStateChecker(), new Dictionary<long, string>() { {1, "Slot"}, {5, "Frame"}, {7, "SSB Start Frame"}}, 1),

@@ -708,7 +708,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     string.Empty,
                     AttributeTag.ModAcc_Trace_IQGainImbalancePerSubcarrierMeanTrace.ToString(),
                     StaticModeOperations.FetchIQGainImbalancePerSubcarrierMeanTrace,
-                    new DefaultMetricUnitsChecker(Units.Dbm),
+                    new DefaultMetricUnitsChecker(Units.Decibels),
                     new DefaultStateChecker()),
                 new List<IRepeatedAttributesCollection>());
         }

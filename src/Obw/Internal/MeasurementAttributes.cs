@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Obw.Internal
                 attributeAccess: AttributeAccess.ReadWrite,
                 updateBehavior: UpdateBehavior.DynamicTuning,
                 attributeId: Measurement.MeasurementEnabledAttributeIdentifier,
-                driverAttributeId: 9461778,
+                driverAttributeId: 9461760,
                 expectedInstances: new Dictionary<string, int> { { "NRSignal", 0 } },
                 visibleToUser: true,
                 obsolete: false,
@@ -246,8 +246,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Obw.Internal
                 readOnlyWhenCommain: true,
                 readOnlyInNonCommaIdleState: false));
 
-            // This uses driverAttributeId 9461778, the same id given to the measurement-enabled
-            // attribute above, so both settings address one driver attribute under different tags.
+            // This uses driverAttributeId 9461778, its own driver attribute, apart from the
+            // measurement-enabled attribute above.
             measurementAttributes.Add(AttributeFactory.CreateBooleanAttribute(
                 attributeAccess: AttributeAccess.ReadWrite,
                 updateBehavior: UpdateBehavior.DynamicTuning,

@@ -29,7 +29,7 @@ using System.Collections.Generic;
                 AttributeAccess.ReadWriteMeasured, //access 
                 NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
                 Measurement.MeasurementEnabledAttributeIdentifier, //identifier
-                9474057, // attributeForGetOrSet
+                9474048, // attributeForGetOrSet
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
                 false, //makesMeasurementDirty

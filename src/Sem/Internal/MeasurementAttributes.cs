@@ -36,7 +36,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
             // This flag switches the whole measurement on or off per subblock. Unlike the other
             // attributes, it is built with positional arguments, so the argument order must match
             // the factory signature exactly.
-            repeatedCarriers.Add(AttributeFactory.CreateMeasurementEnabledAttribute(AttributeAccess.ReadWrite, UpdateBehavior.SetAndCommit, Measurement.MeasurementEnabledAttributeIdentifier, 9469976, Measurement.SubblockOnlyIndexDictionary, true, false, Measurement.MeasurementName, AttributeTag.SEM_MeasurementEnabled.ToString(), MeasurementFolder, new DefaultStateChecker(), false));
+            repeatedCarriers.Add(AttributeFactory.CreateMeasurementEnabledAttribute(AttributeAccess.ReadWrite, UpdateBehavior.SetAndCommit, Measurement.MeasurementEnabledAttributeIdentifier, 9469952, Measurement.SubblockOnlyIndexDictionary, true, false, Measurement.MeasurementName, AttributeTag.SEM_MeasurementEnabled.ToString(), MeasurementFolder, new DefaultStateChecker(), false));
 
             // The uplink mask type is shown only for UL. The NS_ labels are display strings mapped
             // from driver enum values. Because range checking is enabled, a value outside this

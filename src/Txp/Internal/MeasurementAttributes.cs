@@ -31,7 +31,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Txp.Internal
                     AttributeAccess.ReadWriteConditional,
                     UpdateBehavior.OnRun,
                     Measurement.MeasurementEnabledAttributeIdentifier,
-                    9465863,
+                    9465856,
                     new Dictionary<string, int>() { { "NRSignal", 0 } },
                     true,
                     false,
@@ -108,8 +108,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Txp.Internal
                     new DefaultMetricUnitsChecker(Units.None),
                     new DefaultIntegerRangeChecker(1, int.MaxValue),
                     true));
-            // All traces are enabled by default; this attribute reuses 9465863, the second
-            // identifier also given to the enable attribute.
+            // All traces are enabled by default; this attribute has its own identifier, 9465863.
             measurementAttributes.Add(
                 AttributeFactory.CreateBooleanAttribute(
                     AttributeAccess.ReadWriteConditional,
