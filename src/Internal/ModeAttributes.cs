@@ -79,22 +79,21 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         /// </summary>
         public static IEnumerable<IDriverAttribute> CreateModeAttributes(AttributeCreationInfo attributeCreationInfo)
         {
-            // This checker is given RFmxLinkDirection.Uplink, yet it is attached to the uplink
-            // PUSCH settings further down. Read its meaning from LinkDirectionStateChecker itself,
-            // not from the variable name, before reusing it elsewhere.
-            LinkDirectionStateChecker downLinkStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Uplink);
+            // This checker is given RFmxLinkDirection.Uplink and is attached to the uplink PUSCH
+            // settings further down.
+            LinkDirectionStateChecker uplinkStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Uplink);
             // This checker is given RFmxLinkDirection.Downlink and gates the gNodeB, downlink
             // channel mode and downlink allocation settings. It is the mirror of the checker
             // above, so swapping the two would swap which link direction shows which group.
-            LinkDirectionStateChecker uplinkStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Downlink);
+            LinkDirectionStateChecker downlinkStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Downlink);
             // Wraps the link-direction checker above with the auto RB detection flag. The PUSCH RB
             // offset, RB count and modulation settings depend on both the link direction and that
             // flag, not on direction alone.
-            IStateChecker downlinkAutoRBDetectionStateChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), downLinkStateChecker);
+            IStateChecker uplinkAutoRBDetectionStateChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), uplinkStateChecker);
             // The same composition for the downlink PDSCH allocation settings. It is built on the
             // other link-direction checker, so the two allocation groups follow opposite
             // directions.
-            IStateChecker uplinkAutoRBDetectionStateChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), uplinkStateChecker);
+            IStateChecker downlinkAutoRBDetectionStateChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), downlinkStateChecker);
             // Holds only for Downlink with a user-defined channel configuration. The PDSCH slot,
             // symbol, RB and modulation settings use it, so they appear only when the downlink is
             // configured by hand rather than by test model.
@@ -322,7 +321,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "PUSCH Transform Precoding Enabled",
                     tag: AttributeTag.ComponentCarrier_Uplink_BandwidthPart_FirstPUSCH_TransformPrecodingEnabled.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { downLinkStateChecker, carrierVisibilityLogic,
+                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkStateChecker, carrierVisibilityLogic,
                         new SingleRepeatedCollectionStateChecker(
                             new List<string>
                             {
@@ -352,7 +351,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "Slot Allocation",
                     tag: AttributeTag.ComponentCarrier_Uplink_BandwidthPart_PUSCH_SlotConfiguration_FirstSlotAllocation.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { downLinkStateChecker, carrierVisibilityLogic,
+                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkStateChecker, carrierVisibilityLogic,
                         new SingleRepeatedCollectionStateChecker(
                             new List<string>
                             {
@@ -382,7 +381,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                 folder: "Symbol Allocation",
                 tag: AttributeTag.ComponentCarrier_Uplink_BandwidthPart_PUSCH_SlotConfiguration_FirstSymbolAllocation.ToString(),
                 modeFolder: ModeFolder,
-                stateChecker: new VisibilityStateChecker(new IStateChecker[] { downLinkStateChecker, carrierVisibilityLogic,
+                stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkStateChecker, carrierVisibilityLogic,
                     new SingleRepeatedCollectionStateChecker(
                         new List<string>
                         {
@@ -413,7 +412,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "RB Offset",
                     tag: AttributeTag.ComponentCarrier_Uplink_BandwidthPart_PUSCH_FirstResourceBlockOffset.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { downlinkAutoRBDetectionStateChecker, carrierVisibilityLogic,
+                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkAutoRBDetectionStateChecker, carrierVisibilityLogic,
                         new SingleRepeatedCollectionStateChecker(
                             new List<string>
                             {
@@ -449,7 +448,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "Number of RBs",
                     tag: AttributeTag.ComponentCarrier_Uplink_BandwidthPart_PUSCH_FirstNumberofResourceBlocks.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { downlinkAutoRBDetectionStateChecker, carrierVisibilityLogic,
+                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkAutoRBDetectionStateChecker, carrierVisibilityLogic,
                         new SingleRepeatedCollectionStateChecker(
                             new List<string>
                             {
@@ -483,7 +482,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "PUSCH Modulation Type",
                     tag: AttributeTag.ComponentCarrier_Uplink_BandwidthPart_PUSCH_FirstModulationType.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { downlinkAutoRBDetectionStateChecker, carrierVisibilityLogic,
+                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkAutoRBDetectionStateChecker, carrierVisibilityLogic,
                         new SingleRepeatedCollectionStateChecker(
                             new List<string>
                             {
@@ -586,7 +585,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "RB Offset",
                     tag: AttributeTag.ComponentCarrier_Downlink_BandwidthPart_PDSCH_FirstResourceBlockOffset.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkAutoRBDetectionStateChecker, userDefinedDataReferenceStateChecker, carrierVisibilityLogic,
+                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { downlinkAutoRBDetectionStateChecker, userDefinedDataReferenceStateChecker, carrierVisibilityLogic,
                         new SingleRepeatedCollectionStateChecker(
                             new List<string>
                             {
@@ -621,7 +620,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "Number of RBs",
                     tag: AttributeTag.ComponentCarrier_Downlink_BandwidthPart_PDSCH_FirstNumberofResourceBlocks.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkAutoRBDetectionStateChecker, userDefinedDataReferenceStateChecker, carrierVisibilityLogic,
+                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { downlinkAutoRBDetectionStateChecker, userDefinedDataReferenceStateChecker, carrierVisibilityLogic,
                         new SingleRepeatedCollectionStateChecker(
                             new List<string>
                             {
@@ -655,7 +654,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "PDSCH Modulation Type",
                     tag: AttributeTag.ComponentCarrier_Downlink_BandwidthPart_PDSCH_FirstModulationType.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { uplinkAutoRBDetectionStateChecker, userDefinedDataReferenceStateChecker, carrierVisibilityLogic,
+                    stateChecker: new VisibilityStateChecker(new IStateChecker[] { downlinkAutoRBDetectionStateChecker, userDefinedDataReferenceStateChecker, carrierVisibilityLogic,
                         new SingleRepeatedCollectionStateChecker(
                             new List<string>
                             {
@@ -1021,7 +1020,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "gNodeB Category",
                     tag: AttributeTag.gNodeBCategory.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: uplinkStateChecker,
+                    stateChecker: downlinkStateChecker,
                     attributeValues: new Dictionary<long, string>()
                     {
                         {0, "Wide Area Base Station - Category A"},
@@ -1046,7 +1045,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "gNodeB Type",
                     tag: AttributeTag.gNodeBType.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: uplinkStateChecker,
+                    stateChecker: downlinkStateChecker,
                     attributeValues: new Dictionary<long, string>()
                     {
                         {0, "Type 1-C"},
@@ -1108,7 +1107,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "PIby2BPSK Power Boost Enabled",
                     tag: AttributeTag.PIby2BPSK_Power_Boost_Enabled.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: downLinkStateChecker,
+                    stateChecker: uplinkStateChecker,
                     defaultValue: false),
                 AttributeFactory.CreateBooleanEnumAttribute(
                     AttributeAccess.Public,
@@ -1139,7 +1138,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "Downlink Channel Configuration Mode",
                     tag: AttributeTag.DownlinkChannelConfigurationMode.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: uplinkStateChecker,
+                    stateChecker: downlinkStateChecker,
                     attributeValues: new Dictionary<long, string>
                     {
                         { 1, "User Defined"},
