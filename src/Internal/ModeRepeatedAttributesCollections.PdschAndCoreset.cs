@@ -17,7 +17,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // PDSCH slot configuration settings are visible only for downlink with the
             // user-defined channel configuration mode. The list form lets further direction and
             // mode pairs be added as extra tuples.
-            var state = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>
+            var downlinkUserDefinedStateChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>
             {
                 Tuple.Create(RFmxLinkDirection.Downlink, DownlinkChannelConfigurationMode.UserDefined),
             });
@@ -28,8 +28,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // exists. The read-only index attribute starts with the single choice 0 and selects
             // among those instances.
             returnedCollection.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                AttributeFactory.CreateIntegerCoercibleAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437328, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRuser", index), true, false, "Number Of PDSCH Configurations", AttributeTag.ComponentCarrier_BandwidthPart_User_PDSCH_NumberofPDSCHConfigurations.ToString(), PdschslotconfigModeFolder, state, 1L, new DefaultMetricUnitsChecker(Units.None), new Range(1L, 2147483647L), true),
-                AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccessBehavior.MonitorModeReadOnly, NationalInstruments.InstrumentFramework.UpdateBehavior.Preserved, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRuser", index), false, false, "PDSCH Configuration Index", AttributeTag.ComponentCarrier_BandwidthPart_User_PDSCH_PdschconfigIndex.ToString(), PdschslotconfigModeFolder, state, new Dictionary<long, string> { { 0, "0" } }, 0L, true, false),
+                AttributeFactory.CreateIntegerCoercibleAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437328, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRuser", index), true, false, "Number Of PDSCH Configurations", AttributeTag.ComponentCarrier_BandwidthPart_User_PDSCH_NumberofPDSCHConfigurations.ToString(), PdschslotconfigModeFolder, downlinkUserDefinedStateChecker, 1L, new DefaultMetricUnitsChecker(Units.None), new Range(1L, int.MaxValue), true),
+                AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccessBehavior.MonitorModeReadOnly, NationalInstruments.InstrumentFramework.UpdateBehavior.Preserved, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRuser", index), false, false, "PDSCH Configuration Index", AttributeTag.ComponentCarrier_BandwidthPart_User_PDSCH_PdschconfigIndex.ToString(), PdschslotconfigModeFolder, downlinkUserDefinedStateChecker, new Dictionary<long, string> { { 0, "0" } }, 0L, true, false),
                 CreatePdschslotconfigInstance));
             return returnedCollection;
         }
@@ -57,16 +57,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // checked only in the downlink direction. They also need the downlink user-defined
             // channel configuration mode. Both checkers are passed together to every visibility
             // checker in this group.
-            AutoRBDetectionEnabledStateChecker state = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), linkDirectionStateChecker);
-            IStateChecker state0 = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>
+            AutoRBDetectionEnabledStateChecker autoRBDetectionStateChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), linkDirectionStateChecker);
+            IStateChecker downlinkUserDefinedStateChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>
             {
                 Tuple.Create(RFmxLinkDirection.Downlink, DownlinkChannelConfigurationMode.UserDefined),
             });
             // Each attribute gets its own VisibilityStateChecker instance, but both instances wrap
             // the same two checkers, so the count and the index share one visibility rule.
             returnedCollection.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                AttributeFactory.CreateIntegerCoercibleAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437287, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpdsch", index), true, false, "Number of PDSCH RB Clusters", AttributeTag.ComponentCarrier_BandwidthPart_User_PDSCH_NumberofResourceBlockClusters.ToString(), PdschclusterModeFolder, new VisibilityStateChecker(new IStateChecker[] { state, state0 }), 1L, new DefaultMetricUnitsChecker(Units.None), new Range(1L, 2147483647L), true),
-                AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccessBehavior.MonitorModeReadOnly, NationalInstruments.InstrumentFramework.UpdateBehavior.Preserved, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpdsch", index), false, false, "PUSCH Cluster Index", AttributeTag.ComponentCarrier_BandwidthPart_User_PDSCH_PdschclusterIndex.ToString(), PdschclusterModeFolder, new VisibilityStateChecker(new IStateChecker[] { state, state0 }), new Dictionary<long, string> { { 0, "0" } }, 0L, true, false),
+                AttributeFactory.CreateIntegerCoercibleAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437287, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpdsch", index), true, false, "Number of PDSCH RB Clusters", AttributeTag.ComponentCarrier_BandwidthPart_User_PDSCH_NumberofResourceBlockClusters.ToString(), PdschclusterModeFolder, new VisibilityStateChecker(new IStateChecker[] { autoRBDetectionStateChecker, downlinkUserDefinedStateChecker }), 1L, new DefaultMetricUnitsChecker(Units.None), new Range(1L, int.MaxValue), true),
+                AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccessBehavior.MonitorModeReadOnly, NationalInstruments.InstrumentFramework.UpdateBehavior.Preserved, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRpdsch", index), false, false, "PUSCH Cluster Index", AttributeTag.ComponentCarrier_BandwidthPart_User_PDSCH_PdschclusterIndex.ToString(), PdschclusterModeFolder, new VisibilityStateChecker(new IStateChecker[] { autoRBDetectionStateChecker, downlinkUserDefinedStateChecker }), new Dictionary<long, string> { { 0, "0" } }, 0L, true, false),
                 CreatePdschclusterInstance));
             return returnedCollection;
         }
@@ -77,7 +77,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         /// </summary>
         private static List<IRepeatedAttributesCollection> CreateCoresetRepeatedAttributesGroup(IDriverAttribute parentIndexAttribute, int index)
         {
-            IStateChecker state = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>
+            IStateChecker downlinkUserDefinedStateChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>
             {
                 Tuple.Create(RFmxLinkDirection.Downlink, DownlinkChannelConfigurationMode.UserDefined),
             });
@@ -85,14 +85,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // holds and the component carrier's Allocated setting allows it. That setting is
             // looked up through the parent's selector dictionary, so the parent index attribute
             // must be an IRFmxAttribute, or the cast throws.
-            IStateChecker enabled = new VisibilityStateChecker(new List<IStateChecker>() { state, new EnabledAttributeBasedVisibilityStateChecker(AttributeTag.ComponentCarrier_Allocated.ToString(), ((IRFmxAttribute)(object)parentIndexAttribute).SelectorStringDictionary) });
+            IStateChecker combinedStateChecker = new VisibilityStateChecker(new List<IStateChecker>() { downlinkUserDefinedStateChecker, new EnabledAttributeBasedVisibilityStateChecker(AttributeTag.ComponentCarrier_Allocated.ToString(), ((IRFmxAttribute)parentIndexAttribute).SelectorStringDictionary) });
 
             var returnedCollection = new List<IRepeatedAttributesCollection>();
             // Zero CORESETs is allowed and is the default, unlike the PDSCH counts, which start at
             // 1. A bandwidth part can therefore have no CORESET instances at all.
             returnedCollection.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                AttributeFactory.CreateIntegerCoercibleAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437446, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), true, false, "Number of CORESETs", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_NumberofCoresets.ToString(), CoresetFolder, enabled, 0L, new DefaultMetricUnitsChecker(Units.None), new Range(0L, 2147483647L), true),
-                AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccessBehavior.MonitorModeReadOnly, NationalInstruments.InstrumentFramework.UpdateBehavior.Preserved, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), false, false, "CORESET Index", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_CoresetIndex.ToString(), CoresetFolder, enabled, new Dictionary<long, string> { { 0, "0" } }, 0L, true, false),
+                AttributeFactory.CreateIntegerCoercibleAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437446, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), true, false, "Number of CORESETs", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_NumberofCoresets.ToString(), CoresetFolder, combinedStateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new Range(0L, int.MaxValue), true),
+                AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccessBehavior.MonitorModeReadOnly, NationalInstruments.InstrumentFramework.UpdateBehavior.Preserved, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), false, false, "CORESET Index", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_CoresetIndex.ToString(), CoresetFolder, combinedStateChecker, new Dictionary<long, string> { { 0, "0" } }, 0L, true, false),
                 CreateCoresetInstance));
             return returnedCollection;
         }
@@ -111,28 +111,28 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
             // This combined checker is built on the CORESET selector string, so the mapping-type
             // check reads the setting of this CORESET instance and not that of any other instance.
-            var state = new VisibilityStateChecker(new List<IStateChecker>()
+            var interleavedMappingStateChecker = new VisibilityStateChecker(new List<IStateChecker>()
             {
                 linkDirectionAndChannelConfigurationModeBasedStateChecker,
                 new CCEtoREGMappingTypeStateChecker(selectorString),
             });
-            var returnedCollection = new List<IDriverAttribute>();
-            returnedCollection.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437447, selectorString, true, false, "Symbol Offset", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_SymbolOffset.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(0L, 2147483647L), true));
+            var coresetAttributes = new List<IDriverAttribute>();
+            coresetAttributes.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437447, selectorString, true, false, "Symbol Offset", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_SymbolOffset.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(0L, int.MaxValue), true));
             // Number of Symbols is limited to the range 1 to 3, and its default of 1 lies within
             // that range.
-            returnedCollection.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437448, selectorString, true, false, "Number of Symbols", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_NumberofSymbols.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, 1L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(1L, 3L), true));
-            returnedCollection.Add(AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437452, selectorString, true, false, "Precoding Granularity", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_PrecodingGranularity.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, new Dictionary<long, string> { { 0, "Same As REG Bundle" }, { 1, "All Contiguous Resource Blocks" } }, 0L, true, false));
-            returnedCollection.Add(AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437453, selectorString, true, false, "CCE to REG Mapping Type", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_CCEtoREGMappingType.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, new Dictionary<long, string> { { 0, "Non-Interleaved" }, { 1, "Interleaved" } }, 0L, true, false));
+            coresetAttributes.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437448, selectorString, true, false, "Number of Symbols", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_NumberofSymbols.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, 1L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(1L, 3L), true));
+            coresetAttributes.Add(AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437452, selectorString, true, false, "Precoding Granularity", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_PrecodingGranularity.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, new Dictionary<long, string> { { 0, "Same As REG Bundle" }, { 1, "All Contiguous Resource Blocks" } }, 0L, true, false));
+            coresetAttributes.Add(AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437453, selectorString, true, false, "CCE to REG Mapping Type", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_CCEtoREGMappingType.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, new Dictionary<long, string> { { 0, "Non-Interleaved" }, { 1, "Interleaved" } }, 0L, true, false));
             // Only the values 2, 3 and 6 are offered, with a default of 6. Interleaver Size uses
             // the same values but defaults to 2.
-            returnedCollection.Add(AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437454, selectorString, true, false, "REG Bundle Size", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_REGBundleSize.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, new Dictionary<long, string> { { 2, "2" }, { 3, "3" }, { 6, "6" } }, 6L, true, false));
+            coresetAttributes.Add(AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437454, selectorString, true, false, "REG Bundle Size", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_REGBundleSize.ToString(), CoresetFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, new Dictionary<long, string> { { 2, "2" }, { 3, "3" }, { 6, "6" } }, 6L, true, false));
             // Interleaver Size and Shift Index take the combined checker, so they need both the
             // downlink user-defined condition and the CCE to REG mapping check on this same
             // CORESET selector. The other CORESET settings only need the first condition.
-            returnedCollection.Add(AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437455, selectorString, true, false, "Interleaver Size", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_InterleaverSize.ToString(), CoresetFolder, state, new Dictionary<long, string> { { 2, "2" }, { 3, "3" }, { 6, "6" } }, 2L, true, false));
+            coresetAttributes.Add(AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437455, selectorString, true, false, "Interleaver Size", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_InterleaverSize.ToString(), CoresetFolder, interleavedMappingStateChecker, new Dictionary<long, string> { { 2, "2" }, { 3, "3" }, { 6, "6" } }, 2L, true, false));
             // Shift Index is limited to the range 0 to 274.
-            returnedCollection.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437456, selectorString, true, false, "Shift Index", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_ShiftIndex.ToString(), CoresetFolder, state, 0L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(0L, 274L), true));
-            return returnedCollection;
+            coresetAttributes.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437456, selectorString, true, false, "Shift Index", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_ShiftIndex.ToString(), CoresetFolder, interleavedMappingStateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(0L, 274L), true));
+            return coresetAttributes;
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // The count defaults to 1 while its range starts at 0, so the user can set zero
             // clusters after the default single cluster is created.
             returnedCollection.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                AttributeFactory.CreateIntegerCoercibleAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437449, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcoreset", index), true, false, "Number of RB Clusters", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_NumberofResourceBlockClusters.ToString(), CoresetClusterFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, 1L, new DefaultMetricUnitsChecker(Units.None), new Range(0L, 2147483647L), true),
+                AttributeFactory.CreateIntegerCoercibleAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437449, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcoreset", index), true, false, "Number of RB Clusters", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_NumberofResourceBlockClusters.ToString(), CoresetClusterFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, 1L, new DefaultMetricUnitsChecker(Units.None), new Range(0L, int.MaxValue), true),
                 AttributeFactory.CreateEnumAttribute(NationalInstruments.InstrumentFramework.AttributeAccessBehavior.MonitorModeReadOnly, NationalInstruments.InstrumentFramework.UpdateBehavior.Preserved, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcoreset", index), false, false, "Cluster Index", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_ClusterIndex.ToString(), CoresetClusterFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, new Dictionary<long, string> { { 0, "0" } }, 0L, true, false),
                 CreateCoresetClusterInstance));
             return returnedCollection;
@@ -177,13 +177,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             {
                 Tuple.Create(RFmxLinkDirection.Downlink, DownlinkChannelConfigurationMode.UserDefined),
             });
-            var returnedCollection = new List<IDriverAttribute>();
-            returnedCollection.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437450, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcoresetcluster", index), true, false, "RB Offset", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_ResourceBlockOffset.ToString(), CoresetClusterFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(0L, 2147483647L), true));
+            var coresetClusterAttributes = new List<IDriverAttribute>();
+            coresetClusterAttributes.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437450, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcoresetcluster", index), true, false, "RB Offset", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_ResourceBlockOffset.ToString(), CoresetClusterFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, 0L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(0L, int.MaxValue), true));
             // Number of RBs defaults to -1, and the range starts at -1 so that this default passes
             // its own range check. Raising the lower bound to 0 would make the default fall
             // outside the allowed values.
-            returnedCollection.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437451, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcoresetcluster", index), true, false, "Number of RBs", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_NumberofResourceBlocks.ToString(), CoresetClusterFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, -1L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(-1L, 2147483647L), true));
-            return returnedCollection;
+            coresetClusterAttributes.Add(AttributeFactory.CreateIntegerAttribute(NationalInstruments.InstrumentFramework.AttributeAccess.ReadWrite, NationalInstruments.InstrumentFramework.UpdateBehavior.Auto, 9437451, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcoresetcluster", index), true, false, "Number of RBs", AttributeTag.ComponentCarrier_BandwidthPart_Coreset_NumberofResourceBlocks.ToString(), CoresetClusterFolder, linkDirectionAndChannelConfigurationModeBasedStateChecker, -1L, new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(-1L, int.MaxValue), true));
+            return coresetClusterAttributes;
         }
     }
 }
