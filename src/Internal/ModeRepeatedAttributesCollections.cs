@@ -30,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             IRFmxAttribute modeNumberOfSubblocksAttribute =
                 AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.Visible,
                                                                  updateBehavior: UpdateBehavior.CanResultInInvalidSessionStateAndAttributeIsCoerced,
-                                                                 id: 9437200,
+                                                                 id: ModeAttributes.NumberOfSubblocksId,
                                                                  rangeCheckAttributesLocationDictionary: new Dictionary<string, int>
                                                                  {
                                                                      { "NRSignal", 0 },
@@ -220,7 +220,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             };
             list.Add(AttributeFactory.CreateDoubleAttribute(AttributeAccess.Visible,
                                                                         updateBehavior: UpdateBehavior.CanResultInInvalidSessionStateAndAttributeIsCoerced,
-                                                                        id: 9437185,
+                                                                        id: ModeAttributes.CenterFrequencyId,
                                                                         rangeCheckAttributesLocationDictionary: new Dictionary<string, int>
                                                                        {
                                                                            { "NRSignal", 0 },
@@ -237,7 +237,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                                                                         formatter: new FrequencyFormatter()));
             list.Add(AttributeFactory.CreateEnumAttribute(AttributeAccess.Visible,
                                                                       updateBehavior: UpdateBehavior.CanResultInInvalidSessionStateAndAttributeIsCoerced,
-                                                                      id: 9437201,
+                                                                      id: ModeAttributes.FrequencyDefinitionId,
                                                                       rangeCheckAttributesLocationDictionary: new Dictionary<string, int>
                                                                      {
                                                                            { "NRSignal", 0 },
