@@ -26,7 +26,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             IStateChecker linkDirectionAndDlConfigModeChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>> { Tuple.Create(RFmxLinkDirection.Downlink, DownlinkChannelConfigurationMode.UserDefined) });
             // Only Modulation Type uses this checker. It also depends on the auto resource block
             // detection setting, together with the downlink user-defined condition.
-            AutoRBDetectionEnabledStateChecker autoRBDetectionIsDisabledChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), (LinkDirectionStateChecker)linkDirectionIsDownlinkChecker);
+            AutoRBDetectionEnabledStateChecker autoRBDetectionIsDisabledChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), linkDirectionIsDownlinkChecker);
             // Each mode checker is given the same selector as the attributes below, so it reads
             // the scrambling ID mode of this slot configuration index and not of a sibling index.
             // Keep the "NRpdsch" prefix and index in step with the attribute selectors, or the
