@@ -96,7 +96,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
         private static List<IRepeatedAttributesCollection> CreateUserRepeatedAttributesGroup(IDriverAttribute parentIndexAttribute, int index)
         {
-            var usercolletionStateChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>()
+            var userCollectionStateChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>()
                 {
                     new Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>(RFmxLinkDirection.Uplink, DownlinkChannelConfigurationMode.TestModel),
                     new Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>(RFmxLinkDirection.Uplink, DownlinkChannelConfigurationMode.UserDefined),
@@ -108,7 +108,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // downlink with user-defined mode. The carrier's Allocated attribute must also be
             // enabled. That attribute is found through the parent carrier's selector dictionary,
             // and the cast assumes the parent index attribute is an IRFmxAttribute.
-            IStateChecker _combinedStateChecker = new VisibilityStateChecker(new IStateChecker[] { usercolletionStateChecker,
+            IStateChecker combinedStateChecker = new VisibilityStateChecker(new IStateChecker[] { userCollectionStateChecker,
             new EnabledAttributeBasedVisibilityStateChecker(
                 AttributeTag.ComponentCarrier_Allocated.ToString(),
                 ((IRFmxAttribute)parentIndexAttribute).SelectorStringDictionary) });
@@ -116,8 +116,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             var userCollections = new List<IRepeatedAttributesCollection>();
             // The count may be 0, so a bandwidth part can hold no users. It still defaults to 1.
             // The count and the index share one checker, so they show and hide together.
-            userCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadWrite, UpdateBehavior.Cacheable, 9437284, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), true, false, "Number of Users", AttributeTag.ComponentCarrier_BandwidthPart_User_NumberofUsers.ToString(), UserFolder, _combinedStateChecker, 1, new DefaultMetricUnitsChecker(Units.Hertz), new Range(0, int.MaxValue), true),
-                        AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.Auto, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), false, false, "User Index", AttributeTag.ComponentCarrier_BandwidthPart_User_UserIndex.ToString(), UserFolder, _combinedStateChecker, new Dictionary<long, string> { { 0, "0" } }, 0, true, false),
+            userCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadWrite, UpdateBehavior.Cacheable, 9437284, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), true, false, "Number of Users", AttributeTag.ComponentCarrier_BandwidthPart_User_NumberofUsers.ToString(), UserFolder, combinedStateChecker, 1, new DefaultMetricUnitsChecker(Units.Hertz), new Range(0, int.MaxValue), true),
+                        AttributeFactory.CreateEnumAttribute<long>(AttributeAccessBehavior.MonitorModeReadOnly, UpdateBehavior.Auto, 0, AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRbwp", index), false, false, "User Index", AttributeTag.ComponentCarrier_BandwidthPart_User_UserIndex.ToString(), UserFolder, combinedStateChecker, new Dictionary<long, string> { { 0, "0" } }, 0, true, false),
                         CreateUserInstance));
 
             return userCollections;

@@ -27,7 +27,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // The coercible count is limited to the range 0 to 1, so at most one PDCCH
             // configuration exists per coreset, and the index enumeration therefore lists only the
             // value 0.
-            var driverAttributes = new List<IRepeatedAttributesCollection>()
+            var pdcchCollections = new List<IRepeatedAttributesCollection>()
             {
                 RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 AttributeFactory.CreateIntegerCoercibleAttribute(
@@ -68,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
             // The caller receives a one-element list; the count and index attributes travel
             // together inside the single repeated collection.
-            return driverAttributes;
+            return pdcchCollections;
         }
 
         /// <summary>

@@ -21,9 +21,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         private const string PdcchFolder = "PDCCH";
         public static IEnumerable<IRepeatedAttributesCollection> CreateModeRepeatedAttributesCollections()
         {
-            List<IRepeatedAttributesCollection> list = new List<IRepeatedAttributesCollection>();
+            List<IRepeatedAttributesCollection> repeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
 
-            List<IRepeatedAttributesCollection> repeatedAttributesCollections = list;
             // The subblock count drives how many subblock groups the collection creates. It is
             // coercible and can leave the session state invalid, and it is range checked to 1 or
             // more, so at least one subblock always exists.
@@ -67,7 +66,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                                                                                           doCache: true,
                                                                                           doGetValueFromSession: false),
                                                   new RepeatedAttributesCollectionFactory.CreateInstanceDelegate(CreateSubblockInstance)));
-            return list;
+            return repeatedAttributesCollections;
         }
 
         /// <summary>
@@ -108,9 +107,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         /// </summary>
         public static IRepeatedAttributeGroup CreateBwpInstance(IRepeatedAttributesCollection parent, int index)
         {
-            List<IDriverAttribute> component_carrier_attributes = ModeRepeatedAttributesCollections.CreateBwpAttributes(parent.IndexAttribute, index);
+            List<IDriverAttribute> bwp_attributes = ModeRepeatedAttributesCollections.CreateBwpAttributes(parent.IndexAttribute, index);
             List<IRepeatedAttributesCollection> repeatedAttributesCollectionList = ModeRepeatedAttributesCollections.CreateBwpRepeatedAttributesCollections(parent, index);
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(component_carrier_attributes, repeatedAttributesCollectionList);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(bwp_attributes, repeatedAttributesCollectionList);
         }
 
         /// <summary>
@@ -119,9 +118,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         /// </summary>
         public static IRepeatedAttributeGroup CreateUserInstance(IRepeatedAttributesCollection parent, int index)
         {
-            List<IDriverAttribute> component_carrier_attributes = ModeRepeatedAttributesCollections.CreateUserAttributes(parent.IndexAttribute, index);
+            List<IDriverAttribute> user_attributes = ModeRepeatedAttributesCollections.CreateUserAttributes(parent.IndexAttribute, index);
             List<IRepeatedAttributesCollection> repeatedAttributesCollectionList = ModeRepeatedAttributesCollections.CreateUserRepeatedAttributesCollections(parent, index);
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(component_carrier_attributes, repeatedAttributesCollectionList);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(user_attributes, repeatedAttributesCollectionList);
         }
 
         /// <summary>
