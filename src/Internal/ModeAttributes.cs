@@ -1348,9 +1348,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         /// </summary>
         private static DoubleAttribute CreateMeasurementIntervalAttribute()
         {
-            var specialCaseList = new Dictionary<string, int> { { "NRSignal", 0 } };
+            var selectorStringDictionary = new Dictionary<string, int> { { "NRSignal", 0 } };
             return AttributeFactory.CreateAutoLevelMeasurementIntervalAttribute(
-                specialCaseList,
+                selectorStringDictionary,
                 AttributeTag.AutoLevel_Measurement_Interval.ToString(),
                 0.01,
                 new DefaultDoubleRangeChecker(1e-12, double.MaxValue));
