@@ -428,9 +428,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         {
             ComplexSingle[] puschData = null;
             ComplexSingle[] puschDmrs = null;
-            var error = 0;
 
-            error = NR.ModAcc.Results.FetchPuschDataConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref puschData);
+            var error = NR.ModAcc.Results.FetchPuschDataConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref puschData);
             error = Math.Min(error, NR.ModAcc.Results.FetchPuschDmrsConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref puschDmrs));
 
             // Data and DMRS points are returned as two labelled series, in that order.
@@ -445,12 +444,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
         public int FetchModAccInBandEmissionsTrace(string selectorString, double timeout, out AnalogWaveform<float> inBandEmissionsTraces)
         {
-            AnalogWaveform<float>[] inBandEmissionsMask = new AnalogWaveform<float>[2];
-            var error = NR.ModAcc.Results.FetchInBandEmissionTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref inBandEmissionsMask[0], ref inBandEmissionsMask[1]);
+            AnalogWaveform<float>[] emissionAndMaskTraces = new AnalogWaveform<float>[2];
+            var error = NR.ModAcc.Results.FetchInBandEmissionTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref emissionAndMaskTraces[0], ref emissionAndMaskTraces[1]);
             // Both emission traces come from one call, and this method keeps element 0.
             // FetchModAccInBandEmissionsMaskTrace makes the same call and keeps element 1. The
             // label is set only when a trace was returned.
-            inBandEmissionsTraces = inBandEmissionsMask.Where((value, index) => index % 2 == 0).FirstOrDefault();
+            inBandEmissionsTraces = emissionAndMaskTraces.Where((value, index) => index % 2 == 0).FirstOrDefault();
             if (inBandEmissionsTraces != null)
                 inBandEmissionsTraces.ChannelName = "In-Band Emissions";
             return error;
@@ -458,9 +457,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
         public int FetchModAccInBandEmissionsMaskTrace(string selectorString, double timeout, out AnalogWaveform<float> inBandEmissionsMaskTraces)
         {
-            AnalogWaveform<float>[] inBandEmissionsMask = new AnalogWaveform<float>[2];
-            var error = NR.ModAcc.Results.FetchInBandEmissionTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref inBandEmissionsMask[0], ref inBandEmissionsMask[1]);
-            inBandEmissionsMaskTraces = inBandEmissionsMask.Where((value, index) => index % 2 == 1).FirstOrDefault();
+            AnalogWaveform<float>[] emissionAndMaskTraces = new AnalogWaveform<float>[2];
+            var error = NR.ModAcc.Results.FetchInBandEmissionTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref emissionAndMaskTraces[0], ref emissionAndMaskTraces[1]);
+            inBandEmissionsMaskTraces = emissionAndMaskTraces.Where((value, index) => index % 2 == 1).FirstOrDefault();
             if (inBandEmissionsMaskTraces != null)
                 inBandEmissionsMaskTraces.ChannelName = "In-Band Emissions Mask";
             return error;
@@ -757,9 +756,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // Slots 0 to 5 must stay in this order, because it sets which modulation wins when
             // more than one trace has points.
             ComplexSingle[][] constellation = new ComplexSingle[6][];
-            var error = 0;
 
-            error = NR.ModAcc.Results.FetchPdschQpskConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[0]);
+            var error = NR.ModAcc.Results.FetchPdschQpskConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[0]);
             error = Math.Min(error, NR.ModAcc.Results.FetchPdsch16QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[1]));
             error = Math.Min(error, NR.ModAcc.Results.FetchPdsch64QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[2]));
             error = Math.Min(error, NR.ModAcc.Results.FetchPdsch256QamConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellation[3]));
