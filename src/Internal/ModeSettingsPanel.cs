@@ -123,8 +123,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
         /// </summary>
         private static readonly Dictionary<string, IList<string>> _amplitudeTier2TagsBeforeAutoLevelAndAutoLevel = new Dictionary<string, IList<string>>()
         {
-            { string.Empty, _amplitudeTier2Tags.Select(x => x.ToString()).ToList() },
-            { AutoLevelBlock, _autoLevelTier2Tags.Select(x => x.ToString()).ToList() },
+            { string.Empty, _amplitudeTier2Tags.ToList() },
+            { AutoLevelBlock, _autoLevelTier2Tags.ToList() },
         };
 
         /// <summary>
