@@ -27,7 +27,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
             // These three pairs cover every link direction and configuration-mode combination
             // except Downlink with TestModel. The checker built from this list
-            // (userDefinedDownlinkChecker) therefore matches every case but that one.
+            // (notDownlinkTestModelChecker) therefore matches every case but that one.
             List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>> dltmList = new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>();
             // Uplink pairs are listed with both modes so that the downlink configuration mode has
             // no effect when the link is uplink.
@@ -49,7 +49,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
             // This checker is shared by the Reference Grid Subcarrier Spacing, Start and Size
             // settings. Changing the list above affects all three.
-            var userDefinedDownlinkChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(dltmList);
+            var notDownlinkTestModelChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(dltmList);
             // This checker is compared against Downlink only and gates Rated TRP and Rated EIRP,
             // whatever the configuration mode.
             var linkDirectionChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Downlink);
@@ -62,7 +62,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
 
             // This checker matches only Downlink with TestModel. It gates the three test model
             // settings and Cell ID Mode. It is the exact counterpart of the case that
-            // userDefinedDownlinkChecker leaves out.
+            // notDownlinkTestModelChecker leaves out.
             var testModelDownlinkVisibiltyChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(
                 new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>()
             {
@@ -185,7 +185,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     {1, "Manual"}
                 }, 0),
                 AttributeFactory.CreateIntegerAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_CellID, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Cell ID", AttributeTag.ComponentCarrier_CellID.ToString(), CarrierFolder, new CellIDStateChecker(), 0, new DefaultMetricUnitsChecker(), new DefaultIntegerRangeChecker(0, 1007)),
-                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_ReferenceGridSubcarrierSpacing, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Reference Grid Subcarrier Spacing", AttributeTag.ComponentCarrier_ReferenceGridSubcarrierSpacing.ToString(), CarrierFolder, new CompositeStateChecker(new []{userDefinedDownlinkChecker, referenceGridAlignmentModeManualChecker}), new Dictionary<double, string>()
+                AttributeFactory.CreateEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_ReferenceGridSubcarrierSpacing, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Reference Grid Subcarrier Spacing", AttributeTag.ComponentCarrier_ReferenceGridSubcarrierSpacing.ToString(), CarrierFolder, new CompositeStateChecker(new []{notDownlinkTestModelChecker, referenceGridAlignmentModeManualChecker}), new Dictionary<double, string>()
                 {
                     {15000, "15 kHz" },
                     {30000, "30 kHz" },
@@ -195,8 +195,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     {480000, "480 kHz" },
                     {960000, "960 kHz" }
                 }, 30000.0),
-                AttributeFactory.CreateIntegerAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_ReferenceGridStart, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Reference Grid Start", AttributeTag.ComponentCarrier_ReferenceGridStart.ToString(), CarrierFolder, new CompositeStateChecker(new []{userDefinedDownlinkChecker, referenceGridAlignmentModeManualChecker}), 0, new DefaultMetricUnitsChecker(), new DefaultIntegerRangeChecker(int.MinValue, int.MaxValue)),
-                AttributeFactory.CreateIntegerAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_ReferenceGridSize, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Reference Grid Size", AttributeTag.ComponentCarrier_ReferenceGridSize.ToString(), CarrierFolder, new CompositeStateChecker(new []{userDefinedDownlinkChecker, referenceGridAlignmentModeManualChecker, gridSizeModeManualChecker}), 0, new DefaultMetricUnitsChecker(), new DefaultIntegerRangeChecker()),
+                AttributeFactory.CreateIntegerAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_ReferenceGridStart, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Reference Grid Start", AttributeTag.ComponentCarrier_ReferenceGridStart.ToString(), CarrierFolder, new CompositeStateChecker(new []{notDownlinkTestModelChecker, referenceGridAlignmentModeManualChecker}), 0, new DefaultMetricUnitsChecker(), new DefaultIntegerRangeChecker(int.MinValue, int.MaxValue)),
+                AttributeFactory.CreateIntegerAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_ReferenceGridSize, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "Reference Grid Size", AttributeTag.ComponentCarrier_ReferenceGridSize.ToString(), CarrierFolder, new CompositeStateChecker(new []{notDownlinkTestModelChecker, referenceGridAlignmentModeManualChecker, gridSizeModeManualChecker}), 0, new DefaultMetricUnitsChecker(), new DefaultIntegerRangeChecker()),
                 AttributeFactory.CreateBooleanEnumAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_SSB_SSBEnabled, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "SSB Enabled", AttributeTag.ComponentCarrier_SSB_SSBEnabled.ToString(), CarrierFolder, userDefinedDownlinkVisibilityChecker, false, true),
                 AttributeFactory.CreateIntegerAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_SSB_SSBGridStart, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "SSB Grid Start", AttributeTag.ComponentCarrier_SSB_SSBGridStart.ToString(), CarrierFolder, new CompositeStateChecker(new []{ssbEnabledVisibiltyChecker, referenceGridAlignmentModeManualChecker}), 0, new DefaultMetricUnitsChecker(), new DefaultIntegerRangeChecker(0, int.MaxValue)),
                 AttributeFactory.CreateIntegerAttribute(AttributeAccess.DynamicRead, UpdateBehavior.AutomaticallyCleanUpOnCreation, (int)AttributeTag.ComponentCarrier_SSB_SSBGridSize, parentIndexAttribute.AppendSelectorString("NRcarrier", index), true, false, "SSB Grid Size", AttributeTag.ComponentCarrier_SSB_SSBGridSize.ToString(), CarrierFolder, new CompositeStateChecker(new []{ssbEnabledVisibiltyChecker, gridSizeModeManualChecker}), 0, new DefaultMetricUnitsChecker(), new DefaultIntegerRangeChecker()),
