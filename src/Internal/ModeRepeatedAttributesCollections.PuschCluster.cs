@@ -20,10 +20,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // Both settings are offered only for uplink signals. This checker is nested inside the
             // auto resource-block detection checker, so uplink direction and detection being
             // turned off must both hold.
-            LinkDirectionStateChecker supportedStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Uplink);
+            LinkDirectionStateChecker uplinkStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Uplink);
             // This checker is shared by both attributes below, so they become editable or locked
             // together.
-            AutoRBDetectionEnabledStateChecker autoRBDetectionStateChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), supportedStateChecker);
+            AutoRBDetectionEnabledStateChecker autoRBDetectionStateChecker = new AutoRBDetectionEnabledStateChecker(AttributeTag.SignalDetection_AutoResourceBlockDetectionEnabled.ToString(), uplinkStateChecker);
             // Both entries get the same selector built from the parent selector, "NRpuschcluster"
             // and the cluster index. Only the attribute ID distinguishes the offset from the
             // count.
