@@ -107,7 +107,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
             // Lists every link-direction and mode pair except Downlink with Test Model. The
             // reference grid alignment mode uses it. Adding a new channel configuration mode means
             // deciding whether it belongs in this list too.
-            IStateChecker negativeContinuousDataReferenceStateChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(
+            IStateChecker notDownlinkTestModelStateChecker = new LinkDirectionAndChannelConfigurationModeBasedStateChecker(
                 new List<Tuple<RFmxLinkDirection, DownlinkChannelConfigurationMode>>()
                 { Tuple.Create(RFmxLinkDirection.Uplink,  DownlinkChannelConfigurationMode.TestModel)
                 , Tuple.Create(RFmxLinkDirection.Uplink, DownlinkChannelConfigurationMode.UserDefined)
@@ -731,7 +731,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Internal
                     folder: "Reference Grid Alignment Mode",
                     tag: AttributeTag.Advanced_ReferenceGridAlignmentMode.ToString(),
                     modeFolder: ModeFolder,
-                    stateChecker: negativeContinuousDataReferenceStateChecker,
+                    stateChecker: notDownlinkTestModelStateChecker,
                     attributeValues: new Dictionary<long, string>()
                     {
                         {0,"Manual" },
