@@ -26,18 +26,18 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
                        RFmxInstrMXPersonalities.NR,         // Internal ID.
                        "NR",                                // Prefix for all mode function and property names.For instance, if the mode exposes a RFmxIns_SetNRAbc method, then this prefix is "NR."
                        "NR",                                // User-friendly string used to refer to the mode. This string appearsin the GUI.
-                       "ni-rfmx-nr-c-runtime",              // Installer package name
-                       @"RFmx\NR\C Runtime Support",        // Registry location where the installer stores information about this mode
+                       PackageNameForNRRuntime,             // Installer package name
+                       RegistryLocationForNRCRuntime,       // Registry location where the installer stores information about this mode
                        "NationalInstruments.InstrumentFramework.RFSigAn",  // Instrument personality prefix
-                       12d,                                 // The weight of time required to switch to this mode as a percentage of the time required to load the application for the first time and opening a session.
+                       Weight,                              // The weight of time required to switch to this mode as a percentage of the time required to load the application for the first time and opening a session.
                        true)]                               // Property that indicates if mode is part of an aggregated personality
     public sealed class ModeFactory : IModeFactory
     {
         #region Fields
 
         /// <summary>
-        /// These values duplicate the installer package name and the registry location given in the
-        /// ExportModeFactory attribute. Keep both places the same.
+        /// The installer package name and the registry location that the ExportModeFactory attribute
+        /// gives.
         /// </summary>
         private const string RegistryLocationForNRCRuntime = @"RFmx\NR\C Runtime Support";
         private const string PackageNameForNRRuntime = "ni-rfmx-nr-c-runtime";
