@@ -27,11 +27,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
                 _legacyFrequencyAuthoredAttribute = (BooleanAttribute)RFSigAn.AttributeUtility.GetAttributeFromTag(attributes, _legacyFrequencyAuthoredTag);
             }
 
-            base.CheckState(attributes, deviceCapabilities, out bool bvisible, out enabled);
+            base.CheckState(attributes, deviceCapabilities, out bool baseVisible, out enabled);
 
             // Both conditions must hold: the flag alone never makes the attribute visible if the
             // base check hid it.
-            visible = bvisible && (_legacyFrequencyAuthoredAttribute.CurrentValue == _valueDeterminingVisibility);
+            visible = baseVisible && (_legacyFrequencyAuthoredAttribute.CurrentValue == _valueDeterminingVisibility);
         }
 
         public override IEnumerable<InstrumentFramework.RFSigAn.IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<InstrumentFramework.RFSigAn.IDriverAttribute> attributes)
