@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
                     (EnumAttribute<long>)RFSigAn.AttributeUtility.GetAttributeFromTag(attributes, _downlinkMaskTypeTag);
                 // Custom has the value 2 in both the downlink and the uplink mask enums; these
                 // values must match the driver values.
-                enabled = baseEnabled && _downlinkMaskTypeAttribute.CurrentValue == (long)DownlinklinkMaskType.Custom;
+                enabled = baseEnabled && _downlinkMaskTypeAttribute.CurrentValue == (long)DownlinkMaskType.Custom;
             }
             else
             {
@@ -67,7 +67,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
         /// <summary>
         /// These private enums mirror the driver values used in the comparisons above.
         /// </summary>
-        private enum DownlinklinkMaskType
+        private enum DownlinkMaskType
         {
             gNodeB_Category_Based = 0,
             Custom = 2
