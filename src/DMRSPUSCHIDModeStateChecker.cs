@@ -13,7 +13,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
     {
         private readonly string _puschIdModeTypeTag;
         private readonly IDictionary<string, int> _selectorString;
-        private readonly DMRSPUSCHIDMode _pushIdModeDeterminingVisibility;
+        private readonly DMRSPUSCHIDMode _puschIdModeDeterminingVisibility;
         private EnumAttribute<long> _puschIdModeAttribute;
 
         /// <summary>
@@ -21,12 +21,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
         /// </summary>       
         /// <param name="puschIdModeTypeTag">A <see cref="string"/> representing the attribute's tag.</param>
         /// <param name="selectorString"><see cref="IDictionary{T,T}"/> that maps specifiers to their index.</param>
-        /// <param name="pushIdModeDeterminingVisibility">State of <see cref="RFmxNRMXInstrAttributeId.DmrsPUSCHIDMode"/> attribute that determines if the attribute's value should be visible.</param>
-        public DMRSPUSCHIDModeStateChecker(string puschIdModeTypeTag, IDictionary<string, int> selectorString, DMRSPUSCHIDMode pushIdModeDeterminingVisibility)
+        /// <param name="puschIdModeDeterminingVisibility">State of <see cref="RFmxNRMXInstrAttributeId.DmrsPUSCHIDMode"/> attribute that determines if the attribute's value should be visible.</param>
+        public DMRSPUSCHIDModeStateChecker(string puschIdModeTypeTag, IDictionary<string, int> selectorString, DMRSPUSCHIDMode puschIdModeDeterminingVisibility)
         {
             _puschIdModeTypeTag = puschIdModeTypeTag;
             _selectorString = selectorString;
-            _pushIdModeDeterminingVisibility = pushIdModeDeterminingVisibility;
+            _puschIdModeDeterminingVisibility = puschIdModeDeterminingVisibility;
         }
 
         /// <inheritdoc/>
@@ -42,7 +42,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
 
                 // Visible only for the one PUSCH ID mode passed at construction; every other mode
                 // hides the attribute.
-                visible = _puschIdModeAttribute.CurrentValue == (int)_pushIdModeDeterminingVisibility;
+                visible = _puschIdModeAttribute.CurrentValue == (int)_puschIdModeDeterminingVisibility;
             }
         }
 
