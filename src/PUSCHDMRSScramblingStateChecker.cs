@@ -61,11 +61,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
 
                 // Visible whenever transform precoding is off, whatever the modulation or release.
                 bool transformPrecodingVisibilityState = !_transformPrecodingEnabledAttribute.CurrentValue;
-                bool dmrsReleseVersionVisiblityState = _dmrsReleaseVersionAttribute.CurrentValue == DMRSReleaseVersion15;
-                bool modulationTypeVisiblityState = !_modulationTypeDeterminingHiddenState.Contains((ModulationType)_modulationTypeAttribute.CurrentValue);
+                bool isDmrsReleaseVersion15 = _dmrsReleaseVersionAttribute.CurrentValue == DMRSReleaseVersion15;
+                bool modulationTypeVisibilityState = !_modulationTypeDeterminingHiddenState.Contains((ModulationType)_modulationTypeAttribute.CurrentValue);
                 // With transform precoding on, the attribute is visible only for pi/2 BPSK with a
                 // release version other than 15. For example, QPSK with precoding on stays hidden.
-                visible = transformPrecodingVisibilityState || (modulationTypeVisiblityState && !dmrsReleseVersionVisiblityState);
+                visible = transformPrecodingVisibilityState || (modulationTypeVisibilityState && !isDmrsReleaseVersion15);
             }
         }
 
@@ -73,14 +73,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
         {
             // All three inputs to the rule above are reported, so a change to any of them re-runs
             // the check.
-            List<InstrumentFramework.RFSigAn.IDriverAttribute> _changedAttributeList = new List<InstrumentFramework.RFSigAn.IDriverAttribute>();
+            List<InstrumentFramework.RFSigAn.IDriverAttribute> attributesCausingVisibilityChange = new List<InstrumentFramework.RFSigAn.IDriverAttribute>();
             _modulationTypeAttribute = _modulationTypeAttribute ?? (EnumAttribute<long>)RFSigAn.AttributeUtility.GetAttributeFromTagAndSelectorString(attributes, _modulationTypeAttributeTag, _selectorString);
             _dmrsReleaseVersionAttribute = _dmrsReleaseVersionAttribute ?? (EnumAttribute<long>)RFSigAn.AttributeUtility.GetAttributeFromTagAndSelectorString(attributes, _dmrsReleaseVersionAttributeTag, _selectorString);
             _transformPrecodingEnabledAttribute = _transformPrecodingEnabledAttribute ?? (BooleanAttribute)RFSigAn.AttributeUtility.GetAttributeFromTagAndSelectorString(attributes, _transformPrecodingEnabledAttributeTag, _selectorString);
-            _changedAttributeList.Add((InstrumentFramework.RFSigAn.IDriverAttribute)_modulationTypeAttribute);
-            _changedAttributeList.Add((InstrumentFramework.RFSigAn.IDriverAttribute)_dmrsReleaseVersionAttribute);
-            _changedAttributeList.Add((InstrumentFramework.RFSigAn.IDriverAttribute)_transformPrecodingEnabledAttribute);
-            return _changedAttributeList;
+            attributesCausingVisibilityChange.Add((InstrumentFramework.RFSigAn.IDriverAttribute)_modulationTypeAttribute);
+            attributesCausingVisibilityChange.Add((InstrumentFramework.RFSigAn.IDriverAttribute)_dmrsReleaseVersionAttribute);
+            attributesCausingVisibilityChange.Add((InstrumentFramework.RFSigAn.IDriverAttribute)_transformPrecodingEnabledAttribute);
+            return attributesCausingVisibilityChange;
         }
     }
 }
