@@ -38,7 +38,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
             // The cast assumes the tagged attribute is an EnumAttribute<long>; any other type
             // throws InvalidCastException.
             var lengthUnits = ((EnumAttribute<long>)lengthUnitAttribute).SupportedEnumValueInformationPairs;
-            var lengthUnitValue = ((Attribute<long>)(EnumAttribute<long>)lengthUnitAttribute).CurrentValue;
+            var lengthUnitValue = ((EnumAttribute<long>)lengthUnitAttribute).CurrentValue;
             // Indexing by the current value throws if that value is not among the supported pairs.
             var lengthUnitValueString = lengthUnits[lengthUnitValue].ToString();
             var lengthUnit = _unitsForInputUnit[lengthUnitValueString];
