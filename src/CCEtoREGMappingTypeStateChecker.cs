@@ -60,7 +60,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
             // Making the list of attributes causing visiblity changes.
             return new List<IDriverAttribute>()
             {
-                (IDriverAttribute)_cceToRegMappingTypeAttribute
+                _cceToRegMappingTypeAttribute
             };
         }
     }

@@ -53,7 +53,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
             // change would not refresh visibility.
             _puschIdModeAttribute ??= (EnumAttribute<long>)AttributeUtility.GetAttributeFromTagAndSelectorString(attributes, _puschIdModeTypeTag, _selectorString);
 
-            return new List<IDriverAttribute>() { (IDriverAttribute)_puschIdModeAttribute };
+            return new List<IDriverAttribute>() { _puschIdModeAttribute };
         }
     }
 }

@@ -53,7 +53,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR
             // dependent attribute.
             _powerModeAttribute ??= (EnumAttribute<long>)AttributeUtility.GetAttributeFromTagAndSelectorString(attributes, _powerModeTag, _selectorString);
 
-            return new List<IDriverAttribute>() { (IDriverAttribute)_powerModeAttribute };
+            return new List<IDriverAttribute>() { _powerModeAttribute };
         }
     }
 }
