@@ -40,8 +40,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
 		private static readonly string _autoLevelForEvmGroup = Strings.AutoLevelForEvm;
 
 		/// <summary>
-		/// These constants repeat the dictionary keys in _tier2TagsByGroup, which spells them out
-		/// again, so a rename has to change both places to keep them equal.
+		/// These constants are the group headings used as the dictionary keys in
+		/// _tier2TagsByGroup.
 		/// </summary>
 		private const string FFTWindowGroup = "FFT Window";
 
@@ -185,23 +185,23 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
 				_tier2WithEmptyHeaderTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
-				"FFT Window",
+				FFTWindowGroup,
 				_tier2FFTWindowAttributeTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
-				"Averaging",
+				AveragingGroup,
 				_tier2AveragingAttributeTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
-				"Composite Results",
+				CompositeResultsGroup,
 				_tier2CompositeResultsAttributeTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
-				"I/Q Impairments",
+				IQImpairmentsGroup,
 				_tier2IQImpairmentsAttributeTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
-				"Noise Compensation",
+				NoiseCompensationGroup,
 				_tier2NoiseCompensationAttributeTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
@@ -209,15 +209,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
 				_tier2AutoLevelForEvmTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
-				"Short Frame",
+				ShortFrameGroup,
 				_tier2ShortFrameAttributeTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
-				"Transient",
+				TransientGroup,
 				_tier2TransientAttributeTags.Select((AttributeTag x) => x.ToString()).ToList()
 			},
 			{
-				"Advanced",
+				AdvancedGroup,
 				_tier2AdvancedTags.Select((AttributeTag x) => x.ToString()).ToList()
 			}
 		};
