@@ -24,9 +24,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
 			// so nothing is built while the list is created.
 			ViewModelAttributeListCreatorDelegate viewModelAttributeListCreatorDelegate = delegate
 			{
-				List<IViewModelAttribute> iList = new List<IViewModelAttribute>();
-				iList.AddRange(tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, _tier2TagsByGroup));
-				return iList;
+				List<IViewModelAttribute> viewModelAttributes = new List<IViewModelAttribute>();
+				viewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, _tier2TagsByGroup));
+				return viewModelAttributes;
 			};
 			// Modulation accuracy shows as a single second-tier entry, labelled with the localized
 			// heading and keyed by the measurement name.
