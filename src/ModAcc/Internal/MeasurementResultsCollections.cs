@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     measurementResultStateChecker,
                     defaultValue: 1,
                     new DefaultMetricUnitsChecker(Units.None),
-                    new Range((long)1, int.MaxValue),
+                    new Range(1, int.MaxValue),
                     extendedPropertiesProvider: true),
                 AttributeFactory.CreateEnumAttribute(
                     AttributeAccess.Fetch,
@@ -1640,7 +1640,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     measurementResultStateChecker,
                     defaultValue: 1,
                     new DefaultMetricUnitsChecker(Units.None),
-                    new Range((long)1, int.MaxValue),
+                    new Range(1, int.MaxValue),
                     extendedPropertiesProvider: true),
                 AttributeFactory.CreateEnumAttribute(
                     AttributeAccess.Fetch,
