@@ -84,9 +84,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
             // carrier count and carrier index attributes.
             var repeatedCollections = CreateSubblockResultsCollections(index);
 
-            var repeatedAttributeGroup = RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(subblockGroup, repeatedCollections);
-
-            return repeatedAttributeGroup;
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(subblockGroup, repeatedCollections);
         }
 
         /// <summary>

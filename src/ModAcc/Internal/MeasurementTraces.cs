@@ -1389,7 +1389,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
             // argument out and the attribute factory never receives null.
             plotLegendLabels = plotLegendLabels ?? Enumerable.Empty<string>();
 
-            var attributes = new List<IDriverAttribute>
+            return new List<IDriverAttribute>
             {
                 AttributeFactory.CreateComplexSingleArrayAttribute(
                     AttributeAccess.ReadWrite,
@@ -1406,8 +1406,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     new DefaultMetricUnitsChecker(Units.None),
                     plotLegendLabels)
             };
-
-            return attributes;
         }
 
         /// <summary>
@@ -1432,7 +1430,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
         {
             var selectorDict = AttributeUtility.AppendSelectorString(parentIndexAttribute, CarrierSpecifier, index);
 
-            var attributes = new List<IDriverAttribute>
+            return new List<IDriverAttribute>
             {
                 AttributeFactory.CreateFloatWaveformAttribute(
                     AttributeAccess.ReadWrite,
@@ -1447,8 +1445,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     fetchAnalogWaveformDelegate,
                     unitsChecker)
             };
-
-            return attributes;
         }
 
         /// <summary>
@@ -1473,7 +1469,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
         {
             var selectorDict = AttributeUtility.AppendSelectorString(parentIndexAttribute, CarrierSpecifier, index);
 
-            var attributes = new List<IDriverAttribute>
+            return new List<IDriverAttribute>
             {
                 AttributeFactory.CreateFloatSpectrumAttribute(
                     AttributeAccess.ReadWrite,
@@ -1488,8 +1484,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     fetchSpectrumDelegate,
                     unitsChecker)
             };
-
-            return attributes;
         }
 
         /// <summary>
@@ -1521,7 +1515,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
             // CarrierSpecifier would address a carrier that this trace has no data for.
             var selectorDict = AttributeUtility.AppendSelectorString(parentIndexAttribute, SubblockSpecifier, index);
 
-            var attributes = new List<IDriverAttribute>
+            return new List<IDriverAttribute>
             {
                 AttributeFactory.CreatePointWaveformArrayAttribute(
                     AttributeAccess.ReadWrite,
@@ -1539,8 +1533,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     unit,
                     plotLegendLabels)
             };
-
-            return attributes;
         }
 
         private static IEnumerable<IDriverAttribute> CreateAttributesDeterminingTraceAvailability(
@@ -1550,13 +1542,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
             // traces enabled and link direction. Link direction is included because many traces
             // are only for uplink or only for downlink. If a tag is absent, the result of the
             // lookup depends on AttributeUtility.
-            var attributesDeterminingTraceAvailability = new List<IDriverAttribute>
+            return new List<IDriverAttribute>
             {
                 AttributeUtility.GetAttributeFromTag(modeAttributes, _measurementEnabledTag),
                 AttributeUtility.GetAttributeFromTag(modeAttributes, _measurementTraceEnabledTag),
                 AttributeUtility.GetAttributeFromTag(modeAttributes, _linkDirectionTag)
             };
-            return attributesDeterminingTraceAvailability;
         }
         #region IStateCheckers
 
