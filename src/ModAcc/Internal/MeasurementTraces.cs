@@ -54,7 +54,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
         {
             // The centre frequency and reference level are passed only to the spectral flatness
             // trace, which needs them for its spectrum axes.
-            var fCenterFreqAttribute = AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.CenterFrequency.ToString());
+            var centerFrequencyAttribute = AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.CenterFrequency.ToString());
             var refLevAttribute = AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.ReferenceLevelInDbmUnit.ToString());
             // This one list is shared by every trace created below.
             var attributesDeterminingTraceAvailability = CreateAttributesDeterminingTraceAvailability(modeAttributes);
@@ -179,7 +179,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
 
                 TraceFactory.CreateSpectralFlatnessTrace(
                     CreateTraceRepeatedAttributesCollection(CreateSpectralFlatnessTraceSubblockInstance),
-                    fCenterFreqAttribute,
+                    centerFrequencyAttribute,
                     refLevAttribute,
                     attributesDeterminingTraceAvailability,
                     Strings.ModAccSpectralFlatnessTraceLabel,
