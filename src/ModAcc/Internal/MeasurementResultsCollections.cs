@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     measurementResultStateChecker,
                     defaultValue: 1,
                     new DefaultMetricUnitsChecker(Units.None),
-                    new Range((long)1, int.MaxValue),
+                    new Range(1, int.MaxValue),
                     extendedPropertiesProvider: true),
                 AttributeFactory.CreateEnumAttribute(
                     AttributeAccess.Fetch,
@@ -84,9 +84,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
             // carrier count and carrier index attributes.
             var repeatedCollections = CreateSubblockResultsCollections(index);
 
-            var repeatedAttributeGroup = RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(subblockGroup, repeatedCollections);
-
-            return repeatedAttributeGroup;
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(subblockGroup, repeatedCollections);
         }
 
         /// <summary>
@@ -232,18 +230,18 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
 
             // The user-0 selector extends the carrier selector with bandwidth part 0 and user 0.
             // Every "User 0" result reads only that first user of the first bandwidth part.
-            var user0SelectorStringArray = RFmx.RFSigAn.AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcarrierResult", index);
+            var user0Selector = RFmx.RFSigAn.AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcarrierResult", index);
             // Bandwidth part 0 is fixed. Results for other bandwidth parts are not addressed by
             // this selector.
-            user0SelectorStringArray.Add("NRbwpResult", 0);
+            user0Selector.Add("NRbwpResult", 0);
             // User 0 is fixed. This matches the "User 0 " prefix added to the descriptions of
             // results that use this selector.
-            user0SelectorStringArray.Add("NRuserResult", 0);
+            user0Selector.Add("NRuserResult", 0);
 
             // This selector stops at bandwidth part 0 with no user key. The PDSCH per-modulation
             // EVM results below are read per bandwidth part rather than per user.
-            var carrierResultIndexSelectorStringArray = RFmx.RFSigAn.AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcarrierResult", index);
-            carrierResultIndexSelectorStringArray.Add("NRbwpResult", 0);
+            var bwp0Selector = RFmx.RFSigAn.AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcarrierResult", index);
+            bwp0Selector.Add("NRbwpResult", 0);
 
             // SSB results require a downlink link direction combined with the user-defined
             // downlink channel configuration mode. Any other pairing hides them.
@@ -475,7 +473,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453680,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: "User 0 SCH Detected Modulation Type",
@@ -931,7 +929,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453599,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH Data RMS EVM Mean",
@@ -950,7 +948,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453600,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH Data Peak EVM Maximum",
@@ -969,7 +967,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453603,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH DMRS RMS EVM Mean",
@@ -988,7 +986,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                    AttributeAccess.Fetch,
                    UpdateBehavior.Reset,
                    repeatedCapabilityIndex: 9453604,
-                   user0SelectorStringArray,
+                   user0Selector,
                    appendSelectorStringToInstrumentSpecifier: true,
                    appendSelectorStringToConfigurationList: true,
                    description: CarrierUser0RepeatedResultsLabel + "PUSCH DMRS Peak EVM Maximum",
@@ -1007,7 +1005,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453640,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH PTRS RMS EVM Mean",
@@ -1026,7 +1024,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453641,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH PTRS Peak EVM Maximum",
@@ -1048,7 +1046,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                    AttributeAccess.Fetch,
                    UpdateBehavior.Reset,
                    repeatedCapabilityIndex: 9453737,
-                   user0SelectorStringArray,
+                   user0Selector,
                    appendSelectorStringToInstrumentSpecifier: true,
                    appendSelectorStringToConfigurationList: true,
                    description: CarrierUser0RepeatedResultsLabel + "PUSCH Data RE Power Mean",
@@ -1066,7 +1064,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453738,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH DMRS RE Power Mean",
@@ -1084,7 +1082,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453739,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH PTRS RE Power Mean",
@@ -1126,7 +1124,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453735,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH Peak Phase Offset Maximum",
@@ -1145,7 +1143,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453736,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PUSCH Peak Phase Offset Slot Index",
@@ -1163,7 +1161,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453653,
-                    carrierResultIndexSelectorStringArray,
+                    bwp0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: "PDSCH QPSK RMS EVM Mean",
@@ -1185,7 +1183,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453654,
-                    carrierResultIndexSelectorStringArray,
+                    bwp0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: "PDSCH 16 QAM RMS EVM Mean",
@@ -1204,7 +1202,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453655,
-                    carrierResultIndexSelectorStringArray,
+                    bwp0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: "PDSCH 64 QAM RMS EVM Mean",
@@ -1223,7 +1221,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453656,
-                    carrierResultIndexSelectorStringArray,
+                    bwp0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: "PDSCH 256 QAM RMS EVM Mean",
@@ -1242,7 +1240,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453683,
-                    carrierResultIndexSelectorStringArray,
+                    bwp0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: "PDSCH 1024 QAM RMS EVM Mean",
@@ -1261,7 +1259,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453713,
-                    carrierResultIndexSelectorStringArray,
+                    bwp0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: "PDSCH 8 PSK RMS EVM Mean",
@@ -1282,7 +1280,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453657,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PDSCH Data RMS EVM Mean",
@@ -1301,7 +1299,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453658,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PDSCH Data Peak EVM Maximum",
@@ -1320,7 +1318,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453659,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PDSCH DMRS RMS EVM Mean",
@@ -1339,7 +1337,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                    AttributeAccess.Fetch,
                    UpdateBehavior.Reset,
                    repeatedCapabilityIndex: 9453660,
-                   user0SelectorStringArray,
+                   user0Selector,
                    appendSelectorStringToInstrumentSpecifier: true,
                    appendSelectorStringToConfigurationList: true,
                    description: CarrierUser0RepeatedResultsLabel + "PDSCH DMRS Peak EVM Maximum",
@@ -1358,7 +1356,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453661,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PDSCH PTRS RMS EVM Mean",
@@ -1377,7 +1375,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453662,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PDSCH PTRS Peak EVM Maximum",
@@ -1396,7 +1394,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                    AttributeAccess.Fetch,
                    UpdateBehavior.Reset,
                    repeatedCapabilityIndex: 9453740,
-                   user0SelectorStringArray,
+                   user0Selector,
                    appendSelectorStringToInstrumentSpecifier: true,
                    appendSelectorStringToConfigurationList: true,
                    description: CarrierUser0RepeatedResultsLabel + "PDSCH Data RE Power Mean",
@@ -1414,7 +1412,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453741,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PDSCH DMRS RE Power Mean",
@@ -1432,7 +1430,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     AttributeAccess.Fetch,
                     UpdateBehavior.Reset,
                     repeatedCapabilityIndex: 9453742,
-                    user0SelectorStringArray,
+                    user0Selector,
                     appendSelectorStringToInstrumentSpecifier: true,
                     appendSelectorStringToConfigurationList: true,
                     description: CarrierUser0RepeatedResultsLabel + "PDSCH PTRS RE Power Mean",
@@ -1640,7 +1638,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.ModAcc.Internal
                     measurementResultStateChecker,
                     defaultValue: 1,
                     new DefaultMetricUnitsChecker(Units.None),
-                    new Range((long)1, int.MaxValue),
+                    new Range(1, int.MaxValue),
                     extendedPropertiesProvider: true),
                 AttributeFactory.CreateEnumAttribute(
                     AttributeAccess.Fetch,
