@@ -110,26 +110,26 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
         {
             // Settings built with this checker are shown only while ACP_ChannelConfigurationType
             // holds 1. It covers the subblock integration bandwidth and subblock offset.
-            var visibilityCheckerCarrierConfigurationTypeSystemAnalyzer = new EnumValueBasedVisibilityStateChecker<long>(
+            var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
                 1L);
 
-            var visibilityCheckerCarrierConfigurationTypeUndefined = new EnumValueBasedVisibilityStateChecker<long>(
+            var visibilityCheckerChannelConfigurationTypeStandard = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
                 0L);
 
-            var visibilityCheckerCarrierConfigurationTypeMasterChannelType = new EnumValueBasedVisibilityStateChecker<long>(
+            var visibilityCheckerChannelConfigurationTypeNS29 = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
                 2L);
 
             // True when the configuration type is 0 or 2, so the NR offset counts are shown in
             // both of those cases. The other offset counts in this subblock use the checker for 0
             // alone.
-            var visibilityCheckerMasterOrSystemAnalyzer = new VisibilityStateChecker(
+            var visibilityCheckerStandardOrNS29 = new VisibilityStateChecker(
                 new List<IStateChecker>
                 {
-                    visibilityCheckerCarrierConfigurationTypeUndefined,
-                    visibilityCheckerCarrierConfigurationTypeMasterChannelType,
+                    visibilityCheckerChannelConfigurationTypeStandard,
+                    visibilityCheckerChannelConfigurationTypeNS29,
                 },
                 LogicalOperation.Or);
 
@@ -149,7 +149,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Integration Bandwidth",
                 attributeTag: AttributeTag.ACP_SubblockIntegrationBandwidth.ToString(),
                 folderName: SubblockFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                 defaultValue: 9e6,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -166,7 +166,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Offset",
                 attributeTag: AttributeTag.ACP_SubblockOffset.ToString(),
                 folderName: SubblockFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                 defaultValue: 0.0,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -181,7 +181,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Auto Number of UTRA Offsets",
                 attributeTag: AttributeTag.ACP_Offset_Auto_NumberofUTRAOffsets.ToString(),
                 folderName: SubblockFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeUndefined,
+                stateChecker: visibilityCheckerChannelConfigurationTypeStandard,
                 muxable: true));
 
             // This shares its return value with the Auto attribute above. Both settings address
@@ -198,7 +198,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 attributeTag: AttributeTag.ACP_Offset_NumberofUTRAOffsets.ToString(),
                 folderName: SubblockFolder,
                 stateChecker: new CompositeStateChecker(
-                    visibilityCheckerCarrierConfigurationTypeUndefined,
+                    visibilityCheckerChannelConfigurationTypeStandard,
                     new AutoRepeatedAttributeStateChecker(
                         AttributeTag.ACP_Offset_Auto_NumberofUTRAOffsets.ToString(),
                         selectorMap)),
@@ -215,7 +215,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Auto Number of EUTRA Offsets",
                 attributeTag: AttributeTag.ACP_Offset_Auto_NumberofEUTRAOffsets.ToString(),
                 folderName: SubblockFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeUndefined,
+                stateChecker: visibilityCheckerChannelConfigurationTypeStandard,
                 muxable: true));
 
             attributes.Add(AttributeFactory.CreateIntegerAttribute(
@@ -229,7 +229,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 attributeTag: AttributeTag.ACP_Offset_NumberofEUTRAOffsets.ToString(),
                 folderName: SubblockFolder,
                 stateChecker: new CompositeStateChecker(
-                    visibilityCheckerCarrierConfigurationTypeUndefined,
+                    visibilityCheckerChannelConfigurationTypeStandard,
                     new AutoRepeatedAttributeStateChecker(
                         AttributeTag.ACP_Offset_Auto_NumberofEUTRAOffsets.ToString(),
                         selectorMap)),
@@ -246,7 +246,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Auto Number of NR Offsets",
                 attributeTag: AttributeTag.ACP_Offset_Auto_NumberofNROffsets.ToString(),
                 folderName: SubblockFolder,
-                stateChecker: visibilityCheckerMasterOrSystemAnalyzer,
+                stateChecker: visibilityCheckerStandardOrNS29,
                 muxable: true));
 
             // The default of 1 differs from the UTRA, EUTRA and ENDC counts, which default to 0. A
@@ -262,7 +262,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 attributeTag: AttributeTag.ACP_Offset_NumberofNROffsets.ToString(),
                 folderName: SubblockFolder,
                 stateChecker: new CompositeStateChecker(
-                    visibilityCheckerMasterOrSystemAnalyzer,
+                    visibilityCheckerStandardOrNS29,
                     new AutoRepeatedAttributeStateChecker(
                         AttributeTag.ACP_Offset_Auto_NumberofNROffsets.ToString(),
                         selectorMap)),
@@ -279,7 +279,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Auto Number of ENDC Offsets",
                 attributeTag: AttributeTag.ACP_Offset_Auto_NumberofENDCOffsets.ToString(),
                 folderName: SubblockFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeUndefined,
+                stateChecker: visibilityCheckerChannelConfigurationTypeStandard,
                 muxable: true));
 
             // This is paired with the Auto ENDC attribute through the same return value and tag,
@@ -295,7 +295,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 attributeTag: AttributeTag.ACP_Offset_NumberofENDCOffsets.ToString(),
                 folderName: SubblockFolder,
                 stateChecker: new CompositeStateChecker(
-                    visibilityCheckerCarrierConfigurationTypeUndefined,
+                    visibilityCheckerChannelConfigurationTypeStandard,
                     new AutoRepeatedAttributeStateChecker(
                         AttributeTag.ACP_Offset_Auto_NumberofENDCOffsets.ToString(),
                         selectorMap)),
@@ -343,7 +343,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
         /// </summary>
         private static List<IDriverAttribute> CreateCarrierAttributes(IDriverAttribute parentIndexAttribute, int index)
         {
-            var visibilityCheckerCarrierConfigurationTypeSystemAnalyzer = new EnumValueBasedVisibilityStateChecker<long>(
+            var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
                 1L);
 
@@ -359,7 +359,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Integration Bandwidth",
                 attributeTag: AttributeTag.ACP_ComponentCarrier_IntegrationBandwidth.ToString(),
                 folderName: CarrierFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                 defaultValue: 9e6,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -371,7 +371,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
 
         private static List<IDriverAttribute> CreateOffsetAttributes(IDriverAttribute parentIndexAttribute, int index)
         {
-            var visibilityCheckerCarrierConfigurationTypeSystemAnalyzer = new EnumValueBasedVisibilityStateChecker<long>(
+            var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
                 1L);
 
@@ -390,7 +390,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Frequency",
                 attributeTag: AttributeTag.ACP_Offset_Frequency.ToString(),
                 folderName: OffsetFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                 defaultValue: 1e7,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -409,7 +409,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Sideband",
                 attributeTag: AttributeTag.ACP_Offset_Sideband.ToString(),
                 folderName: OffsetFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                 returnValueToDisplayNameMap: new Dictionary<long, string>
                 {
                     { 0, "Negative" },
@@ -430,7 +430,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Integration Bandwidth",
                 attributeTag: AttributeTag.ACP_Offset_IntegrationBandwidth.ToString(),
                 folderName: OffsetFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                 defaultValue: 9e6,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.Hertz),
                 rangeChecker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -454,7 +454,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
 
         private static List<IRepeatedAttributesCollection> CreateCarrierRepeatedAttributesGroup(int index)
         {
-            var visibilityCheckerCarrierConfigurationTypeSystemAnalyzer = new EnumValueBasedVisibilityStateChecker<long>(
+            var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
                 1L);
 
@@ -492,7 +492,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                         displayName: "Index",
                         attributeTag: AttributeTag.ACP_ComponentCarrier_CarrierIndex.ToString(),
                         folderName: CarrierFolder,
-                        stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                        stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                         returnValueToDisplayNameMap: new Dictionary<long, string> { { 0, "0" } },
                         defaultValue: 0L,
                         muxable: true,
@@ -504,7 +504,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
 
         private static List<IRepeatedAttributesCollection> CreateOffsetRepeatedAttributesGroup(int index)
         {
-            var visibilityCheckerCarrierConfigurationTypeSystemAnalyzer = new EnumValueBasedVisibilityStateChecker<long>(
+            var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
                 1L);
 
@@ -523,7 +523,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 displayName: "Number of Offsets",
                 attributeTag: AttributeTag.ACP_Offset_NumberofOffsets.ToString(),
                 folderName: OffsetFolder,
-                stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                 defaultValue: 1,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.None),
                 range: new Range(0, 2147483647),
@@ -543,7 +543,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                         displayName: "Index",
                         attributeTag: AttributeTag.ACP_Offset_OffsetIndex.ToString(),
                         folderName: OffsetFolder,
-                        stateChecker: visibilityCheckerCarrierConfigurationTypeSystemAnalyzer,
+                        stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                         returnValueToDisplayNameMap: new Dictionary<long, string> { { 0, "0" } },
                         defaultValue: 0L,
                         muxable: true,
