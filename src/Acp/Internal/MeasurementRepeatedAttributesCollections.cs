@@ -112,15 +112,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
             // holds 1. It covers the subblock integration bandwidth and subblock offset.
             var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
-                1L);
+                (long)ChannelConfigurationType.Custom);
 
             var visibilityCheckerChannelConfigurationTypeStandard = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
-                0L);
+                (long)ChannelConfigurationType.Standard);
 
             var visibilityCheckerChannelConfigurationTypeNS29 = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
-                2L);
+                (long)ChannelConfigurationType.NS29);
 
             // True when the configuration type is 0 or 2, so the NR offset counts are shown in
             // both of those cases. The other offset counts in this subblock use the checker for 0
@@ -345,7 +345,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
         {
             var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
-                1L);
+                (long)ChannelConfigurationType.Custom);
 
             var attributes = new List<IDriverAttribute>();
 
@@ -373,7 +373,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
         {
             var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
-                1L);
+                (long)ChannelConfigurationType.Custom);
 
             var attributes = new List<IDriverAttribute>();
 
@@ -456,7 +456,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
         {
             var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
-                1L);
+                (long)ChannelConfigurationType.Custom);
 
             var repeatedGroups = new List<IRepeatedAttributesCollection>();
 
@@ -506,7 +506,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
         {
             var visibilityCheckerChannelConfigurationTypeCustom = new EnumValueBasedVisibilityStateChecker<long>(
                 AttributeTag.ACP_ChannelConfigurationType.ToString(),
-                1L);
+                (long)ChannelConfigurationType.Custom);
 
             var repeatedGroups = new List<IRepeatedAttributesCollection>();
 
