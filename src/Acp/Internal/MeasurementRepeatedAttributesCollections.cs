@@ -40,7 +40,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 stateChecker: new DefaultStateChecker(),
                 defaultValue: 1,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.None),
-                range: new Range(1, 2147483647),
+                range: new Range(1, int.MaxValue),
                 muxable: true);
 
             // The index attribute is hidden and read-only in monitor mode. Nested instances derive
@@ -204,7 +204,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                         selectorMap)),
                 defaultValue: 0,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.None),
-                rangeChecker: new DefaultIntegerRangeChecker(0, 2147483647),
+                rangeChecker: new DefaultIntegerRangeChecker(0, int.MaxValue),
                 muxable: true));
 
             attributes.Add(AttributeFactory.CreateAutoAttribute(
@@ -235,7 +235,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                         selectorMap)),
                 defaultValue: 0,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.None),
-                rangeChecker: new DefaultIntegerRangeChecker(0, 2147483647),
+                rangeChecker: new DefaultIntegerRangeChecker(0, int.MaxValue),
                 muxable: true));
 
             attributes.Add(AttributeFactory.CreateAutoAttribute(
@@ -268,7 +268,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                         selectorMap)),
                 defaultValue: 1,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.None),
-                rangeChecker: new DefaultIntegerRangeChecker(0, 2147483647),
+                rangeChecker: new DefaultIntegerRangeChecker(0, int.MaxValue),
                 muxable: true));
 
             attributes.Add(AttributeFactory.CreateAutoAttribute(
@@ -301,7 +301,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                         selectorMap)),
                 defaultValue: 0,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.None),
-                rangeChecker: new DefaultIntegerRangeChecker(0, 2147483647),
+                rangeChecker: new DefaultIntegerRangeChecker(0, int.MaxValue),
                 muxable: true));
 
             // This setting is always shown through the default checker, but it is kept out of the
@@ -475,7 +475,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 stateChecker: new DefaultStateChecker(),
                 defaultValue: 1,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.None),
-                range: new Range(1, 2147483647),
+                range: new Range(1, int.MaxValue),
                 muxable: true);
 
             // The carrier index follows the configuration-type-1 checker, while the subblock index
@@ -526,7 +526,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 stateChecker: visibilityCheckerChannelConfigurationTypeCustom,
                 defaultValue: 1,
                 coerceChecker: new DefaultMetricUnitsChecker(Units.None),
-                range: new Range(0, 2147483647),
+                range: new Range(0, int.MaxValue),
                 muxable: true);
 
             // The offset index is built the same way as the carrier index: it is hidden, read-only
