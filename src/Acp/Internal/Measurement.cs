@@ -140,11 +140,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
 
             // ToArray runs the lookup now, so the stored primary results come from this results
             // set and are not looked up again on each enumeration.
-            var primaryResults =
+            _primaryResults =
                 (from resultsTag
                  in _primaryResultsTags
                  select AttributeUtility.GetAttributeFromTag(results, resultsTag)).ToArray();
-            _primaryResults = primaryResults;
 
             return results;
         }
@@ -165,12 +164,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
             IEnumerable<IRepeatedAttributesCollection> resultsCollections = MeasurementResultsCollections.CreateResultsCollections();
             // Selects, by index tag, the collections whose availability is checked after each
             // result update; ToArray fixes the selection now.
-            var resultCollectionsUpdatingResultsAvailability =
+            _resultBasedCheckStateRepeatedAttributeCollections =
                 (from indexTag
                  in _resultBasedCheckStateCollectionIndexTags
                  select AttributeUtility.GetRepeatedAttributesCollectionFromIndexTag(resultsCollections, indexTag))
                 .ToArray();
-            _resultBasedCheckStateRepeatedAttributeCollections = resultCollectionsUpdatingResultsAvailability;
 
             return resultsCollections;
         }
