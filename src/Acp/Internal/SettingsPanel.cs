@@ -195,18 +195,18 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
 
                 // Auto-switched offset counts are added before the fixed offset tags so they
                 // appear first in the group.
-                var offsetSchemaTagAttributes = new List<IViewModelAttribute>();
-                offsetSchemaTagAttributes.AddRange(
+                var offsetAttributes = new List<IViewModelAttribute>();
+                offsetAttributes.AddRange(
                     tierTwoSettingsPanelBuilder.CreateAutoCompositeViewModelAttributesFromCollection(
                         attributeCollectionDictionary,
                         AttributeTag.ACP_SubblockIndex.ToString(),
                         _offsetRepeatedConfigTagsWithAutoSwitch));
-                offsetSchemaTagAttributes.AddRange(
+                offsetAttributes.AddRange(
                     tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromCollection(
                         AttributeTag.ACP_SubblockIndex.ToString(),
                         attributeCollectionDictionary,
                         _offsetConfigTags));
-                var offsetConfigGroup = tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(OffsetBlock, offsetSchemaTagAttributes);
+                var offsetConfigGroup = tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(OffsetBlock, offsetAttributes);
                 tier2ViewModelAttributes.AddRange(offsetConfigGroup);
 
                 // RBW auto/bandwidth composite comes before the filter type within the RBW group.
@@ -217,13 +217,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                     tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(AttributeTag.ACP_RBWFilter_Type.ToString().ToEnumerable(), attributeDictionary));
                 tier2ViewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(RBWGroup, rbwGroup));
 
-                // Holds view model attributes, not dictionary keys; the same sweep time composite
-                // as tier 1 is built again for tier 2.
-                var acpAttributesDictionaryKeys =
+                // The same sweep time composite as tier 1 is built again for tier 2.
+                var sweepTimeAttributes =
                     tierTwoSettingsPanelBuilder.CreateAutoCompositeViewModelAttributes(attributeDictionary, _sweepTimeTagsWithAutoSwitch);
 
                 tier2ViewModelAttributes.AddRange(
-                    tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(SweepTimeGroup, acpAttributesDictionaryKeys));
+                    tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(SweepTimeGroup, sweepTimeAttributes));
 
                 // Averaging, FFT and advanced groups come last, built from _tier2TagsByGroup.
                 tier2ViewModelAttributes.AddRange(
