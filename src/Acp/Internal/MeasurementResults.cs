@@ -29,8 +29,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Acp.Internal
                 UpdateBehavior.OnlyWhenPropertyChanges, 9441324,
                 new Dictionary<string, int>
                 {
-                    { "NRSignal", 0 },
-                    { "NRResult", 0 }
+                    { AttributeSelectors.NRSignal, 0 },
+                    { AttributeSelectors.NRResult, 0 }
                 }, true, true, "Total Aggregated Power", AttributeTag.ACP_Results_TotalAggregatedPower.ToString(),
                 MeasurementFolder, new MeasurementResultStateChecker(AttributeTag.ACP_MeasurementEnabled.ToString()),
                 double.NaN, new PowerUnitsChecker(AttributeTag.ACP_PowerUnits.ToString()), new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
