@@ -30,18 +30,17 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
             var uplinkChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Uplink);
             var downlinkChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Downlink);
 
-            // Despite its name, this list holds every SEM attribute, not only per-carrier ones.
-            var repeatedCarriers = new List<IDriverAttribute>();
+            var attributes = new List<IDriverAttribute>();
 
             // This flag switches the whole measurement on or off per subblock. Unlike the other
             // attributes, it is built with positional arguments, so the argument order must match
             // the factory signature exactly.
-            repeatedCarriers.Add(AttributeFactory.CreateMeasurementEnabledAttribute(AttributeAccess.ReadWrite, UpdateBehavior.SetAndCommit, Measurement.MeasurementEnabledAttributeIdentifier, 9469952, Measurement.SubblockOnlyIndexDictionary, true, false, Measurement.MeasurementName, AttributeTag.SEM_MeasurementEnabled.ToString(), MeasurementFolder, new DefaultStateChecker(), false));
+            attributes.Add(AttributeFactory.CreateMeasurementEnabledAttribute(AttributeAccess.ReadWrite, UpdateBehavior.SetAndCommit, Measurement.MeasurementEnabledAttributeIdentifier, 9469952, Measurement.SubblockOnlyIndexDictionary, true, false, Measurement.MeasurementName, AttributeTag.SEM_MeasurementEnabled.ToString(), MeasurementFolder, new DefaultStateChecker(), false));
 
             // The uplink mask type is shown only for UL. The NS_ labels are display strings mapped
             // from driver enum values. Because range checking is enabled, a value outside this
             // dictionary is rejected, so any new driver value needs a mapping entry here.
-            repeatedCarriers.Add(AttributeFactory.CreateEnumAttribute(
+            attributes.Add(AttributeFactory.CreateEnumAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.UplinkMaskType,
@@ -73,7 +72,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // The downlink mask type is shown only for DL and offers only Standard or Custom.
             // Standard is the default.
-            repeatedCarriers.Add(AttributeFactory.CreateEnumAttribute(
+            attributes.Add(AttributeFactory.CreateEnumAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.DownlinkMaskType,
@@ -97,7 +96,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
             // Delta F_Max uses downlinkChecker, so it applies only to downlink. The range starts
             // at 9.5 MHz with no upper limit, and the default of 15e6 is 15 MHz. Changing it needs
             // a hardware update, unlike the mask type enums.
-            repeatedCarriers.Add(AttributeFactory.CreateDoubleAttribute(
+            attributes.Add(AttributeFactory.CreateDoubleAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.DeltaFMaximum,
@@ -117,7 +116,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // Auto Sweep Time defaults to true. The Sweep Time attribute below depends on this tag
             // for its state.
-            repeatedCarriers.Add(AttributeFactory.CreateBooleanEnumAttribute(
+            attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.SweepTimeAuto,
@@ -136,7 +135,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
             // that tag string must stay in step with the attribute added above. The lower bound of
             // double.Epsilon rejects zero and negative intervals but allows any positive value.
             // The default of 0.001 s is 1 ms.
-            repeatedCarriers.Add(AttributeFactory.CreateDoubleAttribute(
+            attributes.Add(AttributeFactory.CreateDoubleAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.SweepTimeInterval,
@@ -156,7 +155,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // Averaging is off by default. It is not gated by a checker, so Averaging Count and
             // Type stay visible even while averaging is disabled.
-            repeatedCarriers.Add(AttributeFactory.CreateBooleanEnumAttribute(
+            attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.AveragingEnabled,
@@ -173,7 +172,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // Averaging Count accepts values from 1 to int.MaxValue, so zero is rejected. The
             // default of 10 is unitless.
-            repeatedCarriers.Add(AttributeFactory.CreateIntegerAttribute(
+            attributes.Add(AttributeFactory.CreateIntegerAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.AveragingCount,
@@ -191,7 +190,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
                 ));
 
             // The averaging mode defaults to RMS. Changing it does not require a hardware update.
-            repeatedCarriers.Add(AttributeFactory.CreateEnumAttribute(
+            attributes.Add(AttributeFactory.CreateEnumAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.AveragingType,
@@ -217,7 +216,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // The FFT window defaults to Flat Top, and range checking limits input to the eight
             // mapped windows.
-            repeatedCarriers.Add(AttributeFactory.CreateEnumAttribute(
+            attributes.Add(AttributeFactory.CreateEnumAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.FFTWindow,
@@ -246,7 +245,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // This selects whether amplitude correction uses the RF center frequency, which is the
             // default, or each spectrum frequency bin.
-            repeatedCarriers.Add(AttributeFactory.CreateEnumAttribute(
+            attributes.Add(AttributeFactory.CreateEnumAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.AmplitudeCorrectionType,
@@ -269,7 +268,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // The trace flag defaults to true, so all traces are enabled unless the user turns
             // them off.
-            repeatedCarriers.Add(AttributeFactory.CreateBooleanAttribute(
+            attributes.Add(AttributeFactory.CreateBooleanAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: 9469976,
@@ -286,7 +285,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // The thread count is limited to the range 1 to 10 and defaults to 1. Changing it
             // needs a hardware update.
-            repeatedCarriers.Add(AttributeFactory.CreateIntegerAttribute(
+            attributes.Add(AttributeFactory.CreateIntegerAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.SetAndCommit,
                 id: (int)RFmxNRSemAttribute.NumberofAnalysisThreads,
@@ -305,7 +304,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
 
             // The caller receives every attribute. Attributes that do not apply to the current
             // link direction are filtered by their state checkers, not removed from this list.
-            return repeatedCarriers;
+            return attributes;
         }
 
     }
