@@ -32,8 +32,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
         /// parallel to _upperOffsetAttributeList so both tables show the same headers in the same
         /// positions.
         /// </summary>
-        private static readonly List<(string attributeIdentifier, string diplayName)> _lowerOffsetAttributeList =
-            new List<(string attributeIdentifier, string diplayName)>()
+        private static readonly List<(string attributeIdentifier, string displayName)> _lowerOffsetAttributeList =
+            new List<(string attributeIdentifier, string displayName)>()
             {
                 (AttributeTag.SEM_Results_LowerOffset_MeasurementStatus.ToString(),
                     Strings.OffsetMeasurementStatusColumnHeaderLabel),
@@ -66,8 +66,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
         /// This mirrors _lowerOffsetAttributeList entry for entry and reuses the same header
         /// strings, so lower and upper tables differ only in the attribute they read.
         /// </summary>
-        private static readonly List<(string attributeIdentifier, string diplayName)> _upperOffsetAttributeList =
-            new List<(string attributeIdentifier, string diplayName)>()
+        private static readonly List<(string attributeIdentifier, string displayName)> _upperOffsetAttributeList =
+            new List<(string attributeIdentifier, string displayName)>()
             {
                 (AttributeTag.SEM_Results_UpperOffset_MeasurementStatus.ToString(),
                     Strings.OffsetMeasurementStatusColumnHeaderLabel),
