@@ -184,11 +184,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Sem.Internal
                         attributeCollectionDictionary,
                         _subblockConfigTags));
                 attributes.AddRange(subblockViewModelAttributes);
-                var configViewModelAttributes = tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(CarrierBlock,
+                var carrierViewModelAttributes = tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(CarrierBlock,
                     tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromCollection(AttributeTag.SEM_SubblockIndex.ToString(),
                         attributeCollectionDictionary,
                         _carrierConfigTags));
-                attributes.AddRange(configViewModelAttributes);
+                attributes.AddRange(carrierViewModelAttributes);
 
                 // These three parts are gathered into one list before grouping, so they form a
                 // single Offset group in the order pre-definition, frequency definition,
