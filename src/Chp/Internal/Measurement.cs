@@ -65,11 +65,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
 
 		public override IEnumerable<IDriverAttribute> CreateAttributes()
 		{
-			IEnumerable<IDriverAttribute> enumerable = MeasurementAttributes.CreateMeasurementAttributes();
+			IEnumerable<IDriverAttribute> attributes = MeasurementAttributes.CreateMeasurementAttributes();
 			// The enabled attribute is cached from this call, so MeasurementEnabledAttribute stays
 			// null until CreateAttributes has run.
-			_measurementEnabledAttribute = enumerable.GetAttributeFromTag(_measurementEnabledTag);
-			return enumerable;
+			_measurementEnabledAttribute = attributes.GetAttributeFromTag(_measurementEnabledTag);
+			return attributes;
 		}
 
 		public override IEnumerable<string> GetDataCaptureConfigurationAttributesTag()
@@ -101,11 +101,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
 
 		public override IEnumerable<ITrace> CreateTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> measurementResultCollections, IMarkerCollection markerCollection)
 		{
-			IEnumerable<ITrace> enumerable = MeasurementTraces.CreateMeasurementTraces(modeAttributes, measurementResultCollections, markerCollection);
+			IEnumerable<ITrace> traces = MeasurementTraces.CreateMeasurementTraces(modeAttributes, measurementResultCollections, markerCollection);
 			// All created traces are visible by default, and DefaultVisibleTraces is null until
 			// this method has run.
-			_defaultVisibleTraces = enumerable;
-			return enumerable;
+			_defaultVisibleTraces = traces;
+			return traces;
 		}
 
 		protected override IEnumerable<IResultsTablesGrouping> CreateResultsTablesGroupings()
