@@ -32,9 +32,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
         {
             MeasurementResultStateChecker mesaurementEnabledChecker = new MeasurementResultStateChecker(_measurementEnabledTag);
             List<IRepeatedAttributesCollection> subblockCollection = new List<IRepeatedAttributesCollection>();
-            // Both names refer to the same list, so adding to subblockCollection fills the
-            // returned sequence.
-            List<IRepeatedAttributesCollection> repeatedAttributesCollections = subblockCollection;
             // The subblock count is coerced to 1..int.MaxValue and starts at 1 before any fetch,
             // so the collection always exposes at least one subblock group.
             IRFmxAttribute indexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Output, 9437200, new Dictionary<string, int>(){{"NRSignal", 0}}, cacheFetchedValue: true, updateOutputInParallel: true, displayName:"Number Of Subblocks", tag: AttributeTag.CHP_Result_NumberofSubblocks.ToString(), folder: SubblockFolder, stateChecker: mesaurementEnabledChecker, UninitializedState: 1L, units:  new DefaultMetricUnitsChecker(Units.None), coercionRange:  new Range(1L, 2147483647L), isMutable: true);
@@ -42,7 +39,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
             // of 0. fetchBeforeFetchDependentAttributes makes it resolve before the attributes
             // that hang off it.
             subblockCollection.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(indexAttribute, AttributeFactory.CreateEnumAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Input, 0, new Dictionary<string, int>(){{"NRSignal", 0}}, isSupported:false, fetchBeforeFetchDependentAttributes:true, displayName: "Subblock Index", tag: AttributeTag.CHP_Result_SubblockIndex.ToString(), folder: SubblockFolder, stateChecker: mesaurementEnabledChecker, displayValueMapping:new Dictionary<long, string>(){{0, "0"}}, UninitializedState:0L, isMutable:true, valueIsDisplayValue:false), new RepeatedAttributesCollectionFactory.CreateInstanceDelegate(CreateSubblockResultsInstance)));
-            return repeatedAttributesCollections;
+            return subblockCollection;
         }
         /// <summary>
         /// Called by the collection for each subblock index. It pairs that subblock's scalar
@@ -131,7 +128,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
         {
             MeasurementResultStateChecker mesaurementEnabledChecker = new MeasurementResultStateChecker(_measurementEnabledTag);
             List<IRepeatedAttributesCollection> carrierCollection = new List<IRepeatedAttributesCollection>();
-            List<IRepeatedAttributesCollection> repeatedAttributesCollections = carrierCollection;
             // The carrier count is read per subblock and coerced to at least 1, starting at 1, so
             // every subblock has at least one carrier group.
             IRFmxAttribute indexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Output, 9437205, new Dictionary<string, int>(){{"NRSignal", 0}, {"NRsubblock", index}}, cacheFetchedValue: true, updateOutputInParallel: true, displayName: "Number of Component Carriers", tag: AttributeTag.CHP_Result_ComponentCarrier_NumberofComponentCarriers.ToString(), folder: CarrierFolder, stateChecker: mesaurementEnabledChecker,
@@ -143,7 +139,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
                 displayName: "Component Carrier Index", tag: AttributeTag.CHP_Result_ComponentCarrier_CarrierIndex.ToString(), folder: CarrierFolder,
                 stateChecker: mesaurementEnabledChecker, displayValueMapping: new Dictionary<long, string>(){{0, "0"}}, UninitializedState: 0L,
                 isMutable: true, valueIsDisplayValue: false), new RepeatedAttributesCollectionFactory.CreateInstanceDelegate(CreateCarrierResultsInstance)));
-            return repeatedAttributesCollections;
+            return carrierCollection;
         }
     }
 }
