@@ -34,7 +34,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
             List<IRepeatedAttributesCollection> subblockCollection = new List<IRepeatedAttributesCollection>();
             // The subblock count is coerced to 1..int.MaxValue and starts at 1 before any fetch,
             // so the collection always exposes at least one subblock group.
-            IRFmxAttribute indexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Output, 9437200, new Dictionary<string, int>(){{"NRSignal", 0}}, cacheFetchedValue: true, updateOutputInParallel: true, displayName:"Number Of Subblocks", tag: AttributeTag.CHP_Result_NumberofSubblocks.ToString(), folder: SubblockFolder, stateChecker: mesaurementEnabledChecker, UninitializedState: 1L, units:  new DefaultMetricUnitsChecker(Units.None), coercionRange:  new Range(1L, 2147483647L), isMutable: true);
+            IRFmxAttribute indexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Output, 9437200, new Dictionary<string, int>(){{"NRSignal", 0}}, cacheFetchedValue: true, updateOutputInParallel: true, displayName:"Number Of Subblocks", tag: AttributeTag.CHP_Result_NumberofSubblocks.ToString(), folder: SubblockFolder, stateChecker: mesaurementEnabledChecker, UninitializedState: 1L, units:  new DefaultMetricUnitsChecker(Units.None), coercionRange:  new Range(1L, int.MaxValue), isMutable: true);
             // The index attribute is created with isSupported false and a single display mapping
             // of 0. fetchBeforeFetchDependentAttributes makes it resolve before the attributes
             // that hang off it.
@@ -131,7 +131,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Chp.Internal
             // The carrier count is read per subblock and coerced to at least 1, starting at 1, so
             // every subblock has at least one carrier group.
             IRFmxAttribute indexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Output, 9437205, new Dictionary<string, int>(){{"NRSignal", 0}, {"NRsubblock", index}}, cacheFetchedValue: true, updateOutputInParallel: true, displayName: "Number of Component Carriers", tag: AttributeTag.CHP_Result_ComponentCarrier_NumberofComponentCarriers.ToString(), folder: CarrierFolder, stateChecker: mesaurementEnabledChecker,
-                 UninitializedState: 1L, units: new DefaultMetricUnitsChecker(Units.None), coercionRange: new Range(1L, 2147483647L), isMutable: true);
+                 UninitializedState: 1L, units: new DefaultMetricUnitsChecker(Units.None), coercionRange: new Range(1L, int.MaxValue), isMutable: true);
             // The index selector includes "NRResult", which CreateCarrierResults removes again for
             // frequency and bandwidth.
             carrierCollection.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(indexAttribute, AttributeFactory.CreateEnumAttribute(AttributeAccess.ReadOnly, UpdateBehavior.Input, 0, new Dictionary<string, int>(){{"NRSignal", 0}, {"NRResult", 0}, {"NRsubblock", index}},
