@@ -45,8 +45,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Obw.Internal
                 rbwViewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateViewModelAttributesFromTags(new List<string>() { AttributeTag.OBW_RBWFilter_Type.ToString() }, attributeDictionary));
                 viewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(RBWGroup, rbwViewModelAttributes));
                 // Sweep Time
-                var sweptTimeViewModelAttributes = tierTwoSettingsPanelBuilder.CreateAutoCompositeViewModelAttributes(attributeDictionary, _sweepTimeTagsWithAutoSwitch);
-                viewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(SweepTimeGroup, sweptTimeViewModelAttributes));
+                var sweepTimeViewModelAttributes = tierTwoSettingsPanelBuilder.CreateAutoCompositeViewModelAttributes(attributeDictionary, _sweepTimeTagsWithAutoSwitch);
+                viewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateGroupWithAttributes(SweepTimeGroup, sweepTimeViewModelAttributes));
                 // Averaging 
                 viewModelAttributes.AddRange(tierTwoSettingsPanelBuilder.CreateGroupViewModelAttributes(attributeDictionary, _tier2TagsByGroupBeforeSpan));
                 // Span
