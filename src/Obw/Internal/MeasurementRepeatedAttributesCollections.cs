@@ -15,7 +15,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Obw.Internal
 
         public static IEnumerable<IRepeatedAttributesCollection> CreateRepeatedAttributesCollections()
         {
-            var measurementAttributes = new List<IRepeatedAttributesCollection>();
+            var repeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
 
             // The count starts at 1, so at least one subblock group always exists. dynamicMaximum
             // lets the upper bound move below int.MaxValue at run time instead of staying fixed.
@@ -37,7 +37,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Obw.Internal
 
             // The index selector is hidden and only lists "0" at first; its driver id of 0 marks
             // it as a panel-side selector and not a driver setting.
-            measurementAttributes.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
+            repeatedAttributesCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                 numberOfInstancesAttribute: numberOfSubblocksAttribute,
                 indexAttribute: AttributeFactory.CreateEnumAttribute<long>(
                     attributeAccess: AttributeAccessBehavior.MonitorModeReadOnly,
@@ -59,7 +59,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Obw.Internal
                     readOnlyInNonCommaIdleState: false),
                 createInstance: CreateSubblockInstance));
 
-            return measurementAttributes;
+            return repeatedAttributesCollections;
         }
 
         /// <summary>
