@@ -32,7 +32,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
             // The subblock count drives how many subblock instances exist. Its range starts at 1,
             // so the tree always has at least one subblock, and the default of 1 matches that
             // floor.
-            var defaultSubblock = AttributeFactory.CreateIntegerCoercibleAttribute(
+            var subblockCountAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
             AttributeAccess.Read,
             UpdateBehavior.SingleInitiate,
             9437200,
@@ -52,7 +52,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
             // attributes later extend with their own selector. Its value map holds only 0, so the
             // index starts as a single entry.
             collections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-               defaultSubblock,
+               subblockCountAttribute,
                 AttributeFactory.CreateEnumAttribute<long>(
                     AttributeAccess.Read,
                     UpdateBehavior.GetIfCommitted,
@@ -275,7 +275,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
             // Per-subblock carrier count. The "NRsubblock" selector takes this subblock's index,
             // so every subblock has its own count. The range floor of 1 guarantees at least one
             // carrier per subblock.
-            var defaultSubblock = AttributeFactory.CreateIntegerCoercibleAttribute(
+            var carrierCountAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
             AttributeAccess.Read,
             UpdateBehavior.SingleInitiate,
             9437205,
@@ -295,7 +295,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
             // index. CreateComponentCarrierResultsInstance then appends "NRcarrierResult" to it,
             // which produces the full per-carrier selector.
             collections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-               defaultSubblock,
+               carrierCountAttribute,
                 AttributeFactory.CreateEnumAttribute<long>(
                     AttributeAccess.Read,
                     UpdateBehavior.GetIfCommitted,

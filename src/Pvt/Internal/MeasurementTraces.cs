@@ -63,7 +63,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
         {
             // Extends the parent carrier-index selector with the carrier number, so all three
             // waveforms for this carrier fetch from the same subblock and carrier.
-            var arrayIndexMap = AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcarrier", index);
+            var carrierSelectors = AttributeUtility.AppendSelectorString(parentIndexAttribute, "NRcarrier", index);
             // The units depend on link direction: relative decibels or absolute decibels, chosen
             // by the LinkDirection attribute.
             var metricUnitsChecker = new LinkDirectionBasedMetricUnitsChecker(AttributeTag.LinkDirection.ToString(), Units.RelativeDecibels, Units.AbsoluteDecibels);
@@ -81,15 +81,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
 
             // NaN is passed as the last argument for each waveform.
             var pvtTraceAttribute = AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.MeasurementsAvailable, 0,
-                arrayIndexMap, true, NrStrings.PvtSignalPowerTrace, AttributeTag.PVT_Trace_SignalPowerTrace.ToString(),
+                carrierSelectors, true, NrStrings.PvtSignalPowerTrace, AttributeTag.PVT_Trace_SignalPowerTrace.ToString(),
                 string.Empty, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag), StaticModeOperations.FetchPvtSignalPowerTrace, metricUnitsChecker, Units.AbsoluteDecibelMilliwatts, double.NaN);
 
             var pvtMaskTraceAttribute = AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.MeasurementsAvailable, 0,
-                arrayIndexMap, true, NrStrings.PvtAbsoluteLimitTrace, AttributeTag.PVT_Trace_AbsoluteLimitTrace.ToString(),
+                carrierSelectors, true, NrStrings.PvtAbsoluteLimitTrace, AttributeTag.PVT_Trace_AbsoluteLimitTrace.ToString(),
                 string.Empty, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag), StaticModeOperations.FetchPvtAbsoluteLimitTrace, metricUnitsChecker, Units.AbsoluteDecibelMilliwatts, double.NaN);
 
             var pvtWindowedTraceAttribute = AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.MeasurementsAvailable, 0,
-                arrayIndexMap, true, NrStrings.PvtWindowedSignalPowerTrace, AttributeTag.PVT_Trace_WindowedSignalPowerTrace.ToString(),
+                carrierSelectors, true, NrStrings.PvtWindowedSignalPowerTrace, AttributeTag.PVT_Trace_WindowedSignalPowerTrace.ToString(),
                 string.Empty, traceVisibilityChecker, StaticModeOperations.FetchPvtWindowedSignalPowerTrace, metricUnitsChecker, Units.AbsoluteDecibelMilliwatts, double.NaN);
 
             // The order of these three adds sets the order of the attributes in the carrier group.
@@ -119,9 +119,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
         /// </summary>
         private static IRepeatedAttributeGroup CreateSubblockInstance(IRepeatedAttributesCollection parent, int index)
         {
-            var carrierConstants = CreateCarrierRepeatedAttributesCollection(index);
+            var carrierCollections = CreateCarrierRepeatedAttributesCollection(index);
 
-            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(Enumerable.Empty<IDriverAttribute>().ToList(), carrierConstants);
+            return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(Enumerable.Empty<IDriverAttribute>().ToList(), carrierCollections);
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
         {
             // The list is built lazily by the delegate, so the attributes are created only when
             // the tier-two item asks for them.
-            ViewModelAttributeListCreatorDelegate ListCreator = () =>
+            ViewModelAttributeListCreatorDelegate listCreator = () =>
             {
                 var attributesCreated = new List<IViewModelAttribute>();
                 // The ungrouped attributes come first, so they appear above the Averaging and
@@ -138,7 +138,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
 
             return new[]
             {
-                InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(Strings.PVT, Measurement.MeasurementName, ListCreator)
+                InstrumentPanelsTierTwoListItemFactory.CreateInstrumentPanelsTierTwoListItem(Strings.PVT, Measurement.MeasurementName, listCreator)
             };
         }
         #endregion
