@@ -29,7 +29,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
             // attributes decide when the trace can be shown.
             return new List<ITrace>()
             {
-                TraceFactory.CreatePvtTrace(CreatePvtTraceRepeatedAttributesCollection(), AttributeUtility.GetAttributeFromTag((modeAttributes), AttributeTag.ReferenceLevelInDbmUnit.ToString()), 
+                TraceFactory.CreatePvtTrace(CreatePvtTraceRepeatedAttributesCollection(), AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.ReferenceLevelInDbmUnit.ToString()), 
                 CreateAttributesDeterminingTraceAvailability(modeAttributes), _traceLabel, ConfigurationLexicon.PVTTrace)
             };
         }
@@ -130,7 +130,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
         private static List<IRepeatedAttributesCollection> CreateCarrierRepeatedAttributesCollection(int index)
         {
             var collections = new List<IRepeatedAttributesCollection>();
-            var parentCollection = collections;
 
             // The subblock index is put into the selector map so each subblock reports its own
             // carrier count.
@@ -139,7 +138,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Pvt.Internal
                 AttributeTag.PVT_Trace_ComponentCarrier_NumberofComponentCarriers.ToString(), CarrierFolder, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag), 1,
                 new DefaultMetricUnitsChecker(Units.NoUnits), new Range(1, int.MaxValue), true);
 
-            parentCollection.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(carrierCountAttribute,
+            collections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(carrierCountAttribute,
                 AttributeFactory.CreateEnumAttribute(AttributeAccess.ReadOnly, UpdateBehavior.FrequencyChanged, 0,
                 new Dictionary<string, int> { { "NRSignal", 0 }, { "NRResult", 0 }, { "NRsubblock", index } },
                 false, false, "Component Carrier Index", AttributeTag.PVT_Trace_ComponentCarrier_CarrierIndex.ToString(), CarrierFolder, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag),
