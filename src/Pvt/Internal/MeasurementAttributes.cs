@@ -27,7 +27,7 @@ using System.Collections.Generic;
             // editing one setting never fans out to other measurements.
             attributeCollection.Add(AttributeFactory.CreateMeasurementEnabledAttribute(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 Measurement.MeasurementEnabledAttributeIdentifier, //identifier
                 9474048, // attributeForGetOrSet
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
@@ -42,7 +42,7 @@ using System.Collections.Generic;
             // shown against new settings.
             attributeCollection.Add(AttributeFactory.CreateEnumAttribute<long>(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 9474050, //identifier
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
@@ -59,7 +59,7 @@ using System.Collections.Generic;
             // fresh measurement is a single acquisition.
             attributeCollection.Add(AttributeFactory.CreateBooleanEnumAttribute(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 9474051, //identifier
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
@@ -74,7 +74,7 @@ using System.Collections.Generic;
             // below; the default of 10 applies when averaging is turned on.
             attributeCollection.Add(AttributeFactory.CreateIntegerAttribute(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 9474052, //identifier
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
@@ -85,13 +85,13 @@ using System.Collections.Generic;
                 new DefaultStateChecker(),  //stateChecker
                 10, // defaultValue
                 new DefaultMetricUnitsChecker(Units.None), //unitsChecker
-                new DefaultIntegerRangeChecker(1, 2147483647), //rangeChecker
+                new DefaultIntegerRangeChecker(1, int.MaxValue), //rangeChecker
                 true)); // makeResultDirtyOnChange
             // RMS is the default average; switching to Log changes how repeated acquisitions
             // combine and marks results stale.
             attributeCollection.Add(AttributeFactory.CreateEnumAttribute<long>(
                AttributeAccess.ReadWriteMeasured, //access 
-               NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+               UpdateBehavior.PerSignalAndMode, //update 
                9474053, //identifier
                new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                true, //visible
@@ -108,7 +108,7 @@ using System.Collections.Generic;
             // 0 excludes nothing ahead of the OFF period.
             attributeCollection.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 9474055, //identifier
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
@@ -126,7 +126,7 @@ using System.Collections.Generic;
             // period instead; the two are set independently.
             attributeCollection.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 9474056, //identifier
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
@@ -143,7 +143,7 @@ using System.Collections.Generic;
             // On by default so every trace is produced unless the user turns them off.
             attributeCollection.Add(AttributeFactory.CreateBooleanAttribute(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 9474057, //identifier
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
@@ -159,7 +159,7 @@ using System.Collections.Generic;
             // raised.
             attributeCollection.Add(AttributeFactory.CreateIntegerAttribute(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 9474059, //identifier
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
@@ -176,7 +176,7 @@ using System.Collections.Generic;
             // the link direction rather than being fixed.
             attributeCollection.Add(AttributeFactory.CreateBooleanEnumAttribute(
                AttributeAccess.ReadWriteMeasured, //access 
-               NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+               UpdateBehavior.PerSignalAndMode, //update 
                9474068, //identifier
                new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                true, //visible
@@ -191,7 +191,7 @@ using System.Collections.Generic;
             // value is left as set and the interval is chosen automatically.
             attributeCollection.Add(AttributeFactory.CreateDoubleAttribute(
                 AttributeAccess.ReadWriteMeasured, //access 
-                NationalInstruments.InstrumentFramework.UpdateBehavior.PerSignalAndMode, //update 
+                UpdateBehavior.PerSignalAndMode, //update 
                 9474069, //identifier
                 new Dictionary<string, int> { { "NRSignal", default(int) } }, //dependencies 
                 true, //visible
