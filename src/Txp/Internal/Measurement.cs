@@ -149,7 +149,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Txp.Internal
         }
 
         /// <inheritdoc />
-        public override IEnumerable<NationalInstruments.InstrumentFramework.RFSigAn.IDriverAttribute> CreateResults()
+        public override IEnumerable<IDriverAttribute> CreateResults()
         {
             var results = MeasurementResults.CreateMeasurementResults();
             // ToArray evaluates the lookup right away, so the primary results point at this call's

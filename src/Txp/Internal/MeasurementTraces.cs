@@ -41,7 +41,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.NR.Txp.Internal
         /// </summary>
         private static IDriverAttribute CreatePowerTraceAttribute()
         {
-            return AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.OnRun, 0, new Dictionary<string, int>() { { "NRSignal", 0 }, { "NRResult", 0 } }, true, "TXP Trace", AttributeTag.TXP_Trace_PowerTrace.ToString(), string.Empty, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag), new AttributeFactory.FetchAnalogWaveformDelegate(StaticModeOperations.FetchTxpPowerTrace), new DefaultMetricUnitsChecker(Units.Power));
+            return AttributeFactory.CreateFloatWaveformAttribute(AttributeAccess.ReadOnly, UpdateBehavior.OnRun, 0, new Dictionary<string, int>() { { "NRSignal", 0 }, { "NRResult", 0 } }, true, "TXP Trace", AttributeTag.TXP_Trace_PowerTrace.ToString(), string.Empty, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag), StaticModeOperations.FetchTxpPowerTrace, new DefaultMetricUnitsChecker(Units.Power));
         }
 
         /// <summary>
